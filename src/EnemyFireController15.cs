@@ -1,0 +1,73 @@
+using System.Collections;
+using UnityEngine;
+using DG.Tweening;
+
+public class EnemyFireController15 : MonoBehaviour {
+	public Material newMaterial;
+
+	public static bool isBulletFired;
+	public  GameObject bullet;
+	public GameObject Missile;
+	public GameObject chunks;
+	public GameObject effect;
+	public GameObject chunks2;
+	public GameObject effect2;
+	public GameObject chunks3;
+	public GameObject effect3;
+	public GameObject nc;
+	public Transform bulletPos;
+	public static int enemyLifeCount=0;
+	public static bool bulletnew;
+	private bool check;
+
+	void Start()
+	{
+		check = false;
+		bulletnew = false;
+	}
+
+	void Update () {
+
+		if (isBulletFired) {
+			bullet = Instantiate (Missile, bulletPos.position, bulletPos.rotation) as GameObject; 
+			chunks2 = Instantiate (effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
+			if (bullet) {
+				Destroy (bullet, 0.25f); 
+			}
+
+			StartCoroutine ("ChkFalse");
+			isBulletFired = false;
+		}
+		if (bullet) {
+			bullet.transform.position = Vector3.MoveTowards (bullet.transform.position, GetComponent<EnemyAttack15> ().hero.transform.position, 2f);
+		}	
+	}
+
+	void OnTriggerEnter(Collider col)
+	{
+		if (col.GetComponent<Collider> ().tag == "Player") {
+			print ("Player is fired......!");
+					TimeController1.playerMinHealt -=0.02f;
+			chunks = Instantiate (effect, transform.position, transform.rotation) as GameObject;
+		}
+	}
+
+	IEnumerator ChkFalse()
+	{
+		yield return new WaitForSeconds (0.8f);
+		nc.GetComponent<Animator> ().Play ("idle2");
+		yield return new WaitForSeconds (2);
+
+		EnemyAttack15.bulletnew = false;
+	}
+
+	IEnumerator againidle()
+	{
+		yield return new WaitForSeconds (0.1f);
+		nc.GetComponentInChildren<LineRenderer> ().enabled = true;
+		nc.GetComponentInChildren<TargetDefiner1> ().enabled = true;
+	}
+
+
+
+}

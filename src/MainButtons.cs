@@ -1,0 +1,25 @@
+/*
+ * Exposes a public Btn_Play method for a menu button's click event.
+ */
+using UnityEngine;
+
+public class MainButtons : MonoBehaviour
+{
+	
+	
+	// Use this for initialization
+	void Start ()
+	{
+
+	} 
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		
+	}
+	
+	public void Btn_Play( )
+	{
+	}
+}

@@ -1,0 +1,48 @@
+/*
+ * Counts bullet collisions down from 3. At zero, it spawns a two-second blast once and disables
+ * CharterScript.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TrafficController : MonoBehaviour {
+
+	public  GameObject blast;
+
+
+	/// <summary>
+	/// Static, so all instances share one count. Each Start resets it to 3.
+	/// </summary>
+	static public int trafficlife;
+	public bool trafficends;
+	public float dist;
+	// Use this for initialization
+	void Start () {
+		dist=0;
+		trafficlife = 3;
+		trafficends=false;
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		if (trafficlife <= 0 && trafficends == false) 
+		{
+			// Set first so the blast spawns only once.
+			trafficends=true;
+			//play blast animation;
+			GameObject myblast=Instantiate(blast,transform.position,transform.rotation);
+			Destroy(myblast,2f);
+			transform.gameObject.GetComponent<CharterScript>().enabled=false;
+		}
+	}
+
+	void OnCollisionEnter(Collision col)
+	{
+		if (col.collider.tag == "Bullet") 
+		{
+			trafficlife--;
+		}
+	}
+}

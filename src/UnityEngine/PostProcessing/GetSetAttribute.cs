@@ -1,0 +1,16 @@
+/*
+ * Attribute for editor drawing that holds a name fixed at construction and a settable dirty flag.
+ */
+namespace UnityEngine.PostProcessing
+{
+    public sealed class GetSetAttribute : PropertyAttribute
+    {
+        public readonly string name;
+        public bool dirty;
+
+        public GetSetAttribute(string name)
+        {
+            this.name = name;
+        }
+    }
+}

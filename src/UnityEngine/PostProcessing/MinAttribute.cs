@@ -1,0 +1,15 @@
+/*
+ * Attribute that records a float minimum for a setting, fixed at construction.
+ */
+namespace UnityEngine.PostProcessing
+{
+    public sealed class MinAttribute : PropertyAttribute
+    {
+        public readonly float min;
+
+        public MinAttribute(float min)
+        {
+            this.min = min;
+        }
+    }
+}

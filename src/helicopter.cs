@@ -1,0 +1,56 @@
+using UnityEngine;
+using System.Collections;
+
+public class helicopter : MonoBehaviour {
+	public GameObject Player;
+	public GameObject joy1;
+	public GameObject joy2;
+	public GameObject cube;
+	public GameObject blast;
+	bool inVehicle;
+	public GameObject Enter;
+	public GameObject Exit;
+	public GameObject mainCamera2;
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	void OnCollisionEnter(Collision other) 
+	{
+		if (other.gameObject.tag == "building")
+		{
+			joy1.SetActive(false);
+			joy2.SetActive(false);
+			GameObject b =  Instantiate(blast, cube.transform.position, cube.transform.rotation) as GameObject;
+			StartCoroutine("lvlfail");
+		}
+		if (other.gameObject.tag == "traffic")
+		{
+			other.gameObject.GetComponent<CharterScript>().enabled = false;
+			GameObject d =  Instantiate(blast, cube.transform.position, cube.transform.rotation) as GameObject;
+			StartCoroutine("lvlfail");
+		}
+	}
+	void OnTriggerStay (Collider other){
+		if(other.gameObject.tag == "Player" && !inVehicle)
+		{	
+			
+				Enter.SetActive(true);
+		}
+	}
+	void OnTriggerExit (Collider other){
+		if(other.gameObject.tag == "Player")
+		{	
+			Enter.SetActive(false);
+		}
+	}
+	IEnumerator lvlfail()
+	{
+		yield return new WaitForSeconds(3f);
+		GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
+	}
+}

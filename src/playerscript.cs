@@ -1,0 +1,174 @@
+using UnityEngine;
+using System.Collections;
+
+public class playerscript : MonoBehaviour {
+	
+	RaycastHit hit;
+	RaycastHit lefthit;
+	RaycastHit ritehit;
+	RaycastHit backhit;
+	Ray ray;
+	public GameObject lifegreen1;
+	public GameObject lifegreen2;
+	public GameObject lifegreen3;
+	public GameObject lifered;
+	public GameObject round;
+	
+	public Vector3 frontoffSets;
+	public Vector3 leftoffSets;
+	public Vector3 riteoffSets;
+	public Vector3 backoffSets ;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		print ("counter   "+firearea.counter);
+		Vector3 fwd = transform.TransformDirection (Vector3.forward);
+		Debug.DrawRay (transform.position + new Vector3 (frontoffSets.x, frontoffSets.y, frontoffSets.z), fwd, Color.red);
+		if (Physics.Raycast (transform.position + new Vector3 (frontoffSets.x, frontoffSets.y, frontoffSets.z), fwd, out hit, 4f)) {
+			print ("sssss" + hit.collider.name);
+			if (hit.collider.tag == "enemy") {
+				firearea.counter++;
+				
+				
+				
+				hit.collider.gameObject.GetComponent<BoxCollider>().enabled=false;
+				(hit.collider.gameObject.GetComponent<Animation>()).CrossFade("death");
+				
+				
+				lifegreen1= hit.collider.gameObject.transform.GetChild(0).gameObject as GameObject;
+				lifegreen2= hit.collider.gameObject.transform.GetChild(1).gameObject as GameObject;
+				lifegreen3= hit.collider.gameObject.transform.GetChild(2).gameObject as GameObject;
+				lifered= hit.collider.gameObject.transform.GetChild(3).gameObject as GameObject;
+				round=hit.collider.gameObject.transform.GetChild(4).gameObject as GameObject;
+				
+				hit.collider.gameObject.transform.GetComponent<CharterScript>().enabled=false;
+				round.SetActive(false);
+				lifegreen1.SetActive(false);
+				lifegreen2.SetActive(false);
+				lifegreen3.SetActive(false);
+				
+				StartCoroutine("lifereddisable");
+				
+			
+			}
+		}
+		
+		
+
+		Vector3 back = transform.TransformDirection (Vector3.back);
+		Debug.DrawRay (transform.position + new Vector3 (backoffSets.x, backoffSets.y, backoffSets.z), back, Color.red);
+		if (Physics.Raycast (transform.position + new Vector3 (backoffSets.x, backoffSets.y, backoffSets.z), back, out backhit, 4f)) {
+			print ("sssss" + backhit.collider.name);
+			hit = backhit;
+			if (hit.collider.tag == "enemy") {
+				firearea.counter++;	
+				
+				
+				
+				hit.collider.gameObject.GetComponent<BoxCollider>().enabled=false;
+				(hit.collider.gameObject.GetComponent<Animation>()).CrossFade("death");
+				
+				
+				lifegreen1= hit.collider.gameObject.transform.GetChild(0).gameObject as GameObject;
+				lifegreen2= hit.collider.gameObject.transform.GetChild(1).gameObject as GameObject;
+				lifegreen3= hit.collider.gameObject.transform.GetChild(2).gameObject as GameObject;
+				lifered= hit.collider.gameObject.transform.GetChild(3).gameObject as GameObject;
+				round=hit.collider.gameObject.transform.GetChild(4).gameObject as GameObject;
+				
+				hit.collider.gameObject.transform.GetComponent<CharterScript>().enabled=false;
+				round.SetActive(false);
+				lifegreen1.SetActive(false);
+				lifegreen2.SetActive(false);
+				lifegreen3.SetActive(false);
+				
+				StartCoroutine("lifereddisable");
+		
+			
+			}
+		}
+		Vector3 left = transform.TransformDirection (Vector3.left);
+		Debug.DrawRay (transform.position + new Vector3 (leftoffSets.x, leftoffSets.y, leftoffSets.z), left, Color.red);
+		if (Physics.Raycast (transform.position + new Vector3 (leftoffSets.x, leftoffSets.y, leftoffSets.z), left, out lefthit, 4f)) {
+			print ("sssss" + lefthit.collider.name);
+			hit = lefthit;
+			if (hit.collider.tag == "enemy") {
+				
+				firearea.counter++;
+				
+				
+				
+				hit.collider.gameObject.GetComponent<BoxCollider>().enabled=false;
+				(hit.collider.gameObject.GetComponent<Animation>()).CrossFade("death");
+				
+				
+				lifegreen1= hit.collider.gameObject.transform.GetChild(0).gameObject as GameObject;
+				lifegreen2= hit.collider.gameObject.transform.GetChild(1).gameObject as GameObject;
+				lifegreen3= hit.collider.gameObject.transform.GetChild(2).gameObject as GameObject;
+				lifered= hit.collider.gameObject.transform.GetChild(3).gameObject as GameObject;
+				round=hit.collider.gameObject.transform.GetChild(4).gameObject as GameObject;
+				
+				hit.collider.gameObject.transform.GetComponent<CharterScript>().enabled=false;
+				round.SetActive(false);
+				lifegreen1.SetActive(false);
+				lifegreen2.SetActive(false);
+				lifegreen3.SetActive(false);
+				
+				StartCoroutine("lifereddisable");
+				
+		
+				
+			}
+		}	
+
+		Vector3 right = transform.TransformDirection (Vector3.right);
+		Debug.DrawRay (transform.position + new Vector3 (riteoffSets.x, riteoffSets.y, riteoffSets.z), right, Color.red);
+		if (Physics.Raycast (transform.position + new Vector3 (riteoffSets.x, riteoffSets.y, riteoffSets.z), right, out ritehit, 4f)) {
+			print ("sssss" + ritehit.collider.name);
+			hit = ritehit;
+			if (hit.collider.tag == "enemy") {
+				
+				firearea.counter++;
+				
+				
+				
+				hit.collider.gameObject.GetComponent<BoxCollider>().enabled=false;
+				(hit.collider.gameObject.GetComponent<Animation>()).CrossFade("death");
+				
+				
+				lifegreen1= hit.collider.gameObject.transform.GetChild(0).gameObject as GameObject;
+				lifegreen2= hit.collider.gameObject.transform.GetChild(1).gameObject as GameObject;
+				lifegreen3= hit.collider.gameObject.transform.GetChild(2).gameObject as GameObject;
+				lifered= hit.collider.gameObject.transform.GetChild(3).gameObject as GameObject;
+				round=hit.collider.gameObject.transform.GetChild(4).gameObject as GameObject;
+				
+				hit.collider.gameObject.transform.GetComponent<CharterScript>().enabled=false;
+				round.SetActive(false);
+				lifegreen1.SetActive(false);
+				lifegreen2.SetActive(false);
+				lifegreen3.SetActive(false);
+				
+				StartCoroutine("lifereddisable");
+				
+				
+			}		
+		}	
+	
+	}
+
+
+	IEnumerator lifereddisable() {
+		
+
+		
+		yield return new WaitForSeconds (2);
+		
+		lifered.SetActive(false);
+		
+		
+		
+}
+}
