@@ -50,7 +50,7 @@ public class EnemyFireController3 : MonoBehaviour
 			isBulletFired = false;
 		} 
 		if (bullet) {
-			bullet.transform.position = Vector3.MoveTowards (bullet.transform.position, base.transform.GetComponent<EnemyAttack3> ().hero.transform.position, 2f);
+			bullet.transform.position = Vector3.MoveTowards (bullet.transform.position, base.transform.GetComponent<EnemyController2> ().hero.transform.position, 2f);
 		}
 
 
@@ -76,7 +76,7 @@ public class EnemyFireController3 : MonoBehaviour
 		yield return new WaitForSeconds (.8f);
 		nc.GetComponent<Animator> ().Play ("idle2");
 		yield return new WaitForSeconds (2);
-		EnemyAttack3.bulletnew = false;
+		EnemyController2.bulletnew = false;
 	}
 	IEnumerator againidle ()
 	{

@@ -1,0 +1,79 @@
+// Stand-in for the Unity engine's MonoBehaviour: messages called by name, coroutines and Invoke.
+// The calls themselves are made by Runtime, the stand-in's frame loop.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool awoken, started, enableCalled;
+		internal List<Coroutine> coroutines = new List<Coroutine>();
+
+		internal override void OnCloned()
+		{
+			awoken = started = enableCalled = false;
+			coroutines = new List<Coroutine>();
+		}
+
+		public bool useGUILayout { get; set; } = true;
+		public static void print(object message) => Debug.Log(message);
+
+		public Coroutine StartCoroutine(IEnumerator routine) => Runtime.StartCoroutine(this, routine, null);
+		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			object result = Runtime.Invoke(this, methodName, value, value != null, out bool found);
+			if (!found) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+			return result is IEnumerator e ? Runtime.StartCoroutine(this, e, methodName) : null;
+		}
+		public void StopCoroutine(string methodName) => coroutines.ForEach(c => { if (c.methodName == methodName) c.done = true; });
+		public void StopCoroutine(IEnumerator routine) => coroutines.ForEach(c => { if (c.Root == routine) c.done = true; });
+		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
+		public void StopAllCoroutines() => coroutines.ForEach(c => c.done = true);
+
+		public void Invoke(string methodName, float time) => Runtime.AddInvoke(this, methodName, time, -1f);
+		public void InvokeRepeating(string methodName, float time, float repeatRate) => Runtime.AddInvoke(this, methodName, time, repeatRate);
+		public void CancelInvoke() => Runtime.CancelInvoke(this, null);
+		public void CancelInvoke(string methodName) => Runtime.CancelInvoke(this, methodName);
+		public bool IsInvoking(string methodName) => Runtime.IsInvoking(this, methodName);
+	}
+
+	public class YieldInstruction { }
+
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal MonoBehaviour owner;
+		internal string methodName;
+		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal IEnumerator Root;
+		internal object waitingFor;
+		internal float resumeAt;
+		internal int frameStarted;
+		internal bool done;
+	}
+
+	public sealed class WaitForSeconds : YieldInstruction
+	{
+		internal readonly float seconds;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+
+	public sealed class WaitForSecondsRealtime : YieldInstruction
+	{
+		internal readonly float seconds;
+		public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
+	}
+
+	public sealed class WaitForEndOfFrame : YieldInstruction { }
+	public sealed class WaitForFixedUpdate : YieldInstruction { }
+
+	public class AsyncOperation : YieldInstruction
+	{
+		public float progress { get; internal set; }
+		public bool isDone { get; internal set; }
+		public bool allowSceneActivation { get; set; } = true;
+		internal int sceneIndex;
+	}
+}
