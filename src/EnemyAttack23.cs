@@ -1,33 +1,4 @@
-/*
- * The gunman trigger of EnemyFireController23. While hero is within 25 units it raises
- * EnemyFireController23.isBulletFired once and closes the static bulletnew gate, which
- * EnemyFireController23's ChkFalse opens again after the shot; out of range it clears
- * isBulletFired. distance is static, so every instance shares it.
- */
-using UnityEngine;
-
-public class EnemyAttack23 : MonoBehaviour {
-	public GameObject hero;
-	public static bool bulletnew;
-	void Start()
-	{
-		bulletnew = false;
-	}
-
-	static float distance = 0;
-	void Update()
-	{
-		if (hero) {
-			distance = Vector3.Distance (hero.transform.position, transform.position);
-		}
-		if (distance <= 25.0f) {
-			if (!bulletnew) {
-				bulletnew = true;
-				EnemyFireController23.isBulletFired = true;
-			}
-		}
-		else {
-			EnemyFireController23.isBulletFired = false;
-		}
-	}
+// The gunman trigger of EnemyFireController23 (see GunmanTrigger).
+public class EnemyAttack23 : GunmanTrigger<EnemyAttack23> {
+	protected override void SetBulletFired(bool fired) { EnemyFireController23.isBulletFired = fired; }
 }

@@ -1,33 +1,4 @@
-/*
- * The gunman trigger of EnemyFireController26. While hero is within 25 units it raises
- * EnemyFireController26.isBulletFired once and closes the static bulletnew gate, which
- * EnemyFireController26's ChkFalse opens again after the shot; out of range it clears
- * isBulletFired. distance is static, so every instance shares it.
- */
-using UnityEngine;
-
-public class EnemyAttack26 : MonoBehaviour {
-	public GameObject hero;
-	public static bool bulletnew;
-	void Start()
-	{
-		bulletnew = false;
-	}
-
-	static float distance = 0;
-	void Update()
-	{
-		if (hero) {
-			distance = Vector3.Distance (hero.transform.position, transform.position);
-		}
-		if (distance <= 25.0f) {
-			if (!bulletnew) {
-				bulletnew = true;
-				EnemyFireController26.isBulletFired = true;
-			}
-		}
-		else {
-			EnemyFireController26.isBulletFired = false;
-		}
-	}
+// The gunman trigger of EnemyFireController26 (see GunmanTrigger).
+public class EnemyAttack26 : GunmanTrigger<EnemyAttack26> {
+	protected override void SetBulletFired(bool fired) { EnemyFireController26.isBulletFired = fired; }
 }

@@ -56,7 +56,7 @@ public class enemyDetector : MonoBehaviour {
 				enemyCanAct = false;
 				GetComponent<LookAtTarget2>().enabled = false;
 				enemyLifeCount = 0;
-				StopAllCoroutines();
+				StopCoroutine("enemyReact"); StopCoroutine("enemyAction"); StopCoroutine("playerReact");
 			DetectEnemyNum.anicontroller =  true;
 		}
 	

@@ -1,5 +1,6 @@
 // Stand-in for the Chartboost SDK: no network and no ad UI. Caching and showing an interstitial
-// are only recorded in Chartboost.Calls (as "cache:<location>" / "show:<location>") and logged.
+// are only recorded in Chartboost.Calls (as "cache:<location>" / "show:<location>") and logged;
+// StandIn.Host.Reset clears the record.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -26,6 +27,11 @@ namespace ChartboostSDK
     {
         /// <summary>Every call so far, in order, e.g. "cache:Home Screen". Tests may read or clear it.</summary>
         public static readonly List<string> Calls = new List<string>();
+
+        static Chartboost()
+        {
+            StandIn.Host.Resets.Add(Calls.Clear);
+        }
 
         public static void cacheInterstitial(CBLocation location)
         {

@@ -9,12 +9,13 @@ namespace UnityEngine
 	public class Object
 	{
 		static int nextId;
-		readonly int id = ++nextId;
+		int id = ++nextId;
 		internal bool destroyed;
 		string objectName = "";
 
 		public virtual string name { get => objectName; set => objectName = value; }
 		public int GetInstanceID() => id;
+		internal void NewId() => id = ++nextId;
 		public override string ToString() => name + " (" + GetType().Name + ")";
 
 		static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;

@@ -71,7 +71,10 @@ namespace UnityEngine
 	public static class Gizmos
 	{
 		public static Color color { get; set; }
-		public static void DrawLine(Vector3 from, Vector3 to) { }
+		/// <summary>The lines drawn (OnDrawGizmos), in order; a host reset clears them.</summary>
+		public static readonly List<(Vector3 from, Vector3 to)> Lines = new List<(Vector3 from, Vector3 to)>();
+		static Gizmos() { StandIn.Host.Resets.Add(() => Lines.Clear()); }
+		public static void DrawLine(Vector3 from, Vector3 to) => Lines.Add((from, to));
 		public static void DrawSphere(Vector3 center, float radius) { }
 		public static void DrawWireSphere(Vector3 center, float radius) { }
 	}

@@ -192,10 +192,10 @@ namespace UnityEngine
 
 		static GameObject Clone(GameObject source, Dictionary<Object, Object> map, Transform parent)
 		{
-			var g = new GameObject(source.name) { tag = source.tag, layer = source.layer };
+			var g = source.transform is RectTransform ? new GameObject(source.name, typeof(RectTransform)) : new GameObject(source.name);
+			g.tag = source.tag; g.layer = source.layer;
 			g.activeSelfValue = source.activeSelfValue;
 			map[source] = g;
-			if (source.transform is RectTransform) g.AddComponent<RectTransform>();
 			Transform t = g.transform;
 			map[source.transform] = t;
 			t.localPosition = source.transform.localPosition; t.localRotation = source.transform.localRotation; t.localScale = source.transform.localScale;
@@ -204,6 +204,7 @@ namespace UnityEngine
 			{
 				if (c is Transform) continue;
 				var copy = (Component)c.GetType().GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, null);
+				copy.NewId();
 				copy.OnCloned();
 				g.Attach(copy);
 				map[c] = copy;
