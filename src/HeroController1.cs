@@ -243,6 +243,8 @@ public class HeroController1 : MonoBehaviour
 				StartCoroutine("LevelComplete");
 			}
 		}
+		enemies = GameObject.FindGameObjectsWithTag("Enemy");
+		benemies = GameObject.FindGameObjectsWithTag("BEnemy");
 	}
 
 	void punchBtn()
@@ -329,7 +331,7 @@ public class HeroController1 : MonoBehaviour
 				}
 			}	
 		}
-		foreach(GameObject en2 in enemies)
+		foreach(GameObject en2 in benemies)
 		{
 			if(Vector3.Distance(en2.transform.position, transform.position) <= en2.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			{
@@ -361,7 +363,7 @@ public class HeroController1 : MonoBehaviour
 				}
 			}	
 		}
-		foreach(GameObject en2 in enemies)
+		foreach(GameObject en2 in benemies)
 		{
 			if(Vector3.Distance(en2.transform.position, transform.position) <= en2.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			{

@@ -66,22 +66,23 @@ public class HelperCameraTests : HelperTest
 	}
 
 	[Fact]
-	public void LookersWithoutTargetOrCameraStayPut()
+	public void LookersWithoutTargetDirectionOrCameraStayPut()
 	{
 		GameObject[] lookers = null;
 		Build(() =>
 		{
-			lookers = new[] { Obj("A"), Obj("B"), Obj("C"), Obj("D") };
+			lookers = new[] { Obj("A"), Obj("B"), Obj("C"), Obj("D"), Obj("Self") };
+			foreach (GameObject g in lookers) g.transform.rotation = Quaternion.Euler(0, 90, 0);
 			Add<LookAtTarget>(lookers[0]);
 			Add<LookAtTarget2>(lookers[1]);
 			Add<LookAtBehaviour>(lookers[2]);
 			Add<LookAtCameraBehaviour>(lookers[3]);
-			Add<LookAtTarget>(Obj("Self")).target = GameObject.Find("Self").transform;
+			Add<LookAtTarget2>(lookers[4]).target = lookers[4].transform;
 		});
 
 		Host.Run(0.5f);
 
-		foreach (GameObject g in lookers) Assert.Equal(Quaternion.identity, g.transform.rotation);
+		foreach (GameObject g in lookers) Assert.Equal(Quaternion.Euler(0, 90, 0), g.transform.rotation);
 		Assert.Empty(Host.Errors);
 	}
 }
@@ -393,6 +394,25 @@ public class HelperUtilityTests : HelperTest
 		Assert.False(utils.isBackKeyPressed());
 		Host.KeyDown(KeyCode.Escape);
 		Assert.True(utils.isBackKeyPressed());
+	}
+
+	[Fact]
+	public void RayProbePrintsTheNameOfWhatIsAheadWithinTenUnits()
+	{
+		GameObject wall = null;
+		Build(() =>
+		{
+			Add<test>(Obj("Probe")).frontoffSets = new Vector3(0, 2, 0);
+			wall = Obj("Wall"); Add<BoxCollider>(wall);
+		});
+		foreach (var c in new[] { (new Vector3(0, 2, 6), true), (new Vector3(0, 0, 6), false), (new Vector3(0, 2, 12), false) })
+		{
+			wall.transform.position = c.Item1;
+			int before = Host.Log.Count(l => l == "Wall");
+			Host.Step();
+			Assert.Equal(c.Item2, Host.Log.Count(l => l == "Wall") > before);
+		}
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]

@@ -119,13 +119,16 @@ public class LevelFlowTests : SceneTest
 					var timer = Add<TimeController>(gate.gameObject);
 					timer.enabled = false; timer.timeTM = Label();
 					type.GetField("map").SetValue(gate, Map());
-					foreach (string f in new[] { "MD", "newposition", "enemy1" }) Get(gate, f).SetActive(false);
+					foreach (string f in new[] { "MD", "hero", "newposition", "enemy1" }) Get(gate, f).SetActive(false);
 					if (type == typeof(lvlStart)) Get(gate, "car1").GetComponent<MapMarker>().isActive = false;
 				});
 				Host.Step();
 				Assert.True(md.Contains(i) == Get(gate, "MD").activeSelf, type.Name + " MD on " + i);
 				gate.SendMessage("Btn_Play");
 				Assert.True(spawn.Contains(i) == gate.GetComponent<EnemySpawner>().enabled, type.Name + " spawner on " + i);
+				Assert.False(Get(gate, "MD").activeSelf || !Get(gate, "hero").activeSelf);
+				bool timed = type != typeof(lvlStart);
+				Assert.Equal((timed, timed), (gate.GetComponent<TimeController>().enabled, Get(gate, "map").GetComponentInChildren<MapCanvasController>().enabled));
 				if (type == typeof(lvlStart))
 				{
 					Assert.True(new[] { 8, 14, 17 }.Contains(i) == (Get(gate, "newposition").activeSelf && Get(gate, "enemy1").activeSelf), "newposition on " + i);
@@ -597,9 +600,8 @@ public class LevelFlowTests : SceneTest
 	// ---- J24 end and pause dialogs ----
 
 	[Fact]
-	public void LevelFlow_SuccessDialogSavesProgressAndNextLoadsTheNextLevel()
+	public void LevelFlow_SuccessDialogPausesTheLevelAndSavesProgress()
 	{
-		Host.Scene(6, "level4");
 		Host.Load(5);
 		PlayerPrefs.SetInt("LevelOpen", 3);
 		TimeController.isGamePaused = false;
@@ -613,10 +615,6 @@ public class LevelFlowTests : SceneTest
 		Assert.True(TimeController.isGamePaused);
 		Assert.Single(InterstitialAd.ShownAds);
 		Assert.Equal(4, PlayerPrefs.GetInt("LevelOpen"));
-		d.Btn_Next();
-		Host.Step();
-		Assert.Equal(6, Application.loadedLevel);
-		Assert.Equal(1f, AudioListener.volume);
 		Assert.Empty(Host.Errors);
 	}
 

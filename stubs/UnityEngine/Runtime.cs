@@ -26,6 +26,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
+			foreach (GameObject g in objects.Where(g => g.transform.parent == null).ToArray()) DestroyNow(g);
 			foreach (GameObject g in objects.ToArray()) g.destroyed = true;
 			objects.Clear(); pendingAwake.Clear(); destroyQueue.Clear(); invokes.Clear();
 			building = 0; frame = 0; pendingScene = null; pendingAsync = null;
