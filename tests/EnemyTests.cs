@@ -11,8 +11,6 @@ public abstract class EnemySceneTest : SceneTest
 {
 	protected static readonly System.Reflection.Assembly Game = typeof(EnemyController).Assembly;
 	protected static void Set(object o, string field, object value) => o.GetType().GetField(field).SetValue(o, value);
-	protected static GameObject[] Clones(string name) => Host.Objects.Where(g => g.name == name + "(Clone)").ToArray();
-	protected static Animator Anim(GameObject g) => g.GetComponent<Animator>();
 
 	protected static GameObject At(GameObject g, float x, float z)
 	{
@@ -21,13 +19,8 @@ public abstract class EnemySceneTest : SceneTest
 	}
 
 	/// <summary>A body with a box collider; trigger or with a rigidbody when asked.</summary>
-	protected static GameObject Body(string name, string tag, float x, float z, bool trigger = false, bool rigid = false)
-	{
-		GameObject g = At(Obj(name, null, tag), x, z);
-		Add<BoxCollider>(g).isTrigger = trigger;
-		if (rigid) Add<Rigidbody>(g).isKinematic = true;
-		return g;
-	}
+	protected static GameObject Body(string name, string tag, float x, float z, bool trigger = false, bool rigid = false) =>
+		Box(name, new Vector3(x, 0, z), tag, trigger: trigger, rigid: rigid);
 
 	/// <summary>A NavMesh fighter: child 0 holds the damage parts, child 1 the voice.</summary>
 	protected static GameObject Fighter(string tag, int parts, float x = 0, float z = 0)
@@ -43,8 +36,6 @@ public abstract class EnemySceneTest : SceneTest
 		agent.speed = 6f;
 		return e;
 	}
-
-	protected static Material Part(GameObject fighter, int i) => fighter.transform.GetChild(0).GetChild(i).GetComponent<Renderer>().material;
 }
 
 public class EnemyMeleeTests : EnemySceneTest

@@ -93,13 +93,7 @@ public abstract class FrontEndTest : SceneTest
 
 	protected static void Camera0() => Add<Camera>(Obj("Main Camera", tag: "MainCamera")).transform.position = new Vector3(0, 0, -10);
 
-	protected static GameObject Box(string name, float x, float y = 0)
-	{
-		GameObject g = Obj(name);
-		g.transform.position = new Vector3(x, y, 0);
-		Add<BoxCollider>(g);
-		return g;
-	}
+	protected static GameObject Box(string name, float x, float y = 0) => Box(name, new Vector3(x, y, 0));
 
 	protected static void ClickOn(GameObject g) => Host.Click(Host.ScreenPoint(g.transform.position));
 
@@ -107,6 +101,15 @@ public abstract class FrontEndTest : SceneTest
 	{
 		Host.KeyUp(KeyCode.Escape);
 		Host.Step();
+	}
+
+	/// <summary>Loads the scene, lets it start and checks which scene its back key loads.</summary>
+	protected static void BackFrom(int scene, int loads)
+	{
+		Host.Load(scene);
+		Host.Step();
+		BackKey();
+		Assert.Equal(loads, Application.loadedLevel);
 	}
 }
 
@@ -243,10 +246,7 @@ public class FrontEndLevelSelectTests : FrontEndTest
 		select.backbuttton();
 		Host.Step();
 		Assert.Equal(0, Application.loadedLevel);
-		Host.Load(2);
-		Host.Step();
-		BackKey();
-		Assert.Equal(0, Application.loadedLevel);
+		BackFrom(2, 0);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -336,10 +336,7 @@ public class FrontEndShowroomTests : FrontEndTest
 
 		ClickOn(GameObject.Find("select"));
 		Assert.Equal(2, Application.loadedLevel);
-		Host.Load(1);
-		Host.Step();
-		BackKey();
-		Assert.Equal(0, Application.loadedLevel);
+		BackFrom(1, 0);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -374,10 +371,7 @@ public class FrontEndPlatformTests : FrontEndTest
 		Assert.Empty(InterstitialAd.ShownAds);
 
 		RegisterLevelSelect();
-		Host.Load(2);
-		Host.Step();
-		BackKey();
-		Assert.Equal(2, Application.loadedLevel);
+		BackFrom(2, 2);
 		Assert.Empty(AndroidJavaObject.Calls);
 
 		LoadShowroom(0);

@@ -9,20 +9,7 @@ using UnityEngine.AI;
 using UnityEngine.UI;
 using Xunit;
 
-public abstract class HelperTest : SceneTest
-{
-	protected static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.01f) =>
-		Assert.True((expected - actual).magnitude < tolerance, $"expected {expected}, got {actual}");
-
-	protected static GameObject At(string name, Vector3 position, GameObject parent = null, string tag = null)
-	{
-		GameObject g = Obj(name, parent, tag);
-		g.transform.position = position;
-		return g;
-	}
-}
-
-public class HelperCameraTests : HelperTest
+public class HelperCameraTests : SceneTest
 {
 	[Fact]
 	public void LookAtAndFollowHelpersTurnAndMoveTheirObjects()
@@ -87,7 +74,7 @@ public class HelperCameraTests : HelperTest
 	}
 }
 
-public class HelperCosmeticTests : HelperTest
+public class HelperCosmeticTests : SceneTest
 {
 	[Fact]
 	public void SpinnersTurnAndScrollerAccumulatesItsOffset()
@@ -213,7 +200,7 @@ public class HelperCosmeticTests : HelperTest
 	}
 }
 
-public class HelperFlightTests : HelperTest
+public class HelperFlightTests : SceneTest
 {
 	[Fact]
 	public void EnemyDeadScoresOnlyForAKillerWithAPlayerManager()
@@ -248,12 +235,7 @@ public class HelperFlightTests : HelperTest
 		Host.Load(index);
 		Build(() =>
 		{
-			GameObject cam = Obj("Main Camera", tag: "MainCamera");
-			Add<Camera>(cam);
-			dialogs = Add<GameDialogs>(cam);
-			dialogs.success = Obj("Success"); dialogs.failed = Obj("Failed"); dialogs.allBG = Obj("BG");
-			dialogs.kickbtn = Obj("Kick"); dialogs.punchbtn = Obj("Punch"); dialogs.gearpad = Obj("Gear"); dialogs.siren = Obj("Siren");
-			foreach (GameObject g in new[] { dialogs.success, dialogs.failed, dialogs.allBG }) g.SetActive(false);
+			dialogs = Dialogs();
 			Add<GameManager>(Obj("Game"));
 			ui = Add<GameUI>(Obj("GameUI"));
 			GameObject plane = Obj("Plane");
@@ -274,11 +256,7 @@ public class HelperFlightTests : HelperTest
 		Assert.Equal(1, ui.Mode);
 		Assert.False(play.Active);
 		Assert.Equal(1, GameUI.soundoff);
-		Host.Run(1.9f);
-		Assert.False(dialogs.failed.activeSelf);
-		Host.Run(0.2f);
-
-		Assert.True(dialogs.failed.activeSelf);
+		ShowsAfter(dialogs.failed, 1.9f, 0.2f);
 		Assert.False(dialogs.success.activeSelf);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Empty(Host.Errors);
@@ -380,7 +358,7 @@ public class HelperFlightTests : HelperTest
 	}
 }
 
-public class HelperUtilityTests : HelperTest
+public class HelperUtilityTests : SceneTest
 {
 	[Fact]
 	public void UtilsssScalesTheReferenceLayoutAndReadsTheBackKey()

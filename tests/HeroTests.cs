@@ -1,7 +1,6 @@
 // The hero on foot (jobs J09, J10, J16, J25): joystick animation, combat and kill targets, shooting
 // and projectiles, and the one-off level mechanics, each run from its own start on a small scene.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using StandIn;
@@ -10,77 +9,25 @@ using UnityEngine.AI;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Stands for the camera rig's script: records the messages the hero sends it.</summary>
-public class HeroCamRig : MonoBehaviour
+public class HeroJoystickTests : SceneTest
 {
-	public readonly List<string> Got = new List<string>();
-	void SetTar() => Got.Add("SetTar");
-	void SetTar2() => Got.Add("SetTar2");
-	void f_herofly() => Got.Add("f_herofly");
-	void f_herostart() => Got.Add("f_herostart");
-}
-
-public abstract class HeroTest : SceneTest
-{
-	/// <summary>Adds the script and gives each unset public GameObject, AudioClip and Material field a new one named after it.</summary>
-	protected static MonoBehaviour Script(GameObject g, Type type)
+	/// <summary>The person (Animator) JoystickEventrifl animates, and the joystick ManualControl drives.</summary>
+	static EasyJoystick ManualJoystick(out GameObject person)
 	{
-		var s = (MonoBehaviour)g.AddComponent(type);
-		foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
-			if (f.GetValue(s) == null)
-				f.SetValue(s, f.FieldType == typeof(GameObject) ? Obj(f.Name) : f.FieldType == typeof(AudioClip) ? new AudioClip(f.Name)
-					: f.FieldType == typeof(Material) ? new Material(f.Name) : null);
-		return s;
-	}
-	protected static T Script<T>(GameObject g) where T : MonoBehaviour => (T)Script(g, typeof(T));
-	protected static GameObject F(object s, string field) => (GameObject)s.GetType().GetField(field).GetValue(s);
-	protected static Animator Anim(GameObject g) => g.GetComponent<Animator>();
-	protected static GameObject[] Clones(string name) => Host.Objects.Where(g => g.name == name + "(Clone)").ToArray();
-	protected static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.02f) =>
-		Assert.True((expected - actual).magnitude < tolerance, $"expected {expected}, got {actual}");
-
-	protected static GameObject At(string name, Vector3 position, GameObject parent = null, string tag = null)
-	{
-		GameObject g = Obj(name, parent, tag);
-		g.transform.position = position;
-		return g;
+		person = Obj("person"); Add<Animator>(person);
+		Add<JoystickEventrifl>(Obj("Controls")).person = person;
+		EasyJoystick joystick = Add<EasyJoystick>(Obj("joystick"));
+		Add<ManualControl>(Obj("Manual")).Joystick = joystick;
+		return joystick;
 	}
 
-	/// <summary>A box collider at a position; a trigger or with a kinematic rigidbody when asked.</summary>
-	protected static GameObject Box(string name, Vector3 position, string tag = null, bool trigger = false, bool rigid = false)
-	{
-		GameObject g = At(name, position, null, tag);
-		Add<BoxCollider>(g).isTrigger = trigger;
-		if (rigid) Add<Rigidbody>(g).isKinematic = true;
-		return g;
-	}
-
-	/// <summary>The MainCamera (Camera, GameDialogs) with the end panels hidden.</summary>
-	protected static GameDialogs Dialogs()
-	{
-		GameObject cam = Obj("Main Camera", null, "MainCamera");
-		Add<Camera>(cam);
-		var d = Script<GameDialogs>(cam);
-		foreach (GameObject p in new[] { d.success, d.failed, d.allBG }) p.SetActive(false);
-		return d;
-	}
-}
-
-public class HeroJoystickTests : HeroTest
-{
 	[Fact]
 	public void ManualControl_KeyboardAxesOnAWindowsPlayerAnimateThePerson()
 	{
 		HeroController.aniControl = HeroController.isFlying = herohealth.lifeEnd = false;
 		Application.platform = RuntimePlatform.WindowsPlayer;
 		GameObject person = null; EasyJoystick joystick = null;
-		Build(() =>
-		{
-			person = Obj("person"); Add<Animator>(person);
-			Add<JoystickEventrifl>(Obj("Controls")).person = person;
-			joystick = Add<EasyJoystick>(Obj("joystick"));
-			Add<ManualControl>(Obj("Manual")).Joystick = joystick;
-		});
+		Build(() => joystick = ManualJoystick(out person));
 		Host.Axis("Vertical", 0.3f);
 		Host.Step();
 		Assert.False(joystick.visible);
@@ -98,13 +45,7 @@ public class HeroJoystickTests : HeroTest
 	public void ManualControl_LeavesTheJoystickAloneOffWindows()
 	{
 		GameObject person = null; EasyJoystick joystick = null;
-		Build(() =>
-		{
-			person = Obj("person"); Add<Animator>(person);
-			Add<JoystickEventrifl>(Obj("Controls")).person = person;
-			joystick = Add<EasyJoystick>(Obj("joystick"));
-			Add<ManualControl>(Obj("Manual")).Joystick = joystick;
-		});
+		Build(() => joystick = ManualJoystick(out person));
 		Host.Axis("Vertical", 0.8f);
 		Host.Step();
 		Assert.True(joystick.visible);
@@ -174,13 +115,13 @@ public class HeroJoystickTests : HeroTest
 		thing.transform.position = new Vector3(0.8f, 0, 0);
 		other.transform.position = new Vector3(0, 0, 0.8f);
 		Host.Step();
-		Near(new Vector3(100f / 60f, 0, 0), thing.GetComponent<Rigidbody>().velocity);
+		Near(new Vector3(100f / 60f, 0, 0), thing.GetComponent<Rigidbody>().velocity, tolerance: 0.02f);
 		Assert.Equal(Vector3.zero, other.GetComponent<Rigidbody>().velocity);
 		Assert.Empty(Host.Errors);
 	}
 }
 
-public class HeroCombatTests : HeroTest
+public class HeroCombatTests : SceneTest
 {
 	static readonly string[] Limbs = { "rightpunch", "leftpunch", "rightkick", "leftkick" };
 
@@ -201,19 +142,19 @@ public class HeroCombatTests : HeroTest
 		MonoBehaviour h = Script(hero, type);
 		foreach (string l in Limbs)
 		{
-			GameObject g = F(h, l);
+			GameObject g = Get(h, l);
 			g.transform.SetParent(hero.transform, false);
 			g.transform.localPosition = new Vector3(0, 0, 0.8f);
 			var c = Add<CapsuleCollider>(g); c.radius = 0.2f; c.height = 0.4f; c.enabled = false;
 			Add<AudioSource>(g);
 		}
-		for (int i = 0; i < 8; i++) Obj("b" + i, F(h, "btns"));
-		GameObject eyes = F(h, "EyeLasers");
+		for (int i = 0; i < 8; i++) Obj("b" + i, Get(h, "btns"));
+		GameObject eyes = Get(h, "EyeLasers");
 		Add<TargetDefiner>(eyes).enabled = false;
 		for (int i = 0; i < 2; i++) Add<LineRenderer>(Obj("Laser", eyes)).enabled = false;
 		type.GetField("KilledEnemies").SetValue(h, Add<Text>(Obj("Kills")));
 		Add<herohealth>(Dialogs().gameObject).enabled = false;
-		Add<HeroCamRig>(Obj("Rig", null, "maincamera2"));
+		Add<CamRig>(Obj("Rig", null, "maincamera2"));
 		return h;
 	}
 
@@ -231,7 +172,7 @@ public class HeroCombatTests : HeroTest
 	}
 
 	static int Lives(GameObject foe) => foe.GetComponent<EnemyController>().enemylifecount;
-	static HeroCamRig Rig => GameObject.FindWithTag("maincamera2").GetComponent<HeroCamRig>();
+	static CamRig Rig => GameObject.FindWithTag("maincamera2").GetComponent<CamRig>();
 
 	[Fact]
 	public void HeroController_PunchHitsTheEnemyAndTheKillTargetCompletesTheLevel()
@@ -280,8 +221,8 @@ public class HeroCombatTests : HeroTest
 				hero.SendMessage(b.name);
 				Assert.Equal(b.state, Anim(hero).CurrentState);
 				Assert.True(hero.transform.forward.z < -0.99f, type.Name + "." + b.name + " faces " + hero.transform.forward);
-				foreach (string l in Limbs) Assert.Equal(b.armed.Contains(l), F(h, l).GetComponent<CapsuleCollider>().enabled);
-				Assert.Equal("punchsound", Assert.Single(F(h, b.armed.Last()).GetComponent<AudioSource>().OneShots).name);
+				foreach (string l in Limbs) Assert.Equal(b.armed.Contains(l), Get(h, l).GetComponent<CapsuleCollider>().enabled);
+				Assert.Equal("punchsound", Assert.Single(Get(h, b.armed.Last()).GetComponent<AudioSource>().OneShots).name);
 				Assert.True((bool)type.GetField("aniControl").GetValue(null));
 				Assert.Empty(Host.Errors);
 			}
@@ -333,20 +274,20 @@ public class HeroCombatTests : HeroTest
 			Host.Load(t.index);
 			MonoBehaviour h = null;
 			Build(() => h = Hero(t.type, out _));
-			foreach (string g in new[] { "gunpick", "gunleft", "raycube" }) F(h, g).SetActive(false);
+			foreach (string g in new[] { "gunpick", "gunleft", "raycube" }) Get(h, g).SetActive(false);
 			Host.Step();
 			FieldInfo kills = t.type.GetField("KilledEnemyCount");
 			kills.SetValue(null, t.kills - 1);
 			Host.Run(0.1f);
 			string at = t.type.Name + " on " + t.index;
-			Assert.True(F(h, "btns").activeSelf && !(t.gun && F(h, "gunpick").activeSelf), at);
+			Assert.True(Get(h, "btns").activeSelf && !(t.gun && Get(h, "gunpick").activeSelf), at);
 			kills.SetValue(null, t.kills);
 			Host.Run(0.1f);
-			Assert.True(t.gun ? F(h, "btns").activeSelf : !F(h, "btns").activeSelf, at);
+			Assert.True(t.gun ? Get(h, "btns").activeSelf : !Get(h, "btns").activeSelf, at);
 			if (!t.gun) continue;
-			Assert.True(F(h, "gunpick").activeSelf && F(h, "gunleft").activeSelf && F(h, "raycube").activeSelf, at);
+			Assert.True(Get(h, "gunpick").activeSelf && Get(h, "gunleft").activeSelf && Get(h, "raycube").activeSelf, at);
 			Host.Run(4f);
-			Assert.False(F(h, "gundestination").activeSelf, at);
+			Assert.False(Get(h, "gundestination").activeSelf, at);
 		}
 		Assert.Empty(Host.Errors);
 	}
@@ -485,7 +426,7 @@ public class HeroCombatTests : HeroTest
 			foe = Box("Enemy1", new Vector3(0, 0, 3), "Enemy"); Add<CharacterController>(foe); Add<Animation>(foe);
 			for (int i = 0; i < 3; i++) Add<MeshRenderer>(Obj("Part" + i, foe));
 			h.Enemy1 = foe;
-			Add<HeroCamRig>(Obj("Rig", null, "maincamera2"));
+			Add<CamRig>(Obj("Rig", null, "maincamera2"));
 		});
 		Host.Step();
 		hero.SendMessage("PunchBtnPress");
@@ -536,7 +477,7 @@ public class HeroCombatTests : HeroTest
 	}
 }
 
-public class HeroShootingTests : HeroTest
+public class HeroShootingTests : SceneTest
 {
 	/// <summary>A target of the hero's gun: box, Animator, MapMarker, charterscript3; child 0 holds the parts.</summary>
 	static GameObject Target(string tag, int parts)
@@ -547,8 +488,6 @@ public class HeroShootingTests : HeroTest
 		for (int i = 0; i < parts; i++) Add<MeshRenderer>(Obj("Part" + i, body));
 		return t;
 	}
-
-	static Material Part(GameObject t, int i) => t.transform.GetChild(0).GetChild(i).GetComponent<Renderer>().material;
 
 	static void Shoot(GameObject target)
 	{
@@ -582,7 +521,7 @@ public class HeroShootingTests : HeroTest
 		Assert.Equal("shotSound", Assert.Single(gun.GetComponent<AudioSource>().OneShots).name);
 		GameObject missile = Assert.Single(Clones("Missile"));
 		Host.Run(1f);
-		Near(new Vector3(0, 0, 1.8f), missile.transform.position);
+		Near(new Vector3(0, 0, 1.8f), missile.transform.position, tolerance: 0.02f);
 		Host.Run(1.1f);
 		Assert.True(missile == null);
 
@@ -734,7 +673,7 @@ public class HeroShootingTests : HeroTest
 	}
 }
 
-public class HeroLevelMechanicsTests : HeroTest
+public class HeroLevelMechanicsTests : SceneTest
 {
 	/// <summary>The climbing hero (CharacterController, Animation, AudioSource, animationsControl); all its enemies hidden; MainCamera has JoystickEvent.</summary>
 	static animationsControl Climber(out GameObject hero)
@@ -744,7 +683,7 @@ public class HeroLevelMechanicsTests : HeroTest
 		var c = Script<animationsControl>(hero);
 		c.MainCamera = Dialogs().gameObject;
 		Add<JoystickEvent>(c.MainCamera);
-		for (int i = 1; i <= 10; i++) F(c, "Enemy" + i).SetActive(false);
+		for (int i = 1; i <= 10; i++) Get(c, "Enemy" + i).SetActive(false);
 		return c;
 	}
 
@@ -765,10 +704,7 @@ public class HeroLevelMechanicsTests : HeroTest
 		Assert.True(c.warningsound.activeSelf && c.warning.activeSelf);
 		Assert.True(c.Enemy2.activeSelf && c.Enemy3.activeSelf && c.Enemy4.activeSelf);
 		Assert.False(c.Enemy1fake.activeSelf || c.Enemy2fake.activeSelf || c.Enemy3fake.activeSelf);
-		Host.Run(0.3f);
-		Assert.False(c.warning.activeSelf);
-		Host.Run(0.5f);
-		Assert.True(c.warning.activeSelf);
+		ShowsAfter(c.warning, 0.3f, 0.5f);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -788,7 +724,7 @@ public class HeroLevelMechanicsTests : HeroTest
 			Host.Step();
 			Box("alarm", Vector3.zero, trigger: true);
 			Host.Step();
-			for (int i = 1; i <= 10; i++) Assert.True(w.enemies.Contains(i) == F(c, "Enemy" + i).activeSelf, w.index + ": Enemy" + i);
+			for (int i = 1; i <= 10; i++) Assert.True(w.enemies.Contains(i) == Get(c, "Enemy" + i).activeSelf, w.index + ": Enemy" + i);
 			Assert.Equal(w.index == 3, c.Enemy1fake.activeSelf);
 			Assert.Equal(w.index != 15, c.alarm.activeSelf);
 		}
@@ -912,10 +848,7 @@ public class HeroLevelMechanicsTests : HeroTest
 			Box("Ground", new Vector3(0, -0.5f, 0), "ground");
 		});
 		Assert.True(Host.RunUntil(() => wood.transform.position.y < 0.5f, 2f));
-		Host.Run(0.4f);
-		Assert.False(d.failed.activeSelf);
-		Host.Run(0.2f);
-		Assert.True(d.failed.activeSelf);
+		ShowsAfter(d.failed, 0.4f, 0.2f);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Empty(Host.Errors);
 	}
@@ -923,14 +856,14 @@ public class HeroLevelMechanicsTests : HeroTest
 	[Fact]
 	public void SupermanFlying_FliesAboveTheLineRescuesPerson1AndReachesTheDestination()
 	{
-		supermanFlying s = null; GameObject hero = null; GameDialogs d = null; HeroCamRig rig = null;
+		supermanFlying s = null; GameObject hero = null; GameDialogs d = null; CamRig rig = null;
 		Build(() =>
 		{
 			d = Dialogs();
 			hero = At("Hero", new Vector3(0, 700, 0)); Add<CharacterController>(hero); Add<Animation>(hero);
 			s = Script<supermanFlying>(hero);
 			s.mainCamera1 = d.gameObject;
-			rig = Add<HeroCamRig>(s.mainCamera2);
+			rig = Add<CamRig>(s.mainCamera2);
 			s.person1 = Box("person1", new Vector3(50, 0, 0));
 			s.destination = Box("destination", new Vector3(60, 0, 0), trigger: true);
 			s.destination.SetActive(false); s.person2.SetActive(false); s.joystick2.SetActive(false);
@@ -957,10 +890,7 @@ public class HeroLevelMechanicsTests : HeroTest
 		Assert.False(s.person1.activeSelf);
 		Assert.True(s.person2.activeSelf && s.destination.activeSelf);
 		hero.transform.position = new Vector3(60, 0, 0);
-		Host.Run(0.9f);
-		Assert.False(d.success.activeSelf);
-		Host.Run(0.2f);
-		Assert.True(d.success.activeSelf);
+		ShowsAfter(d.success, 0.9f, 0.2f);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Empty(Host.Errors);
 	}

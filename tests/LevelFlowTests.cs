@@ -1,9 +1,7 @@
 // The level flow: the start gate, the intro cutscenes, hero health, the level timers and the
 // end and pause dialogs, each run from its own start on a small scene.
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using GoogleMobileAds.Api;
 using StandIn;
 using UnityEngine;
@@ -11,43 +9,11 @@ using UnityEngine.Audio;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Stands for the camera rig's script: records the messages the intros send it.</summary>
-public class LevelFlowCamRig : MonoBehaviour
-{
-	public readonly List<string> Got = new List<string>();
-	void SetTar() => Got.Add("SetTar");
-	void SetTar2() => Got.Add("SetTar2");
-	void f_herostart() => Got.Add("f_herostart");
-}
-
 public class LevelFlowTests : SceneTest
 {
 	static readonly Type[] Actor = { typeof(Animator), typeof(Animation), typeof(AudioSource), typeof(CharterScript) };
 
-	/// <summary>Adds the script and gives each unset public GameObject field a new object named after it, carrying parts.</summary>
-	static MonoBehaviour Script(GameObject g, Type type, params Type[] parts)
-	{
-		var s = (MonoBehaviour)g.AddComponent(type);
-		foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
-			if (f.FieldType == typeof(GameObject) && f.GetValue(s) == null)
-			{
-				GameObject o = Obj(f.Name);
-				foreach (Type p in parts) o.AddComponent(p);
-				f.SetValue(s, o);
-			}
-		return s;
-	}
-	static T Script<T>(GameObject g, params Type[] parts) where T : MonoBehaviour => (T)Script(g, typeof(T), parts);
-	static GameObject Get(object s, string field) => (GameObject)s.GetType().GetField(field).GetValue(s);
 	static Text Label() => Add<Text>(Obj("label"));
-
-	/// <summary>The MainCamera with GameDialogs, its panels hidden.</summary>
-	static GameDialogs Cam()
-	{
-		var d = Script<GameDialogs>(Obj("Main Camera", null, "MainCamera"));
-		foreach (GameObject p in new[] { d.success, d.failed, d.timesup, d.paused, d.allBG, d.loading }) p.SetActive(false);
-		return d;
-	}
 
 	/// <summary>The minimap: child 0 (Image, MapCanvasController) with child 0 (Image; its child 1 an Image) and child 1 (Image), all off.</summary>
 	static GameObject Map()
@@ -168,13 +134,13 @@ public class LevelFlowTests : SceneTest
 		LevelStart start = null; BoxCollider pause = null; TimeController timer = null;
 		Build(() =>
 		{
-			GameDialogs d = Cam();
+			GameDialogs d = Dialogs();
 			timer = Add<TimeController>(d.gameObject);
 			timer.enabled = false; timer.timeTM = Label();
 			pause = Add<BoxCollider>(Obj("PauseBtn", null, "pause"));
 			pause.enabled = false;
 			start = Script<LevelStart>(Obj("start"));
-			start.cam = Add<Camera>(d.gameObject);
+			start.cam = d.GetComponent<Camera>();
 			start.MD.SetActive(false);
 		});
 		Host.Run(2.9f);
@@ -205,9 +171,9 @@ public class LevelFlowTests : SceneTest
 			{
 				intro = Script(Obj("intro"), type, Actor);
 				Get(intro, "MD").SetActive(false);
-				Add<LevelFlowCamRig>(Get(intro, "cam"));
+				Add<CamRig>(Get(intro, "cam"));
 			});
-			var rig = Get(intro, "cam").GetComponent<LevelFlowCamRig>();
+			var rig = Get(intro, "cam").GetComponent<CamRig>();
 			Host.Run(seconds - 0.1f);
 			Assert.False(Get(intro, "MD").activeSelf, type.Name);
 			Assert.Equal(new[] { "SetTar2" }, rig.Got);
@@ -225,14 +191,14 @@ public class LevelFlowTests : SceneTest
 	[Fact]
 	public void LevelFlow_CameraFlyInIntroHandsTheHeroTheControls()
 	{
-		levlstart intro = null; LevelFlowCamRig rig = null;
+		levlstart intro = null; CamRig rig = null;
 		Build(() =>
 		{
 			intro = Script<levlstart>(Obj("intro"), typeof(Animation));
 			Add<rotationCam>(intro.cameraCube);
 			Add<chartercam>(intro.cameraCube).enabled = false;
 			Add<RadarSystem>(intro.hero).enabled = false;
-			rig = Add<LevelFlowCamRig>(intro.mainCamera2);
+			rig = Add<CamRig>(intro.mainCamera2);
 			intro.cameracube2.transform.position = new Vector3(0, 0, 50);
 			foreach (GameObject g in new[] { intro.hero, intro.joystick, intro.punchbtn, intro.kickbtn, intro.Enemy1 }) g.SetActive(false);
 		});
@@ -259,14 +225,14 @@ public class LevelFlowTests : SceneTest
 		foreach (var (index, enemy) in new[] { (7, false), (12, false), (17, false), (8, true) })
 		{
 			Host.Load(index);
-			lvlStartlvl2 intro = null; LevelFlowCamRig rig = null;
+			lvlStartlvl2 intro = null; CamRig rig = null;
 			Build(() =>
 			{
 				intro = Script<lvlStartlvl2>(Obj("intro"));
 				intro.time = 2;
 				Add<rotationCam>(intro.cameraCube);
 				Add<RadarSystem>(intro.hero).enabled = false;
-				rig = Add<LevelFlowCamRig>(intro.mainCamera2);
+				rig = Add<CamRig>(intro.mainCamera2);
 				intro.cameracube2.transform.position = new Vector3(0, 0, 50);
 				foreach (GameObject g in new[] { intro.hero, intro.joystick, intro.Enemy1 }) g.SetActive(false);
 			});
@@ -286,10 +252,10 @@ public class LevelFlowTests : SceneTest
 	[Fact]
 	public void LevelFlow_PizzaBoysHandOverAfterTheirWalk()
 	{
-		pizaboywalk walk = null; pizzaboy1 boy = null; LevelFlowCamRig rig = null; GameObject controls = null;
+		pizaboywalk walk = null; pizzaboy1 boy = null; CamRig rig = null; GameObject controls = null;
 		Build(() =>
 		{
-			rig = Add<LevelFlowCamRig>(Obj("Main Camera", null, "MainCamera"));
+			rig = Add<CamRig>(Obj("Main Camera", null, "MainCamera"));
 			walk = Script<pizaboywalk>(Obj("walker"));
 			controls = walk.gamecontrols;
 			controls.SetActive(false);
@@ -314,14 +280,14 @@ public class LevelFlowTests : SceneTest
 	{
 		Host.Load(5);
 		PlayerPrefs.SetInt("LevelOpen", 1);
-		gameplay game = null; GameDialogs d = null; LevelFlowCamRig rig = null; Move move = null;
+		gameplay game = null; GameDialogs d = null; CamRig rig = null; Move move = null;
 		Build(() =>
 		{
-			d = Cam();
+			d = Dialogs();
 			game = Script<gameplay>(Obj("pizzacar"), typeof(Animation));
 			Add<BoxCollider>(game.gameObject);
 			game.MainCameraa = d.gameObject;
-			rig = Add<LevelFlowCamRig>(game.Pcam);
+			rig = Add<CamRig>(game.Pcam);
 			move = Add<Move>(game.Player);
 			move.speed = 2; move.target = move.Target = game.finalD.transform;
 			game.finalD.tag = "finaldesti";
@@ -345,10 +311,7 @@ public class LevelFlowTests : SceneTest
 		Assert.True(game.piza2.activeSelf);
 		Assert.Equal("boxidle", game.person.GetComponent<Animation>().CurrentClip);
 		Assert.False(game.finalD.GetComponent<MapMarker>().isActive);
-		Host.Run(2.9f);
-		Assert.False(d.success.activeSelf);
-		Host.Run(0.2f);
-		Assert.True(d.success.activeSelf);
+		ShowsAfter(d.success, 2.9f, 0.2f);
 		Assert.Equal(4, PlayerPrefs.GetInt("LevelOpen"));
 		Assert.Empty(Host.Errors);
 	}
@@ -357,7 +320,7 @@ public class LevelFlowTests : SceneTest
 
 	static herohealth Hero()
 	{
-		GameDialogs d = Cam();
+		GameDialogs d = Dialogs();
 		var h = Script<herohealth>(d.gameObject);
 		Add<Image>(h.healthbar);
 		h.killmessage = Add<TextMesh>(Obj("killmessage"));
@@ -432,7 +395,7 @@ public class LevelFlowTests : SceneTest
 			var hurt = new Material("hurt");
 			Build(() =>
 			{
-				d = Cam();
+				d = Dialogs();
 				hc = Script<HealthController>(d.gameObject, typeof(MeshRenderer), typeof(Animation));
 				hc.theNewMaterial = hurt;
 			});
@@ -458,7 +421,7 @@ public class LevelFlowTests : SceneTest
 	public void LevelFlow_Bar2DrainsWhileHitAndFailsAtZero()
 	{
 		bar2 bar = null; GameDialogs d = null;
-		Build(() => { d = Cam(); bar = Add<bar2>(Obj("bar")); });
+		Build(() => { d = Dialogs(); bar = Add<bar2>(Obj("bar")); });
 		bar2.playerHealth = true;
 		Host.Step();
 		Assert.False(bar2.playerHealth);
@@ -491,7 +454,7 @@ public class LevelFlowTests : SceneTest
 			Host.Load(index);
 			TimeController.isGamePaused = true; TimeController.vehicletaken = 3;
 			GameDialogs d = null; TimeController timer = null;
-			Build(() => { d = Cam(); timer = Add<TimeController>(d.gameObject); timer.timeTM = Label(); });
+			Build(() => { d = Dialogs(); timer = Add<TimeController>(d.gameObject); timer.timeTM = Label(); });
 			Host.Run(0.5f);
 			int limit = TimeController.timeToCompleteLevels[index], shown = counts ? limit - 1 : limit;
 			Assert.Equal((0, false), (TimeController.vehicletaken, TimeController.isGamePaused));
@@ -520,7 +483,7 @@ public class LevelFlowTests : SceneTest
 		timedown clock = null; GameDialogs d = null;
 		Build(() =>
 		{
-			d = Cam();
+			d = Dialogs();
 			clock = Script<timedown>(Obj("clock"));
 			clock.MainCameraa = d.gameObject; clock.countdownText = Label(); clock.timeLeft = 2;
 		});
@@ -546,7 +509,7 @@ public class LevelFlowTests : SceneTest
 			timedown1 bomb = null; GameDialogs d = null;
 			Build(() =>
 			{
-				d = Cam();
+				d = Dialogs();
 				bomb = Script<timedown1>(Obj("bomb timer"), typeof(AudioSource), typeof(Animator));
 				bomb.countdownText = Label(); bomb.timeLeft = 1;
 				Controls(bomb.Ccontrol);
@@ -575,7 +538,7 @@ public class LevelFlowTests : SceneTest
 		timedown2 rescue = null; GameDialogs d = null;
 		Build(() =>
 		{
-			d = Cam();
+			d = Dialogs();
 			rescue = Script<timedown2>(Obj("rescue timer"), typeof(AudioSource), typeof(Animation));
 			rescue.MainCameraa = d.gameObject; rescue.countdownText = Label(); rescue.timeLeft = 1;
 			Controls(rescue.Ccontrol);
@@ -606,7 +569,7 @@ public class LevelFlowTests : SceneTest
 		PlayerPrefs.SetInt("LevelOpen", 3);
 		TimeController.isGamePaused = false;
 		GameDialogs d = null;
-		Build(() => d = Cam());
+		Build(() => d = Dialogs());
 		Host.Step();
 		d.Dia_Success();
 		Assert.True(d.success.activeSelf && d.allBG.activeSelf);
@@ -626,7 +589,7 @@ public class LevelFlowTests : SceneTest
 			Host.Load(5);
 			PlayerPrefs.SetInt("LevelOpen", saved);
 			GameDialogs d = null;
-			Build(() => d = Cam());
+			Build(() => d = Dialogs());
 			Host.Step();
 			d.SendMessage(dialog);
 			var shown = new[] { d.success, d.failed, d.timesup, d.paused }.Where(p => p.activeSelf).Select(p => p.name);
@@ -645,7 +608,7 @@ public class LevelFlowTests : SceneTest
 		carenter1.YHide = true; carenter1.YEHide = false;
 		carenter3.RHide = false; carenter3.REHide = false;
 		GameDialogs d = null;
-		Build(() => d = Cam());
+		Build(() => d = Dialogs());
 		Host.Step();
 		d.Dia_Paused(true);
 		Assert.True(d.paused.activeSelf && d.allBG.activeSelf);
@@ -680,7 +643,7 @@ public class LevelFlowTests : SceneTest
 			carenter2.die = carenter4.die2 = carenter3.die3 = carenter1.die4 = true;
 			TimeController.vehicletaken = 2;
 			GameDialogs d = null;
-			Build(() => d = Cam());
+			Build(() => d = Dialogs());
 			Host.Step();
 			AudioListener.volume = 0;
 			d.SendMessage(button);

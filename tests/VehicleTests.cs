@@ -3,27 +3,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using StandIn;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Stands for the camera rig's script: records the messages the vehicles send it.</summary>
-public class VehicleCamRig : MonoBehaviour
-{
-	public readonly List<string> Got = new List<string>();
-	void SetTar2() => Got.Add("SetTar2");
-	void SetTar3() => Got.Add("SetTar3");
-	void Destiantion1Cam() => Got.Add("Destiantion1Cam");
-	void Destiantion2Cam() => Got.Add("Destiantion2Cam");
-}
-
 public abstract class VehicleTest : SceneTest
 {
 	readonly Dictionary<string, GameObject> objs = new Dictionary<string, GameObject>();
-	protected VehicleCamRig rig;
+	protected CamRig rig;
 
 	/// <summary>The object the scripts' GameObject fields of this name point at, made on first use.</summary>
 	protected GameObject O(string name) => objs.TryGetValue(name, out GameObject g) ? g : objs[name] = Obj(name);
@@ -37,40 +26,19 @@ public abstract class VehicleTest : SceneTest
 		if (level > 0) Host.Load(level);
 	}
 
-	/// <summary>Adds the script and points each public GameObject field at O(field name).</summary>
-	protected MonoBehaviour Script(GameObject g, Type type)
-	{
-		var s = (MonoBehaviour)g.AddComponent(type);
-		foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
-			if (f.FieldType == typeof(GameObject)) f.SetValue(s, O(f.Name));
-		return s;
-	}
-	protected T Script<T>(GameObject g) where T : MonoBehaviour => (T)Script(g, typeof(T));
-
 	/// <summary>The MainCamera ("maincam") with GameDialogs, the rig tagged maincamera2 ("mainCamera2"),
 	/// the car controls Ccontrol (six Images, off) and the minimap "map" (four Images, on).</summary>
 	protected GameDialogs Scene()
 	{
-		GameObject cam = objs["maincam"] = objs["MainCameraa"] = Obj("Main Camera", null, "MainCamera");
-		var d = Script<GameDialogs>(cam);
-		Off("success", "failed", "allBG");
-		rig = Add<VehicleCamRig>(O("mainCamera2"));
+		GameDialogs d = Dialogs(O);
+		objs["maincam"] = objs["MainCameraa"] = d.gameObject;
+		rig = Add<CamRig>(O("mainCamera2"));
 		O("mainCamera2").tag = "maincamera2";
 		for (int i = 0; i < 6; i++) Add<Image>(Obj("ctl" + i, O("Ccontrol"))).enabled = false;
 		GameObject a = Obj("canvas", O("map")), b = Obj("mask", a);
 		Obj("camera", b);
 		foreach (GameObject g in new[] { a, b, Obj("arrow", b), Obj("frame", a) }) Add<Image>(g);
 		return d;
-	}
-
-	protected static GameObject Box(string name, Vector3 at, string tag = null, float size = 1, bool trigger = false, GameObject parent = null)
-	{
-		GameObject g = Obj(name, parent, tag);
-		g.transform.position = at;
-		var c = Add<BoxCollider>(g);
-		c.size = Vector3.one * size;
-		c.isTrigger = trigger;
-		return g;
 	}
 
 	/// <summary>Children named btnN under the object, each on only when listed.</summary>
@@ -94,9 +62,7 @@ public abstract class VehicleTest : SceneTest
 	protected bool[] Children(string name) => Enumerable.Range(0, O(name).transform.childCount).Select(i => O(name).transform.GetChild(i).gameObject.activeSelf).ToArray();
 	protected bool[] Images() => Enumerable.Range(0, 6).Select(i => O("Ccontrol").transform.GetChild(i).GetComponent<Image>().enabled).ToArray();
 	protected bool MapShown() => O("map").GetComponentsInChildren<Image>().Any(i => i.enabled);
-	protected static bool Blasted() => Host.Objects.Any(g => g.name == "blast(Clone)");
-	protected static void Near(Vector3 expected, Vector3 actual, string because = "") =>
-		Assert.True((expected - actual).magnitude < 0.01f, $"{because} expected {expected}, got {actual}");
+	protected static bool Blasted() => Clones("blast").Any();
 }
 
 public class VehicleCarTests : VehicleTest
@@ -122,7 +88,7 @@ public class VehicleCarTests : VehicleTest
 		Add<RCCCarControllerV2>(car).enabled = false;
 		Add<CharterScript>(car);
 		Box("door", Vector3.zero, null, 6, true, car);
-		Script(car, script);
+		Script(car, script, O);
 		return car;
 	}
 
@@ -160,8 +126,8 @@ public class VehicleCarTests : VehicleTest
 				player = Player();
 				GameObject ui = Obj("car buttons");
 				marker = Add<MapMarker>(ui);
-				OnClick(O("EnterB"), Script(ui, p.enter), "CarEnter");
-				OnClick(O("ExitB"), Script(ui, p.exit), "CarExit");
+				OnClick(O("EnterB"), Script(ui, p.enter, O), "CarEnter");
+				OnClick(O("ExitB"), Script(ui, p.exit, O), "CarExit");
 				Off("EnterB", "ExitB", "PlayerBackup", "carcam2", "dummyPlayer", "P1btn", "P2btn", "K1btn", "K2btn");
 			});
 			Host.Step();
@@ -243,10 +209,7 @@ public class VehicleCarTests : VehicleTest
 			Is(false, n, "Exit");
 			Assert.True(car.GetComponent<Rigidbody>().isKinematic, n);
 			Assert.True(walker.GetComponent<CharterScript>().enabled == (c.tag == "gard"), n);
-			Host.Run(2.9f);
-			Is(false, n, "failed");
-			Host.Run(0.2f);
-			Is(true, n, "failed");
+			ShowsAfter(O("failed"), 2.9f, 0.2f, n);
 			Assert.Equal(five ? 1f : 0f, Time.timeScale);
 			Assert.Empty(Host.Errors);
 		}
@@ -339,7 +302,7 @@ public class VehicleMissionTests : VehicleTest
 			Add<Rigidbody>(c);
 			Add<BoxCollider>(c).size = new Vector3(2, 1.5f, 4);
 			Obj("seat", c).transform.localPosition = new Vector3(-2, 0, 0);
-			car = Script<CarController>(c);
+			car = Script<CarController>(c, O);
 			car.message = Add<Text>(Obj("message"));
 			car.message2 = Add<Text>(Obj("message2"));
 			car.message2.gameObject.SetActive(false);
@@ -419,10 +382,7 @@ public class VehicleMissionTests : VehicleTest
 		Assert.Equal(0f, O("healthbar").GetComponent<Image>().fillAmount);
 		Assert.False(walker.GetComponent<CharterScript>().enabled);
 		Assert.Equal("death", walker.GetComponent<Animation>().CurrentClip);
-		Host.Run(1f);
-		Is(false, "citizen", "failed");
-		Host.Run(0.2f);
-		Is(true, "citizen", "failed");
+		ShowsAfter(O("failed"), 1f, 0.2f, "citizen");
 		Assert.False(MapShown() || Blasted());
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Empty(Host.Errors);
@@ -484,10 +444,7 @@ public class VehicleMissionTests : VehicleTest
 		Assert.True(body.isKinematic && O("destinationpoint3") == null);
 		Host.Run(0.1f);
 		Is(false, "destination 3", "peronbtn", "allbuttons", "alljoysticks", "pbtn");
-		Host.Run(1.85f);
-		Is(false, "destination 3", "success");
-		Host.Run(0.1f);
-		Is(true, "destination 3", "success");
+		ShowsAfter(O("success"), 1.85f, 0.1f, "destination 3");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Empty(Host.Errors);
 	}
@@ -526,10 +483,7 @@ public class VehicleMissionTests : VehicleTest
 			Mission(3);
 			Hit(name);
 			Assert.True(car.GetComponent<Rigidbody>().isKinematic, name);
-			Host.Run(seconds - 0.1f);
-			Is(false, name, "success");
-			Host.Run(0.2f);
-			Is(true, name, "success");
+			ShowsAfter(O("success"), seconds - 0.1f, 0.2f, name);
 			Assert.Equal(0f, Time.timeScale);
 			Assert.Empty(Host.Errors);
 		}
@@ -654,7 +608,7 @@ public class VehicleMissionTests : VehicleTest
 			tank.transform.position = new Vector3(2, 0, 6);
 			tank.transform.rotation = Quaternion.Euler(0, 90, 0);
 			Obj("hatch", tank).transform.localPosition = new Vector3(0, 0, 3);
-			Script<TankController>(tank);
+			Script<TankController>(tank, O);
 			Add<CharterScript>(O("tankdummy"));
 			Buttons("mybtns", 5);
 			Off("tankdummy", "player", "personjoysticks");
@@ -689,7 +643,7 @@ public class VehicleHeliTests : VehicleTest
 			GameObject h = O("helicopter");
 			Obj("seat", h).transform.localPosition = new Vector3(-3, 0, 0);
 			O("raycube").transform.SetParent(h.transform, false);
-			heli = Script<HelicopterController>(h);
+			heli = Script<HelicopterController>(h, O);
 			heli.blast = Host.Prefab("blast");
 			Add<Animator>(O("player"));
 			Buttons("mybtns", 17);
@@ -709,8 +663,8 @@ public class VehicleHeliTests : VehicleTest
 			player = O("Player");
 			GameObject ui = Obj("heli buttons");
 			marker = Add<MapMarker>(ui);
-			OnClick(O("EnterB"), Script<Eheli>(ui), "heliEnter");
-			OnClick(O("ExitB"), Script<Exithelicopter1>(ui), "heliExit");
+			OnClick(O("EnterB"), Script<Eheli>(ui, O), "heliEnter");
+			OnClick(O("ExitB"), Script<Exithelicopter1>(ui, O), "heliExit");
 			Add<fanrotate>(O("fan1")).enabled = false;
 			Add<fanrotate1>(O("fan2")).enabled = false;
 			Add<EasyJoystick>(O("helijoy2"));
@@ -752,7 +706,7 @@ public class VehicleHeliTests : VehicleTest
 				h = Box("heli", Vector3.zero, null, 2);
 				Add<Rigidbody>(h).isKinematic = true;
 				Box("door", Vector3.zero, null, 6, true, h);
-				Script<helicopter>(h).blast = Host.Prefab("blast");
+				Script<helicopter>(h, O).blast = Host.Prefab("blast");
 				player = Box("hero", new Vector3(20, 0, 0), "Player");
 				thing = Box("thing", new Vector3(0, 20, 0), tag);
 				Add<CharterScript>(thing);
@@ -770,10 +724,7 @@ public class VehicleHeliTests : VehicleTest
 			Host.Step();
 			Assert.True(Blasted(), tag);
 			Assert.True(O("joy1").activeSelf == (tag != "building") && thing.GetComponent<CharterScript>().enabled == (tag != "traffic"), tag);
-			Host.Run(2.9f);
-			Is(false, tag, "failed");
-			Host.Run(0.2f);
-			Is(true, tag, "failed");
+			ShowsAfter(O("failed"), 2.9f, 0.2f, tag);
 			Assert.Empty(Host.Errors);
 		}
 	}
@@ -791,10 +742,7 @@ public class VehicleHeliTests : VehicleTest
 			Assert.Equal("SetTar3", rig.Got.First());
 			Assert.False(MapShown());
 			Is(false, at.ToString(), "pbtn", "alljoysticks", "allbuttons");
-			Host.Run(2.4f);
-			Is(false, at.ToString(), "failed");
-			Host.Run(0.1f);
-			Is(true, at.ToString(), "failed");
+			ShowsAfter(O("failed"), 2.4f, 0.1f, at.ToString());
 			Assert.Equal(0f, Time.timeScale);
 			Assert.Empty(Host.Errors);
 		}
@@ -838,10 +786,7 @@ public class VehicleHeliTests : VehicleTest
 		Assert.False(Blasted());
 		Host.Run(1.1f);
 		Is(false, "landing", "allbuttons", "alljoysticks", "pbtn");
-		Host.Run(4.8f);
-		Is(false, "landing", "success");
-		Host.Run(0.2f);
-		Is(true, "landing", "success");
+		ShowsAfter(O("success"), 4.8f, 0.2f, "landing");
 		Assert.Same(player.transform, O("helicopter").transform.parent);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Empty(Host.Errors);
@@ -885,8 +830,8 @@ public class VehicleHeliTests : VehicleTest
 			Add<Rigidbody>(h).isKinematic = true;
 			Add<AudioSource>(h).Play();
 			Add<MapMarker>(h);
-			Script<Eheli>(h);
-			Script<helidestination>(h);
+			Script<Eheli>(h, O);
+			Script<helidestination>(h, O);
 			for (int i = 0; i < 5; i++) Obj("marker" + i, O("desti"));
 			Add<MapMarker>(O("desti").transform.GetChild(0).gameObject);
 			O("Player").transform.SetParent(h.transform, false);
@@ -953,7 +898,7 @@ public class VehicleArrivalTests : VehicleTest
 				Add<RCCCarControllerV2>(car);
 				Add<AudioSource>(car).Play();
 				Add<carenter4>(car);
-				Script(car, c.script);
+				Script(car, c.script, O);
 				foreach (Image i in O("Ccontrol").GetComponentsInChildren<Image>()) i.enabled = true;
 				O("Player").transform.SetParent(car.transform, false);
 				Off("Player", "aim", "enemy", "Pcam1", "Pcontrol", "joy", "P1btn", "P2btn", "K1btn", "K2btn");
