@@ -14,9 +14,6 @@ public abstract class FrontEndTest : SceneTest
 	{
 		GoogleMobileAdsDemoScript.bannerView = null;
 		GoogleMobileAdsDemoScript.interstitial = null;
-		InterstitialAd.ShownAds.Clear();
-		Chartboost.Calls.Clear();
-		AndroidJavaObject.Calls.Clear();
 	}
 
 	protected mainmenu menu;

@@ -28,11 +28,6 @@ namespace ChartboostSDK
         /// <summary>Every call so far, in order, e.g. "cache:Home Screen". Tests may read or clear it.</summary>
         public static readonly List<string> Calls = new List<string>();
 
-        static Chartboost()
-        {
-            StandIn.Host.Resets.Add(Calls.Clear);
-        }
-
         public static void cacheInterstitial(CBLocation location)
         {
             Record("cache", location);

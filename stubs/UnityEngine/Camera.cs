@@ -4,10 +4,7 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f;
-		public bool orthographic;
-		public float orthographicSize = 5f;
-		public float depth;
+		public float fieldOfView = 60f, nearClipPlane = 0.3f;
 
 		public static Camera main
 		{

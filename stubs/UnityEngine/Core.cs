@@ -11,23 +11,16 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeScale { get; set; } = 1f;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static int frameCount => Runtime.frame;
 		internal static void Advance(float dt)
 		{
-			unscaledDeltaTime = dt;
 			deltaTime = dt * timeScale;
-			fixedDeltaTime = deltaTime;
 			time += deltaTime;
-			unscaledTime += dt;
 			realtimeSinceStartup += dt;
 		}
-		internal static void Reset() { deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0f; timeScale = 1f; }
+		internal static void Reset() { deltaTime = time = realtimeSinceStartup = 0f; timeScale = 1f; }
 	}
 
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor }
@@ -37,8 +30,6 @@ namespace UnityEngine
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName => Host.SceneName(loadedLevel);
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
-		public static bool isPlaying => true;
-		public static int levelCount => Host.sceneNames.Count;
 		internal static bool quit;
 		internal static readonly List<string> urls = new List<string>();
 
@@ -103,17 +94,10 @@ namespace UnityEngine
 			Values[key] = value;
 			File.WriteAllLines(path, values.Select(kv => kv.Key + "\t" + kv.Value));
 		}
-		public static int GetInt(string key) => GetInt(key, 0);
-		public static int GetInt(string key, int defaultValue) => Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue;
+		public static int GetInt(string key) => Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : 0;
 		public static void SetInt(string key, int value) => Write(key, value.ToString());
-		public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out string v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
-		public static void SetFloat(string key, float value) => Write(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
-		public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out string v) ? v : defaultValue;
-		public static void SetString(string key, string value) => Write(key, value);
-		public static bool HasKey(string key) => Values.ContainsKey(key);
 		public static void DeleteKey(string key) { if (Values.Remove(key)) File.WriteAllLines(path, values.Select(kv => kv.Key + "\t" + kv.Value)); }
 		public static void DeleteAll() { values = new Dictionary<string, string>(); File.Delete(path); }
-		public static void Save() { }
 	}
 
 	public enum KeyCode
@@ -132,12 +116,8 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) => held.Contains(key);
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 		public static bool GetKeyUp(KeyCode key) => up.Contains(key);
-		public static bool GetMouseButton(int button) => held.Contains(KeyCode.Mouse0 + button);
 		public static bool GetMouseButtonDown(int button) => down.Contains(KeyCode.Mouse0 + button);
-		public static bool GetMouseButtonUp(int button) => up.Contains(KeyCode.Mouse0 + button);
 		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
-		public static float GetAxisRaw(string axisName) => GetAxis(axisName);
-		public static int touchCount => 0;
 		internal static void EndFrame() { down.Clear(); up.Clear(); }
 		internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); axes.Clear(); mousePosition = Vector3.zero; }
 	}

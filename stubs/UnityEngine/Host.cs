@@ -26,6 +26,9 @@ namespace StandIn
 			Application.quit = false;
 			Application.urls.Clear();
 			Handheld.vibrations = 0;
+			AndroidJavaObject.Calls.Clear();
+			Gizmos.Lines.Clear();
+			ChartboostSDK.Chartboost.Calls.Clear();
 			AudioListener.volume = 1f;
 			Screen.width = 800; Screen.height = 480;
 			Debug.lines.Clear();
@@ -35,7 +38,7 @@ namespace StandIn
 			foreach (Action reset in Resets) reset();
 		}
 
-		/// <summary>Other stand-ins register what they record here so that Reset clears it too.</summary>
+		/// <summary>Stand-ins built with the game (the ad SDK) register what they record here so that Reset clears it too.</summary>
 		public static readonly List<Action> Resets = new List<Action>();
 
 		// ---- scenes ----
@@ -69,7 +72,7 @@ namespace StandIn
 		}
 
 		// ---- frames ----
-		public static float FrameTime = 1f / 60f;
+		public const float FrameTime = 1f / 60f;
 		public static void Step(int frames = 1)
 		{
 			for (int i = 0; i < frames; i++) Runtime.Step(FrameTime);
@@ -85,7 +88,6 @@ namespace StandIn
 			}
 			return condition();
 		}
-		public static int Frame => Runtime.frame;
 
 		// ---- input, applied to the next frame ----
 		public static void KeyDown(KeyCode key) { UnityEngine.Input.held.Add(key); UnityEngine.Input.down.Add(key); }

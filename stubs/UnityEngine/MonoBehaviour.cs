@@ -17,27 +17,20 @@ namespace UnityEngine
 			coroutines = new List<Coroutine>();
 		}
 
-		public bool useGUILayout { get; set; } = true;
 		public static void print(object message) => Debug.Log(message);
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Runtime.StartCoroutine(this, routine, null);
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
-			object result = Runtime.Invoke(this, methodName, value, value != null, out bool found);
+			object result = Runtime.Invoke(this, methodName, value, out bool found);
 			if (!found) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			return result is IEnumerator e ? Runtime.StartCoroutine(this, e, methodName) : null;
 		}
 		public void StopCoroutine(string methodName) => coroutines.ForEach(c => { if (c.methodName == methodName) c.done = true; });
-		public void StopCoroutine(IEnumerator routine) => coroutines.ForEach(c => { if (c.Root == routine) c.done = true; });
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void StopAllCoroutines() => coroutines.ForEach(c => c.done = true);
 
-		public void Invoke(string methodName, float time) => Runtime.AddInvoke(this, methodName, time, -1f);
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Runtime.AddInvoke(this, methodName, time, repeatRate);
-		public void CancelInvoke() => Runtime.CancelInvoke(this, null);
-		public void CancelInvoke(string methodName) => Runtime.CancelInvoke(this, methodName);
-		public bool IsInvoking(string methodName) => Runtime.IsInvoking(this, methodName);
 	}
 
 	public class YieldInstruction { }
@@ -47,7 +40,6 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal string methodName;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal IEnumerator Root;
 		internal object waitingFor;
 		internal float resumeAt;
 		internal int frameStarted;
@@ -60,20 +52,11 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForSecondsRealtime : YieldInstruction
-	{
-		internal readonly float seconds;
-		public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
-	}
-
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public class AsyncOperation : YieldInstruction
 	{
 		public float progress { get; internal set; }
 		public bool isDone { get; internal set; }
-		public bool allowSceneActivation { get; set; } = true;
 		internal int sceneIndex;
 	}
 }

@@ -27,12 +27,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) => Runtime.Destroy(obj, 0f);
 		public static void Destroy(Object obj, float t) => Runtime.Destroy(obj, t);
-		public static void DestroyImmediate(Object obj) => Runtime.DestroyNow(obj);
-		public static void DontDestroyOnLoad(Object obj)
-		{
-			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
-		}
 
 		public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
@@ -41,29 +35,17 @@ namespace UnityEngine
 				.SelectMany(g => type == typeof(GameObject) ? new Object[] { g } : g.components.Where(type.IsInstanceOfType).ToArray())
 				.ToArray();
 
-		public static Object Instantiate(Object original) => Runtime.Instantiate(original, null, null);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Runtime.Instantiate(original, position, rotation);
-		public static T Instantiate<T>(T original) where T : Object => (T)Runtime.Instantiate(original, null, null);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Runtime.Instantiate(original, position, rotation);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			T clone = Instantiate(original);
-			GameObject go = clone as GameObject ?? (clone as Component)?.gameObject;
-			go.transform.SetParent(parent, false);
-			return clone;
-		}
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool activeSelfValue = true, prefab, keepOnLoad;
+		internal bool activeSelfValue = true, prefab;
 		string tagValue = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
@@ -125,7 +107,6 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
 		public Component[] GetComponents(Type type) => components.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray();
 		public T[] GetComponents<T>() => GetComponents(typeof(T)).Cast<T>().ToArray();
 		public void GetComponents(Type type, List<Component> results) { results.Clear(); results.AddRange(GetComponents(type)); }
@@ -137,11 +118,8 @@ namespace UnityEngine
 			foreach (Transform child in transform.children.ToArray())
 				foreach (GameObject g in child.gameObject.Subtree(includeInactive)) yield return g;
 		}
-		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>(false).FirstOrDefault();
-		public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
-		public T[] GetComponentsInChildren<T>(bool includeInactive) =>
-			Subtree(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
+		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
+		public T[] GetComponentsInChildren<T>() => Subtree(false).SelectMany(g => g.GetComponents<T>()).ToArray();
 		public T GetComponentInParent<T>()
 		{
 			for (Transform t = transform; t != null; t = t.parent)
@@ -152,15 +130,9 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public void SendMessage(string methodName) => Runtime.SendMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string methodName, object value) => Runtime.SendMessage(this, methodName, value, true, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string methodName, object value, SendMessageOptions options) => Runtime.SendMessage(this, methodName, value, true, options);
-		public void SendMessageUpwards(string methodName) => Runtime.SendMessageUpwards(this, methodName, null, false);
-		public void SendMessageUpwards(string methodName, object value) => Runtime.SendMessageUpwards(this, methodName, value, true);
-		public void BroadcastMessage(string methodName)
-		{
-			foreach (GameObject g in Subtree(false)) Runtime.SendMessage(g, methodName, null, false, SendMessageOptions.DontRequireReceiver);
-		}
+		public void SendMessage(string methodName) => Runtime.SendMessage(this, methodName, null, true);
+		public void SendMessage(string methodName, object value) => Runtime.SendMessage(this, methodName, value, true);
+		public void SendMessageUpwards(string methodName) => Runtime.SendMessageUpwards(this, methodName);
 
 		public static GameObject Find(string name)
 		{
@@ -183,13 +155,6 @@ namespace UnityEngine
 		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
 		public static GameObject[] FindGameObjectsWithTag(string tag) =>
 			Runtime.SceneObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
-		public static GameObject CreatePrimitive(PrimitiveType type)
-		{
-			var g = new GameObject(type.ToString());
-			g.AddComponent<MeshRenderer>();
-			g.AddComponent<BoxCollider>();
-			return g;
-		}
 	}
 
 	public class Component : Object
@@ -202,21 +167,14 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component GetComponent(string type) => gameObject.GetComponent(type);
-		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-		public Component[] GetComponents(Type type) => gameObject.GetComponents(type);
 		public void GetComponents(Type type, List<Component> results) => gameObject.GetComponents(type, results);
 		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-		public T GetComponentInChildren<T>(bool includeInactive) => gameObject.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
-		public T[] GetComponentsInChildren<T>(bool includeInactive) => gameObject.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
 
 		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
 		public void SendMessageUpwards(string methodName) => gameObject.SendMessageUpwards(methodName);
-		public void SendMessageUpwards(string methodName, object value) => gameObject.SendMessageUpwards(methodName, value);
-		public void BroadcastMessage(string methodName) => gameObject.BroadcastMessage(methodName);
 
 		/// <summary>Called on a fresh clone so that it owns its own engine state.</summary>
 		internal virtual void OnCloned() { }

@@ -11,7 +11,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public Material material, sharedMaterial;
 		/// <summary>The collider's size in its own space, before the transform's scale.</summary>
 		internal virtual Vector3 LocalSize => Vector3.one;
 		internal virtual Vector3 LocalCenter => Vector3.zero;
@@ -41,14 +40,6 @@ namespace UnityEngine
 		internal override Vector3 LocalCenter => center;
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center = Vector3.zero;
-		public float radius = 0.5f;
-		internal override Vector3 LocalSize => Vector3.one * radius * 2f;
-		internal override Vector3 LocalCenter => center;
-	}
-
 	public class CapsuleCollider : Collider
 	{
 		public Vector3 center = Vector3.zero;
@@ -57,43 +48,23 @@ namespace UnityEngine
 		internal override Vector3 LocalCenter => center;
 	}
 
-	public class MeshCollider : Collider
-	{
-		public bool convex;
-		public Vector3 size = Vector3.one;
-		internal override Vector3 LocalSize => size;
-	}
-
 	public class CharacterController : Collider
 	{
 		public Vector3 center = Vector3.zero;
 		public float radius = 0.5f, height = 2f;
-		public bool isGrounded;
 		internal override Vector3 LocalSize => new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f);
 		internal override Vector3 LocalCenter => center;
-		public void Move(Vector3 motion) => transform.position += motion;
-		public bool SimpleMove(Vector3 speed) { transform.position += speed * Time.deltaTime; return isGrounded; }
 	}
-
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
 	public class Rigidbody : Component
 	{
-		public bool isKinematic, useGravity = true, freezeRotation;
-		public float mass = 1f, drag, angularDrag = 0.05f;
-		public Vector3 velocity, angularVelocity;
-		public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
-		public void AddForce(Vector3 force, ForceMode mode)
+		public bool isKinematic;
+		public Vector3 velocity;
+		/// <summary>A force of unit mass applied for one frame.</summary>
+		public void AddForce(Vector3 force)
 		{
-			if (isKinematic) return;
-			velocity += mode == ForceMode.Force ? force / mass * Time.fixedDeltaTime
-				: mode == ForceMode.Acceleration ? force * Time.fixedDeltaTime
-				: mode == ForceMode.Impulse ? force / mass : force;
+			if (!isKinematic) velocity += force * Time.deltaTime;
 		}
-		public void AddRelativeForce(Vector3 force) => AddForce(transform.TransformDirection(force));
-		public void MovePosition(Vector3 p) => transform.position = p;
-		public void MoveRotation(Quaternion r) => transform.rotation = r;
-		public void Sleep() { velocity = Vector3.zero; }
 		internal override void EngineUpdate()
 		{
 			if (!isKinematic) transform.position += velocity * Time.deltaTime;
@@ -105,29 +76,19 @@ namespace UnityEngine
 		public Collider collider { get; internal set; }
 		public GameObject gameObject => collider.gameObject;
 		public Transform transform => collider.transform;
-		public Rigidbody rigidbody => collider.attachedRigidbody;
-		public Vector3 relativeVelocity { get; internal set; }
 	}
 
 	public class ControllerColliderHit
 	{
-		public CharacterController controller { get; internal set; }
 		public Collider collider { get; internal set; }
 		public GameObject gameObject => collider.gameObject;
 		public Transform transform => collider.transform;
-		public Rigidbody rigidbody => collider.attachedRigidbody;
-		public Vector3 point { get; internal set; }
-		public Vector3 moveDirection { get; internal set; }
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
-		public Vector3 normal { get; internal set; }
-		public Transform transform => collider?.transform;
-		public Rigidbody rigidbody => collider?.attachedRigidbody;
 	}
 
 	public static class Physics
@@ -140,11 +101,6 @@ namespace UnityEngine
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray.origin, ray.direction, out hitInfo, Mathf.Infinity);
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) => Raycast(origin, direction, out hitInfo, Mathf.Infinity);
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) => Raycast(origin, direction, out hitInfo, maxDistance);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) => Raycast(origin, direction, out _, maxDistance);
-		public static bool Raycast(Vector3 origin, Vector3 direction) => Raycast(origin, direction, out _, Mathf.Infinity);
 
 		/// <summary>The nearest collider box the ray enters within maxDistance; boxes holding the origin are not hit.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
@@ -157,18 +113,9 @@ namespace UnityEngine
 				Bounds b = c.bounds;
 				if (b.Contains(origin) || !b.IntersectRay(ray, out float d) || d > maxDistance || d >= best) continue;
 				best = d;
-				hitInfo = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d), normal = -ray.direction };
+				hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(d) };
 			}
 			return hitInfo.collider != null;
-		}
-
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity)
-		{
-			var hits = new List<RaycastHit>();
-			foreach (Collider c in Colliders())
-				if (!c.bounds.Contains(ray.origin) && c.bounds.IntersectRay(ray, out float d) && d <= maxDistance)
-					hits.Add(new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) });
-			return hits.ToArray();
 		}
 
 		static bool Paired(Collider a, Collider b)
@@ -206,8 +153,8 @@ namespace UnityEngine
 			}
 			if (phase == "Enter")
 			{
-				if (a is CharacterController ca) Send(a, "OnControllerColliderHit", new ControllerColliderHit { controller = ca, collider = b, point = b.bounds.center });
-				if (b is CharacterController cb) Send(b, "OnControllerColliderHit", new ControllerColliderHit { controller = cb, collider = a, point = a.bounds.center });
+				if (a is CharacterController) Send(a, "OnControllerColliderHit", new ControllerColliderHit { collider = b });
+				if (b is CharacterController) Send(b, "OnControllerColliderHit", new ControllerColliderHit { collider = a });
 			}
 			if (phase == "Stay" || a is CharacterController || b is CharacterController || (a.attachedRigidbody == null && b.attachedRigidbody == null)) return;
 			Send(a, "OnCollision" + phase, new Collision { collider = b });
@@ -221,7 +168,7 @@ namespace UnityEngine
 			Rigidbody body = target.attachedRigidbody;
 			if (body != null && body.gameObject != target.gameObject) receivers.Add(body.gameObject);
 			foreach (GameObject g in receivers)
-				Runtime.SendMessage(g, message, arg, true, SendMessageOptions.DontRequireReceiver);
+				Runtime.SendMessage(g, message, arg, false);
 		}
 
 		/// <summary>OnMouseDown for the object whose collider the click's ray hits first.</summary>
@@ -229,7 +176,7 @@ namespace UnityEngine
 		{
 			Camera cam = Camera.main;
 			if (cam != null && Raycast(cam.ScreenPointToRay(screen), out RaycastHit hit))
-				Runtime.SendMessage(hit.collider.gameObject, "OnMouseDown", null, false, SendMessageOptions.DontRequireReceiver);
+				Runtime.SendMessage(hit.collider.gameObject, "OnMouseDown", null, false);
 		}
 	}
 }

@@ -9,31 +9,15 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material[] materialsValue = { new Material("Default") };
 		public Material material { get => materialsValue.Length > 0 ? materialsValue[0] : null; set { if (materialsValue.Length == 0) materialsValue = new Material[1]; materialsValue[0] = value; } }
-		public Material sharedMaterial { get => material; set => material = value; }
 		public Material[] materials { get => (Material[])materialsValue.Clone(); set => materialsValue = (Material[])value.Clone(); }
-		public Material[] sharedMaterials { get => materials; set => materials = value; }
-		public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
 		internal override void OnCloned() { materialsValue = (Material[])materialsValue.Clone(); }
 	}
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { }
-	public class LineRenderer : Renderer
-	{
-		public Vector3[] points = new Vector3[2];
-		public void SetPosition(int index, Vector3 position) { if (index >= points.Length) System.Array.Resize(ref points, index + 1); points[index] = position; }
-		public void SetWidth(float start, float end) { }
-		public void SetVertexCount(int count) => System.Array.Resize(ref points, count);
-		public int positionCount { get => points.Length; set => System.Array.Resize(ref points, value); }
-	}
+	public class LineRenderer : Renderer { }
 
 	public class Material : Object
 	{
-		public Color color = Color.white;
-		public Texture mainTexture;
-		public Vector2 mainTextureOffset;
 		public Material(string name) { this.name = name; }
-		public Material(Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; }
-		public void SetTextureOffset(string property, Vector2 offset) => mainTextureOffset = offset;
 	}
 
 	public class Texture : Object
@@ -45,10 +29,6 @@ namespace UnityEngine
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
-	public class Sprite : Object { }
-	public class Shader : Object { public static Shader Find(string name) => new Shader { name = name }; }
-	public class Mesh : Object { }
-	public class Font : Object { }
 
 	public class ParticleSystem : Component
 	{
@@ -66,17 +46,11 @@ namespace UnityEngine
 		public Color color = Color.white;
 	}
 
-	public class Light : Behaviour { public float intensity = 1f; public Color color = Color.white; }
-
 	public static class Gizmos
 	{
-		public static Color color { get; set; }
 		/// <summary>The lines drawn (OnDrawGizmos), in order; a host reset clears them.</summary>
 		public static readonly List<(Vector3 from, Vector3 to)> Lines = new List<(Vector3 from, Vector3 to)>();
-		static Gizmos() { StandIn.Host.Resets.Add(() => Lines.Clear()); }
 		public static void DrawLine(Vector3 from, Vector3 to) => Lines.Add((from, to));
-		public static void DrawSphere(Vector3 center, float radius) { }
-		public static void DrawWireSphere(Vector3 center, float radius) { }
 	}
 
 	/// <summary>The device: a vibration is only counted.</summary>
@@ -109,9 +83,6 @@ namespace UnityEngine
 	}
 
 	[System.AttributeUsage(System.AttributeTargets.Field)] public class SerializeField : System.Attribute { }
-	[System.AttributeUsage(System.AttributeTargets.Field)] public class HideInInspector : System.Attribute { }
-	[System.AttributeUsage(System.AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
-	[System.AttributeUsage(System.AttributeTargets.Field)] public class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
 	[System.AttributeUsage(System.AttributeTargets.Field, AllowMultiple = true)]
 	public abstract class PropertyAttribute : System.Attribute { }
 	public sealed class RangeAttribute : PropertyAttribute
@@ -127,6 +98,4 @@ namespace UnityEngine
 		public RequireComponent(System.Type requiredComponent, System.Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
 	}
 	public sealed class AddComponentMenu : System.Attribute { public AddComponentMenu(string menuName) { } }
-	public sealed class ExecuteInEditMode : System.Attribute { }
-	public sealed class DisallowMultipleComponent : System.Attribute { }
 }

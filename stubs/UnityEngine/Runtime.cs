@@ -48,7 +48,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a method by name as the engine does; an exception is logged, not thrown.</summary>
-		internal static object Invoke(Component c, string name, object arg, bool hasArg, out bool found)
+		internal static object Invoke(Component c, string name, object arg, out bool found)
 		{
 			MethodInfo m = Method(c.GetType(), name);
 			found = m != null;
@@ -63,26 +63,26 @@ namespace UnityEngine
 
 		internal static void Call(MonoBehaviour mb, string name, object arg = null)
 		{
-			object r = Invoke(mb, name, arg, arg != null, out bool found);
+			object r = Invoke(mb, name, arg, out bool found);
 			if (r is IEnumerator e && !mb.destroyed) StartCoroutine(mb, e, name);
 		}
 
-		internal static bool SendMessage(GameObject g, string name, object arg, bool hasArg, SendMessageOptions options)
+		internal static bool SendMessage(GameObject g, string name, object arg, bool requireReceiver)
 		{
 			bool any = false;
 			if (g.activeInHierarchy)
 				foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToArray())
 					if (!mb.destroyed && Method(mb.GetType(), name) != null) { any = true; Call(mb, name, arg); }
-			if (!any && options == SendMessageOptions.RequireReceiver)
+			if (!any && requireReceiver)
 				Debug.Log("SendMessage " + name + " has no receiver!");
 			return any;
 		}
 
-		internal static void SendMessageUpwards(GameObject g, string name, object arg, bool hasArg)
+		internal static void SendMessageUpwards(GameObject g, string name)
 		{
 			bool any = false;
 			for (Transform t = g.transform; t != null; t = t.parent)
-				any |= SendMessage(t.gameObject, name, arg, hasArg, SendMessageOptions.DontRequireReceiver);
+				any |= SendMessage(t.gameObject, name, null, false);
 			if (!any) Debug.Log("SendMessage " + name + " has no receiver!");
 		}
 
@@ -174,7 +174,7 @@ namespace UnityEngine
 		}
 
 		// ---- instantiation ----
-		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
+		internal static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
 			if (source == null) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -182,8 +182,8 @@ namespace UnityEngine
 			building++;
 			GameObject clone = Clone(source, map, null);
 			clone.name = source.name + "(Clone)";
-			if (position.HasValue) clone.transform.position = position.Value;
-			if (rotation.HasValue) clone.transform.rotation = rotation.Value;
+			clone.transform.position = position;
+			clone.transform.rotation = rotation;
 			foreach (Component c in map.Values.OfType<Component>())
 				foreach (FieldInfo f in Fields(c.GetType()))
 					f.SetValue(c, Remap(f.GetValue(c), map));
@@ -243,7 +243,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = mb, methodName = name, Root = routine, frameStarted = frame };
+			var co = new Coroutine { owner = mb, methodName = name, frameStarted = frame };
 			co.stack.Push(routine);
 			mb.coroutines.Add(co);
 			Advance(co);
@@ -255,7 +255,6 @@ namespace UnityEngine
 			switch (co.waitingFor)
 			{
 				case WaitForSeconds _: return Time.time >= co.resumeAt;
-				case WaitForSecondsRealtime _: return Time.realtimeSinceStartup >= co.resumeAt;
 				case AsyncOperation op: return op.isDone;
 				case Coroutine other: return other.done;
 				default: return true;
@@ -280,7 +279,6 @@ namespace UnityEngine
 				if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
 				co.waitingFor = y;
 				if (y is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
-				if (y is WaitForSecondsRealtime r) co.resumeAt = Time.realtimeSinceStartup + r.seconds;
 				return;
 			}
 		}
@@ -300,8 +298,6 @@ namespace UnityEngine
 
 		internal static void AddInvoke(MonoBehaviour mb, string name, float time, float rate) =>
 			invokes.Add(new Invocation { mb = mb, name = name, at = Time.time + time, rate = rate });
-		internal static void CancelInvoke(MonoBehaviour mb, string name) => invokes.RemoveAll(i => i.mb == mb && (name == null || i.name == name));
-		internal static bool IsInvoking(MonoBehaviour mb, string name) => invokes.Any(i => i.mb == mb && i.name == name);
 
 		static void RunInvokes()
 		{
@@ -309,7 +305,7 @@ namespace UnityEngine
 			{
 				if (i.mb.destroyed) { invokes.Remove(i); continue; }
 				if (Time.time < i.at || !i.mb.gameObject.activeInHierarchy) continue;
-				if (i.rate < 0) invokes.Remove(i); else i.at += Math.Max(i.rate, 1e-4f);
+				i.at += Math.Max(i.rate, 1e-4f);
 				Call(i.mb, i.name);
 			}
 		}
@@ -345,7 +341,7 @@ namespace UnityEngine
 			{
 				AsyncOperation op = pendingAsync;
 				if (op.progress < 0.9f) op.progress = Math.Min(0.9f, op.progress + 0.3f);
-				else if (op.allowSceneActivation) pendingScene = op.sceneIndex;
+				else pendingScene = op.sceneIndex;
 			}
 			if (pendingScene.HasValue) LoadScene(pendingScene.Value);
 			Input.EndFrame();
@@ -356,7 +352,7 @@ namespace UnityEngine
 			pendingScene = null;
 			AsyncOperation op = pendingAsync;
 			pendingAsync = null;
-			foreach (GameObject g in SceneObjects().Where(g => g.transform.parent == null && !g.keepOnLoad).ToArray()) DestroyNow(g);
+			foreach (GameObject g in SceneObjects().Where(g => g.transform.parent == null).ToArray()) DestroyNow(g);
 			destroyQueue.Clear();
 			invokes.RemoveAll(i => i.mb.destroyed);
 			Application.loadedLevel = index;

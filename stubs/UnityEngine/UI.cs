@@ -14,7 +14,6 @@ namespace UnityEngine.Events
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) => listeners.Add(call);
 		public void RemoveListener(UnityAction call) => listeners.Remove(call);
-		public void RemoveAllListeners() => listeners.Clear();
 		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
 	}
 
@@ -23,7 +22,6 @@ namespace UnityEngine.Events
 		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> call) => listeners.Add(call);
 		public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
-		public void RemoveAllListeners() => listeners.Clear();
 		public void Invoke(T0 arg) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg); }
 	}
 }
@@ -38,32 +36,25 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine
 {
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-	public class Canvas : Behaviour { public RenderMode renderMode; }
-	public class CanvasGroup : Behaviour { public float alpha = 1f; public bool interactable = true; }
+	public class Canvas : Behaviour { }
 
 	public struct UIVertex
 	{
 		public Vector3 position;
-		public Vector3 normal;
 		public Color32 color;
-		public Vector2 uv0;
 	}
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
 	public class GUIStyle
 	{
 		public TextAnchor alignment;
 		public int fontSize;
-		public FontStyle fontStyle;
 	}
 	public class GUISkin : Object
 	{
-		public GUIStyle label = new GUIStyle(), box = new GUIStyle(), button = new GUIStyle();
+		public GUIStyle label = new GUIStyle();
 	}
-	public class GUIContent { public string text; public GUIContent(string text) { this.text = text; } }
 	public class GUILayoutOption { }
 
 	public static class GUI
@@ -87,7 +78,6 @@ namespace UnityEngine
 			return position.Contains(new Vector2(p.x, p.y));
 		}
 		public static void Label(Rect position, string text) => Drawn.Add(text);
-		public static void Label(Rect position, string text, GUIStyle style) => Drawn.Add(text);
 		public static void Box(Rect position, string text) => Drawn.Add(text);
 		public static void DrawTexture(Rect position, Texture image) => Drawn.Add(image ? image.name : "");
 		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords) => Drawn.Add(image ? image.name : "");
@@ -96,7 +86,6 @@ namespace UnityEngine
 	public static class GUILayout
 	{
 		public static void Label(string text, params GUILayoutOption[] options) => GUI.Drawn.Add(text);
-		public static bool Button(string text, params GUILayoutOption[] options) { GUI.Drawn.Add(text); return false; }
 	}
 
 	public static class GUIUtility
@@ -113,30 +102,21 @@ namespace UnityEngine.UI
 
 	public class Graphic : UIBehaviour
 	{
-		public Color color = Color.white;
-		public Material material;
-		public RectTransform rectTransform => transform as RectTransform;
 	}
 	public class MaskableGraphic : Graphic { }
 
 	public class Image : MaskableGraphic
 	{
-		public enum Type { Simple, Sliced, Tiled, Filled }
-		public Sprite sprite;
-		public Type type;
 		float fill = 1f;
 		public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
 	}
-	public class RawImage : MaskableGraphic { public Texture texture; }
 
 	public class Text : MaskableGraphic
 	{
 		public string text = "";
-		public int fontSize = 14;
-		public Font font;
 	}
 
-	public class Selectable : UIBehaviour { public bool interactable = true; }
+	public class Selectable : UIBehaviour { }
 
 	public class Button : Selectable
 	{
@@ -149,17 +129,14 @@ namespace UnityEngine.UI
 	{
 		public class SliderEvent : UnityEvent<float> { }
 		public SliderEvent onValueChanged = new SliderEvent();
-		public float minValue, maxValue = 1f;
 		float current;
 		public float value
 		{
 			get => current;
-			set { float v = Mathf.Clamp(value, minValue, maxValue); if (v == current) return; current = v; onValueChanged.Invoke(v); }
+			set { if (value == current) return; current = value; onValueChanged.Invoke(value); }
 		}
 		internal override void OnCloned() { base.OnCloned(); onValueChanged = new SliderEvent(); }
 	}
-
-	public class Toggle : Selectable { public bool isOn; }
 
 	/// <summary>The vertices of a UI element's mesh; the stream form lists them as triangles of a quad.</summary>
 	public class VertexHelper
@@ -167,8 +144,7 @@ namespace UnityEngine.UI
 		readonly List<UIVertex> vertices = new List<UIVertex>();
 		public VertexHelper() { }
 		public int currentVertCount => vertices.Count;
-		public void AddVert(UIVertex v) => vertices.Add(v);
-		public void AddVert(Vector3 position, Color32 color, Vector2 uv0) => vertices.Add(new UIVertex { position = position, color = color, uv0 = uv0 });
+		public void AddVert(Vector3 position, Color32 color, Vector2 uv0) => vertices.Add(new UIVertex { position = position, color = color });
 		public void PopulateUIVertex(ref UIVertex vertex, int i) => vertex = vertices[i];
 		public void SetUIVertex(UIVertex vertex, int i) => vertices[i] = vertex;
 		public void GetUIVertexStream(List<UIVertex> stream)
@@ -177,12 +153,10 @@ namespace UnityEngine.UI
 			for (int q = 0; q + 3 < vertices.Count; q += 4)
 				foreach (int i in new[] { 0, 1, 2, 2, 3, 0 }) stream.Add(vertices[q + i]);
 		}
-		public void Clear() => vertices.Clear();
 	}
 
 	public abstract class BaseMeshEffect : UIBehaviour
 	{
-		public Graphic graphic => GetComponent<Graphic>();
 		public abstract void ModifyMesh(VertexHelper vh);
 	}
 }
