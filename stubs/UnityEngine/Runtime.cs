@@ -283,9 +283,9 @@ namespace UnityEngine
 			}
 		}
 
-		static void RunCoroutines()
+		static void RunCoroutines(MonoBehaviour[] all)
 		{
-			foreach (MonoBehaviour mb in Behaviours().ToArray())
+			foreach (MonoBehaviour mb in all)
 			{
 				foreach (Coroutine co in mb.coroutines.ToArray())
 				{
@@ -320,16 +320,18 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in Behaviours().ToArray())
 				if (Live(mb) && mb.awoken && !mb.started) { mb.started = true; Call(mb, "Start"); }
 			if (Input.GetMouseButtonDown(0)) Physics.MouseDown(Input.mousePosition);
-			foreach (MonoBehaviour mb in Behaviours().ToArray()) if (Live(mb) && mb.started) Call(mb, "FixedUpdate");
+			// Components made later in this frame have not started, so one list serves the whole frame.
+			MonoBehaviour[] all = Behaviours().ToArray();
+			foreach (MonoBehaviour mb in all) if (Live(mb) && mb.started) Call(mb, "FixedUpdate");
 			Physics.Simulate();
-			foreach (MonoBehaviour mb in Behaviours().ToArray()) if (Live(mb) && mb.started) Call(mb, "Update");
+			foreach (MonoBehaviour mb in all) if (Live(mb) && mb.started) Call(mb, "Update");
 			RunInvokes();
-			RunCoroutines();
+			RunCoroutines(all);
 			foreach (Component c in SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToArray()).ToArray())
 				if (!c.destroyed && (!(c is Behaviour b) || b.enabled)) c.EngineUpdate();
-			foreach (MonoBehaviour mb in Behaviours().ToArray()) if (Live(mb) && mb.started) Call(mb, "LateUpdate");
+			foreach (MonoBehaviour mb in all) if (Live(mb) && mb.started) Call(mb, "LateUpdate");
 			GUI.BeginFrame();
-			foreach (MonoBehaviour mb in Behaviours().ToArray()) if (Live(mb) && mb.started) Call(mb, "OnGUI");
+			foreach (MonoBehaviour mb in all) if (Live(mb) && mb.started) Call(mb, "OnGUI");
 			EndFrame();
 		}
 
