@@ -1,9 +1,9 @@
 /*
  * The spawner that gameplay10 switches on through enabled at the "lastdesti" trigger. It is
- * EnemySpawner2's code under this name: Awake gathers the "Police spawn position" points, and
+ * EnemySpawnerBase's code under this name: Awake gathers the "Police spawn position" points, and
  * Start, which runs when the component is first enabled, begins SpawnWaves.
  */
 using UnityEngine;
 
-public class EnemySpawner1 : EnemySpawner2 {
+public class EnemySpawner1 : EnemySpawnerBase {
 }

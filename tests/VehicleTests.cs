@@ -297,7 +297,18 @@ public class VehicleMissionTests : VehicleTest
 		Build(() =>
 		{
 			Scene();
-			if (spawner != null) ((Behaviour)O("maincam").AddComponent(spawner)).enabled = false;
+			if (spawner != null)
+			{
+				At("spawnpoint", new Vector3(100, 0, 0), null, "Police spawn position");
+				foreach (Type t in new[] { typeof(EnemySpawner), spawner }.Distinct())
+				{
+					var s = (EnemySpawnerBase)O("maincam").AddComponent(t);
+					s.enabled = false;
+					s.Player = O("player");
+					s.enemies = new[] { Host.Prefab("Cop") };
+					s.eneCount = 1;
+				}
+			}
 			GameObject c = O("car");
 			Add<Rigidbody>(c);
 			Add<BoxCollider>(c).size = new Vector3(2, 1.5f, 4);
@@ -516,7 +527,10 @@ public class VehicleMissionTests : VehicleTest
 			Assert.Equal(new[] { true, true, true, true, false }, Children("mybtns").Take(5));
 			Assert.False(Children("mybtns")[9], c.name);
 			Assert.True(Children("myjoysticks")[0], c.name);
-			if (c.spawner != null) Assert.True(((Behaviour)O("maincam").GetComponent(c.spawner)).enabled, c.name);
+			foreach (EnemySpawnerBase s in O("maincam").GetComponents<EnemySpawnerBase>())
+				Assert.True(s.enabled == (s.GetType() == c.spawner), c.name + ": " + s.GetType().Name);
+			Host.Run(0.1f);
+			Assert.Equal(c.spawner == null ? 0 : 1, Clones("Cop").Length);
 			Assert.Empty(Host.Errors);
 		}
 	}
