@@ -454,61 +454,75 @@ public class EnemySpawnerTests : EnemySceneTest
 public class EnemyPunchFightTests : EnemySceneTest
 {
 	[Fact]
-	public void EnemyDetector_TheHerosRayStopsTheEnemyAndTheThirdPunchKillsIt()
+	public void EnemyDetector_TheHeroWalksUpToEachEnemyInTurnAndTheThirdPunchKillsIt()
 	{
-		Host.Load(3);
-		PlayerDetector.distance = 1f;
-		GameObject hero = null, enemy = null, bar = null;
-		enemyDetector fight = null;
+		Host.Load(8);
+		GameObject hero = null, bar = null;
+		var enemies = new GameObject[2];
 		Build(() =>
 		{
 			bar = Obj("Bar");
 			Add<bar2>(bar);
-			enemy = Body("Thug", "Enemy", 0, 0.9f);
-			Add<PlayerDetector>(enemy).tag = 1;
-			Add<CharterScript>(enemy);
-			Add<Animation>(enemy);
-			GameObject life = Obj("Life", enemy);
-			for (int i = 0; i < 3; i++) Obj("Piece" + i, life);
+			for (int i = 0; i < 2; i++)
+			{
+				enemies[i] = Body("Thug" + i, "Enemy", 6 * i, 5 - i);
+				Add<PlayerDetector>(enemies[i]).tag = i + 1;
+				Add<CharterScript>(enemies[i]);
+				Add<Animation>(enemies[i]);
+				GameObject life = Obj("Life", enemies[i]);
+				for (int p = 0; p < 3; p++) Obj("Piece" + p, life);
+			}
 			hero = Obj("Hero", null, "Player");
 			Add<Animation>(hero);
 			Add<AudioSource>(hero);
 			Add<LookAtTarget2>(hero);
 			Add<DetectEnemyNum>(hero);
-			fight = Add<enemyDetector>(hero);
+			enemyDetector fight = Add<enemyDetector>(hero);
 			fight.player = hero;
-			fight.Enemies = new[] { enemy };
+			fight.Enemies = enemies;
 		});
-		Host.Step();
-		Assert.False(enemy.GetComponent<CharterScript>().enabled);
-		Assert.Equal("idle2", enemy.GetComponent<Animation>().CurrentClip);
-		Assert.True(enemyDetector.canPunch);
-		Assert.True(bar2.playerHealth);
-		Host.Run(1.3f);
-		Assert.Equal("attack1", enemy.GetComponent<Animation>().CurrentClip);
-		Assert.Equal("hit", hero.GetComponent<Animation>().CurrentClip);
-		Assert.True(bar.transform.localScale.x < 0.73f);
-
-		Transform pieces = enemy.transform.GetChild(0);
-		for (int punch = 1; punch <= 3; punch++)
-		{
-			Assert.True(Host.RunUntil(() => enemyDetector.canPunch, 5));
-			hero.SendMessage("btn_Punch");
-			Assert.Equal("attack2", hero.GetComponent<Animation>().CurrentClip);
-			Host.Run(0.3f);
-			if (punch < 3)
-			{
-				Assert.Equal("hit", enemy.GetComponent<Animation>().CurrentClip);
-				Assert.False(pieces.GetChild(punch).gameObject.activeSelf);
-			}
-		}
-		Assert.False(pieces.gameObject.activeSelf);
-		Assert.Equal("Done", enemy.tag);
-		Assert.Equal(1, enemyDetector.enemyCounter);
-		Assert.Equal("death", enemy.GetComponent<Animation>().CurrentClip);
-		Host.Run(2);
-		Assert.True(enemy == null);
+		Host.Run(1.5f);
+		Assert.True(enemies[0].GetComponent<CharterScript>().enabled);
 		Assert.False(bar2.playerHealth);
+		Assert.Equal(0.73191f, bar.transform.localScale.x, 4);
+
+		foreach (var (enemy, stand) in new[] { (enemies[0], new Vector3(0, 0, 4)), (enemies[1], new Vector3(5, 0, 4)) })
+		{
+			hero.transform.rotation = Quaternion.LookRotation(stand - hero.transform.position);
+			while (hero.transform.position != stand)
+			{
+				hero.transform.position = Vector3.MoveTowards(hero.transform.position, stand, 0.05f);
+				Host.Step();
+			}
+			Assert.False(enemy.GetComponent<CharterScript>().enabled);
+			Assert.True(bar2.playerHealth);
+			float width = bar.transform.localScale.x;
+			Host.Run(1.3f);
+			Assert.Equal("attack1", enemy.GetComponent<Animation>().CurrentClip);
+			Assert.Equal("hit", hero.GetComponent<Animation>().CurrentClip);
+			Assert.True(bar.transform.localScale.x < width);
+
+			Transform pieces = enemy.transform.GetChild(0);
+			for (int punch = 1; punch <= 3; punch++)
+			{
+				Assert.True(Host.RunUntil(() => enemyDetector.canPunch, 5));
+				hero.SendMessage("btn_Punch");
+				Assert.Equal("attack2", hero.GetComponent<Animation>().CurrentClip);
+				Host.Run(0.3f);
+				if (punch < 3)
+				{
+					Assert.Equal("hit", enemy.GetComponent<Animation>().CurrentClip);
+					Assert.False(pieces.GetChild(punch).gameObject.activeSelf);
+				}
+			}
+			Assert.False(pieces.gameObject.activeSelf);
+			Assert.Equal("Done", enemy.tag);
+			Assert.Equal("death", enemy.GetComponent<Animation>().CurrentClip);
+			Host.Run(2.5f);
+			Assert.True(enemy == null);
+			Assert.False(bar2.playerHealth);
+		}
+		Assert.Equal(2, enemyDetector.enemyCounter);
 		Assert.Empty(Host.Errors);
 	}
 
