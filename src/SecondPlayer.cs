@@ -164,12 +164,12 @@ public class SecondPlayer : MonoBehaviour {
 		// All Enemy-tagged objects are rescanned every frame. If none are found, the current
 		// target is kept.
 		enemies= GameObject.FindGameObjectsWithTag("Enemy");
+		newdistance= Mathf.Infinity;
 
 		foreach (GameObject el in enemies) 
 		{
 			edistance= Vector3.Distance(transform.position,el.transform.position);
-			// newdistance persists across frames. An enemy becomes the target when no target is
-			// held or when it is strictly closer than that recorded value.
+			// Each search starts afresh, so the nearest enemy of this frame becomes the target.
 			if (targetenemy==null ||edistance < newdistance) 
 			{
 				newdistance=edistance;

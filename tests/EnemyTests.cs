@@ -624,6 +624,27 @@ public class EnemyCompanionTests : EnemySceneTest
 	}
 
 	[Fact]
+	public void SecondPlayer_ChasesTheNearestEnemyOfThisFrameAfterACloserOneWalksOff()
+	{
+		GameObject buddy = null, goon = null, lurker = null;
+		Build(() =>
+		{
+			buddy = Fighter("CPlayer", 5, 0, 1);
+			Add<SecondPlayer>(buddy).player = Obj("Hero").transform;
+			goon = Fighter("Enemy", 0, 0, 3);
+			lurker = Fighter("Enemy", 0, 8, 1);
+		});
+		NavMeshAgent agent = buddy.GetComponent<NavMeshAgent>();
+		Host.Step();
+		Assert.Equal(goon.transform.position, agent.destination);
+		goon.transform.position = new Vector3(0, 0, 40);
+		Host.Step();
+		Assert.Equal(lurker.transform.position, agent.destination);
+		Assert.True(Anim(buddy).GetBool("isRuning"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
 	public void SecondPlayer_HitsCostTheEnemyALifeOnlyDuringAnActionState()
 	{
 		foreach (bool action in new[] { true, false })
