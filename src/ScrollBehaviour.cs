@@ -1,6 +1,7 @@
 /*
- * Accumulates a UV offset at uvAnimationRate per second. At the default rate, x grows by one each
- * second.
+ * Accumulates a UV offset at uvAnimationRate per second and sets it as the offset of the texture
+ * textureName on the material at materialIndex of this object's Renderer. At the default rate, x
+ * grows by one each second.
  */
 using UnityEngine;
 
@@ -14,5 +15,6 @@ public class ScrollBehaviour : MonoBehaviour {
 
 	void LateUpdate () {
 		uvOffset += ( uvAnimationRate * Time.deltaTime );
+		GetComponent<Renderer>().materials[ materialIndex ].SetTextureOffset( textureName, uvOffset );
 	}
 }

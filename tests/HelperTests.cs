@@ -1,7 +1,6 @@
 // Jobs J27-J30: camera and look-at helpers, cosmetic and editor helpers, the flight-kit and
 // survival-tutorial leftovers, and the utilities.
 using System.Linq;
-using System.Reflection;
 using CompleteProject;
 using StandIn;
 using UnityEngine;
@@ -77,9 +76,9 @@ public class HelperCameraTests : SceneTest
 public class HelperCosmeticTests : SceneTest
 {
 	[Fact]
-	public void SpinnersTurnAndScrollerAccumulatesItsOffset()
+	public void SpinnersTurn()
 	{
-		GameObject rotate = null, slow = null, cash = null, target = null, scroll = null;
+		GameObject rotate = null, slow = null, cash = null, target = null;
 		SlowRotate slowRotate = null;
 		Build(() =>
 		{
@@ -87,7 +86,6 @@ public class HelperCosmeticTests : SceneTest
 			slow = Obj("Slow"); slowRotate = Add<SlowRotate>(slow); slowRotate.rotateSpeed = 500;
 			cash = Obj("Cash"); Add<cashrotate>(cash);
 			target = Obj("Target"); Add<targetrotate>(target);
-			scroll = Obj("Scroll"); Add<ScrollBehaviour>(scroll);
 		});
 
 		Host.Step(45);
@@ -97,10 +95,23 @@ public class HelperCosmeticTests : SceneTest
 		Near(Quaternion.Euler(0, 0, slowRotate.rotateSpeed * 0.75f) * Vector3.up, slow.transform.up);
 		Assert.Equal(90f, cash.transform.eulerAngles.y, 0.05f);
 		Assert.Equal(22.5f, target.transform.eulerAngles.y, 0.05f);
-		var offset = (Vector2)typeof(ScrollBehaviour).GetField("uvOffset", BindingFlags.NonPublic | BindingFlags.Instance)
-			.GetValue(scroll.GetComponent<ScrollBehaviour>());
-		Assert.Equal(0.75f, offset.x, 0.001f);
-		Assert.Equal(0f, offset.y);
+	}
+
+	[Fact]
+	public void ScrollBehaviour_SetsItsOffsetOnTheMaterialAtItsIndex()
+	{
+		Material first = new Material("First"), second = new Material("Second");
+		Build(() =>
+		{
+			GameObject g = Obj("Scroll");
+			Add<MeshRenderer>(g).materials = new[] { first, second };
+			ScrollBehaviour scroll = Add<ScrollBehaviour>(g);
+			scroll.materialIndex = 1;
+			scroll.uvAnimationRate = new Vector2(0.5f, 0.25f);
+		});
+		Host.Run(2);
+		Near(new Vector2(1, 0.5f), second.GetTextureOffset("_MainTex"));
+		Assert.Equal(Vector2.zero, first.GetTextureOffset("_MainTex"));
 	}
 
 	static VertexHelper Quads(params (float x, float y)[] corners)

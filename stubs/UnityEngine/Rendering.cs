@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine's rendering side: renderers, materials, textures, particles,
-// text meshes and gizmos keep their values; nothing is drawn (there is no renderer).
+// Stand-in for the Unity engine's rendering side: renderers, materials (with their texture
+// offsets), textures, particles, text meshes and gizmos keep their values; nothing is drawn (there
+// is no renderer).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -17,7 +18,10 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
+		readonly Dictionary<string, Vector2> textureOffsets = new Dictionary<string, Vector2>();
 		public Material(string name) { this.name = name; }
+		public void SetTextureOffset(string name, Vector2 value) => textureOffsets[name] = value;
+		public Vector2 GetTextureOffset(string name) => textureOffsets.TryGetValue(name, out Vector2 value) ? value : Vector2.zero;
 	}
 
 	public class Texture : Object
