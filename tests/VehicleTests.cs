@@ -149,6 +149,7 @@ public class VehicleCarTests : VehicleTest
 			if (Has(p.enter, "Pbtn")) Is(false, n, "Pbtn");
 
 			Host.Step();
+			if (p.prompt != null) Assert.True(Flag(p.driver, p.prompt), n + ": hiding the player sends no trigger exit");
 			Press(O("ExitB"));
 			if (p.inCar != null) Assert.False(Flag(p.driver, p.inCar), n);
 			Assert.Equal(0, TimeController.vehicletaken);
@@ -161,6 +162,8 @@ public class VehicleCarTests : VehicleTest
 			if (Has(p.exit, "P1btn")) Is(true, n, "P1btn", "P2btn", "K1btn", "K2btn");
 			if (Has(p.exit, "dummyPlayer")) Is(false, n, "dummyPlayer");
 
+			Host.Step(2);
+			Is(true, n, "EnterB");
 			player.transform.position = new Vector3(20, 0, 0);
 			Host.Step(2);
 			Is(false, n, "EnterB");

@@ -126,7 +126,8 @@ namespace UnityEngine
 			return ra != null || rb != null || !(a.transform.IsChildOf(b.transform) || b.transform.IsChildOf(a.transform));
 		}
 
-		/// <summary>Sends the enter, stay and exit events of the pairs whose boxes overlap.</summary>
+		/// <summary>Sends the enter, stay and exit events of the pairs whose boxes overlap. As in the engine, a pair
+		/// whose collider was deactivated, disabled or destroyed while they overlapped gets no exit.</summary>
 		internal static void Simulate()
 		{
 			Collider[] all = Colliders().ToArray();
@@ -138,7 +139,7 @@ namespace UnityEngine
 			foreach (var pair in now.ToArray())
 				Contact(pair.Item1, pair.Item2, touching.Contains(pair) ? "Stay" : "Enter");
 			foreach (var pair in touching.ToArray())
-				if (!now.Contains(pair) && !pair.Item1.destroyed && !pair.Item2.destroyed) Contact(pair.Item1, pair.Item2, "Exit");
+				if (!now.Contains(pair) && pair.Item1.Live && pair.Item2.Live) Contact(pair.Item1, pair.Item2, "Exit");
 			touching.Clear();
 			touching.UnionWith(now);
 		}
