@@ -24,10 +24,13 @@ public class PlayerDetector : MonoBehaviour {
 
 	void Measure()
 	{
-		GameObject player = GameObject.FindWithTag("Player");
-		if (tag == DetectEnemyNum.enemyTag && CompareTag("Enemy") && player)
+		if (tag == DetectEnemyNum.enemyTag && CompareTag("Enemy"))
 		{
-			distance = Vector3.Distance(transform.position, player.transform.position);
+			GameObject player = GameObject.FindWithTag("Player");
+			if (player)
+			{
+				distance = Vector3.Distance(transform.position, player.transform.position);
+			}
 		}
 	}
 }
