@@ -40,6 +40,7 @@ public class CarController : MonoBehaviour
 	public GameObject lifeperson;
 	public static bool level9 = false;
 	public bool ourlifeend = false;
+	bool enemylifeend;
 	public GameObject newdummycar;
 	public GameObject newdummycar2;
 	public GameObject gunuse;
@@ -70,7 +71,8 @@ public class CarController : MonoBehaviour
 						if (enemycarlife <= 1) {
 								person1.transform.GetChild (0).GetChild (3).GetComponent<Renderer> ().material = theNewMaterial;
 						}
-						if (enemycarlife <= 0) {
+						if (enemycarlife <= 0 && !enemylifeend) {
+								enemylifeend = true;
 								person1.transform.GetChild (0).GetChild (4).GetComponent<Renderer> ().material = theNewMaterial;
 								GameObject theblast1 = (GameObject)Instantiate (blastparticles, person1.transform.position, person1.transform.rotation);
 								person1.GetComponent<CharterScript> ().enabled = false;
@@ -80,7 +82,7 @@ public class CarController : MonoBehaviour
 				}
 		if (lifecar >= 0) {
 			healthbar.GetComponent<Image>().fillAmount=lifecar;
-				} else {
+				} else if (!ourlifeend) {
 			ourlifeend=true;
 						allbuttons.SetActive (false);
 						alljoysticks.SetActive (false);

@@ -3,8 +3,8 @@
  * current enemylifecount decides which child renderers of the colliding object get newmaterial. At
  * zero, this object is replaced by a deadcharacter corpse and a hero kill counter rises. Both
  * branches do the same work and differ only in which static KilledEnemyCount they raise:
- * HeroController1 for colliders tagged Enemy, HeroController otherwise. Nothing here lowers
- * enemylifecount, so a collision only reflects its current value.
+ * HeroController1 for colliders tagged Enemy, HeroController for other animated ones. Nothing
+ * here lowers enemylifecount, so a collision only reflects its current value.
  */
 using UnityEngine;
 
@@ -107,10 +107,10 @@ public class EnemyController1 : MonoBehaviour
 
             }
         }
-        else
+        else if (col.gameObject.GetComponent<Animator>() != null)
         {
-            // Same damage and death sequence for any collider not tagged Enemy, but the kill is
-            // counted on HeroController.
+            // Same damage and death sequence for any other collider with an Animator (not the
+            // floor or a wall), but the kill is counted on HeroController.
             if (enemylifecount <= 2)
             {
                 col.transform.gameObject.GetComponent<Animator>().Play("attack");

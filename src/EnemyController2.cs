@@ -294,9 +294,9 @@ public class EnemyController2 : MonoBehaviour
 
 
 
-        // Tests the agent's stopping distance setting. blscreen stays false until bscreen
+        // Flashes while the Player is within 1.5 units. blscreen stays false until bscreen
         // finishes, so a second timer cannot start meanwhile.
-        if (GetComponent<NavMeshAgent>().stoppingDistance <= 1.5f && blscreen)
+        if (edistance <= 1.5f && blscreen)
         {
             bloodscreen = true;
             blscreen = false;

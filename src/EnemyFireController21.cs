@@ -58,6 +58,7 @@ public class EnemyFireController21 : MonoBehaviour
 	{
 		if (col.GetComponent<Collider> ().tag == "Player")  
 		{  
+			TimeController1.playerMinHealt = TimeController1.playerMinHealt - 0.02f;
 			StartCoroutine ("againidle");
 			this.chunks = (GameObject)Instantiate (effect, base.transform.position, base.transform.rotation);
 		}

@@ -85,10 +85,10 @@ public class EnemySpawner3 : MonoBehaviour
             }
 
             // The int overload of Random.Range excludes its upper bound, so with three points this
-            // returns 0 or 1.
+            // returns 0, 1 or 2.
             if (randomSpawnPositions)
             {
-                currentSpawnPosition = Random.Range(0, spawnObjects.Length - 1);				// Set the next spawn position to a random index if the public bool is true.
+                currentSpawnPosition = Random.Range(0, spawnObjects.Length);				// Set the next spawn position to a random index if the public bool is true.
             }
 
             yield return new WaitForSeconds(spawnWait);											// Waits for 'spawnWait' seconds before spawning the next enemy.

@@ -56,7 +56,7 @@ public class EnemySpawner5 : MonoBehaviour
 				obj.transform.parent = enemyParent.transform;
 			}
 				
-			if(randomSpawnPositions)currentSpawnPosition = Random.Range(0,spawnObjects.Length-1);
+			if(randomSpawnPositions)currentSpawnPosition = Random.Range(0,spawnObjects.Length);
 
 			yield return new WaitForSeconds (spawnWait);
 

@@ -87,11 +87,11 @@ public abstract class EnemySpawnerBase : MonoBehaviour
 
              }
 
-            // Random.Range with ints excludes the upper bound, so with four points this picks 0, 1
-            // or 2.
+            // Random.Range with ints excludes the upper bound, so with four points this picks 0, 1,
+            // 2 or 3.
             if (randomSpawnPositions)
             {
-                currentSpawnPosition = Random.Range(0, spawnObjects.Length - 1);				// Set the next spawn position to a random index if the public bool is true.
+                currentSpawnPosition = Random.Range(0, spawnObjects.Length);				// Set the next spawn position to a random index if the public bool is true.
             }
 
             yield return new WaitForSeconds(spawnWait);											// Waits for 'spawnWait' seconds before spawning the next enemy.

@@ -49,8 +49,7 @@ public class Exithelicopter1 : MonoBehaviour {
 		K2btn.SetActive (true);
 		carenter2.WEHide=false;
 		TimeController.vehicletaken = 0;
-		heli.GetComponent<AudioSource> ().Play();
-		transform.GetComponent<MapMarker> ().isActive = false;
+		transform.GetComponent<MapMarker> ().isActive = true;
 		ExitB.SetActive (false);
 		Player.SetActive (true);
 		Player.transform.parent = null;

@@ -4,7 +4,7 @@
  * both joystick objects, spawns the blast prefab at the cube, enables the cube's audio and starts
  * fail, which waits three seconds, clears a, opens the failure dialog and freezes time. A
  * "truckdesti" collider hides the joysticks and opens the success dialog on the main camera's
- * GameDialogs.
+ * GameDialogs. Each outcome clears a at once, so it fires once.
  */
 using UnityEngine;
 using System.Collections;
@@ -24,7 +24,7 @@ public class Front : MonoBehaviour {
     Ray ray;
 
     /// <summary>
-    /// Both outcome branches need this true; only fail clears it.
+    /// Both outcome branches need this true; each clears it, so an outcome fires once.
     /// </summary>
     public bool a;
 	// Use this for initialization
@@ -118,6 +118,7 @@ public class Front : MonoBehaviour {
             }
             if (hit.collider.tag == "fail" && a)
             {
+                a = false;
                 joy1.SetActive(false);
                 joy2.SetActive(false);
                 GameObject blast1 = Instantiate(blast, cube.transform.position, cube.transform.rotation);
@@ -127,6 +128,7 @@ public class Front : MonoBehaviour {
             }
             if (hit.collider.tag == "truckdesti" && a)
             {
+                a = false;
                 joy1.SetActive(false);
                 joy2.SetActive(false);
                 GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();

@@ -201,6 +201,11 @@ public class GameDialogs : MonoBehaviour
 	
 	public void  Btn_Next ( ) 
 	{
+		TimeController.vehicletaken=0;
+		carenter2.die=false;
+		carenter4.die2 = false;
+		carenter3.die3 = false;
+		carenter1.die4 = false;
 		AudioListener.volume = 1;
 		// Levels are consecutive scene indices, so the next level is the build index plus one.
 		Application.LoadLevel ( Application.loadedLevel + 1 ); 

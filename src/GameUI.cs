@@ -5,7 +5,7 @@
  * sets timeScale to 0.
  */
 using UnityEngine;using System.Collections;
-public class GameUI:MonoBehaviour{public GUISkin skin;public Texture2D Logo;public int Mode;GameManager game;PlayerController play;
+public class GameUI:MonoBehaviour{public GUISkin skin;public Texture2D Logo;public int Mode;GameManager game;PlayerController play;bool completing;
 /// <summary>
 /// The static counters are zeroed here so that a reloaded scene starts its kill target from
 /// nothing.
@@ -20,7 +20,7 @@ void Update(){if (Application.loadedLevel == 2 && count == 4){StartCoroutine("lv
 		if (Application.loadedLevel == 8 && count == 11){StartCoroutine("lvlComplete");}if (Application.loadedLevel == 9 && count == 7){StartCoroutine("lvlComplete");}if (Application.loadedLevel == 10 && count == 9){StartCoroutine("lvlComplete");}
 		if (Application.loadedLevel == 11 && count == 13){StartCoroutine("lvlComplete");}if (Application.loadedLevel == 12 && count == 6){StartCoroutine("lvlComplete");}if (Application.loadedLevel == 13 && count == 11){StartCoroutine("lvlComplete");}
 		if (Application.loadedLevel == 14 && count == 8){StartCoroutine("lvlComplete");}if (Application.loadedLevel == 15 && count == 15){StartCoroutine("lvlComplete");}if (Application.loadedLevel == 16 && count == 15){StartCoroutine("lvlComplete");}
-	}	public void OnGUI(){if(skin)GUI.skin=skin;switch(Mode){case 0:if(Input.GetKeyDown(KeyCode.Escape))Mode=2;if(play){play.Active=true;GUI.skin.label.alignment=TextAnchor.UpperLeft;GUI.skin.label.fontSize=30;GUI.skin.label.alignment=TextAnchor.UpperLeft;}else{play=(PlayerController)FindObjectOfType(typeof(PlayerController));weapon=play.GetComponent<WeaponController>();}break;case 1:if(play){play.Active=false;}StartCoroutine("lvlfailed");break;case 2:if(play){play.Active=false;}break;}}
+	}	public void OnGUI(){if(skin)GUI.skin=skin;switch(Mode){case 0:if(Input.GetKeyDown(KeyCode.Escape))Mode=2;if(play){play.Active=true;GUI.skin.label.alignment=TextAnchor.UpperLeft;GUI.skin.label.fontSize=30;GUI.skin.label.alignment=TextAnchor.UpperLeft;}else{play=(PlayerController)FindObjectOfType(typeof(PlayerController));weapon=play.GetComponent<WeaponController>();}break;case 1:if(play){play.Active=false;}if(soundoff==0)StartCoroutine("lvlfailed");break;case 2:if(play){play.Active=false;}break;}}
 	IEnumerator lvlfailed()
 	{
 		// Cancels a pending success so that a failure that happens first cannot be overridden.
@@ -34,6 +34,8 @@ void Update(){if (Application.loadedLevel == 2 && count == 4){StartCoroutine("lv
 	}
 	IEnumerator lvlComplete()
 	{
+		if (completing) yield break;
+		completing = true;
 		// Waits one scaled second, which lets the final kill play out before time is frozen.
 		yield return new WaitForSeconds (1);
 		Time.timeScale = 0;

@@ -27,6 +27,7 @@ public class HealthController : MonoBehaviour
 	public GameObject buttons;
 	public GameObject MainCamera;
 	public GameObject joystick;
+	bool failing;
     
 	void Start ()
 	{
@@ -90,6 +91,8 @@ public class HealthController : MonoBehaviour
 	/// appears. Setting timeScale to 0 afterwards pauses physics and any scaled waits.
 	/// </summary>
 	IEnumerator lvlfailed() {
+		if (failing) yield break;
+		failing = true;
 		buttons.SetActive (false);
 		superman.GetComponent<Animation> ().CrossFade ("death");
 		yield return new WaitForSeconds (2.2f);

@@ -5,7 +5,8 @@
  * on a landingcols object while build index 3 is loaded starts LevelComplete instead. The down ray
  * also sets HeroController.helionground. HeliPerson starts offdest, which parks a dummy helicopter
  * and hands control to the player on foot. Both ending coroutines open a dialog from GameDialogs
- * on the MainCamera-tagged object and set Time.timeScale to 0.
+ * on the MainCamera-tagged object and set Time.timeScale to 0. Once either has started, the checks
+ * stop.
  */
 using UnityEngine;
 using System.Collections;
@@ -24,6 +25,10 @@ public class HelicopterController : MonoBehaviour
 	public GameObject blast,helicopter,helicopterdummy,helicoptertopersonbtn,helijoy1,helijoy2,personjoy, destination, pbtn, racecontrols, alljoysticks,allbuttons,map,newhelidummy;
     
 	public Text lvlfailmessage;
+	/// <summary>
+	/// Raised when the crash or the landing starts, so each happens once.
+	/// </summary>
+	bool ended;
 
 	void Start ()
 	{
@@ -32,6 +37,7 @@ public class HelicopterController : MonoBehaviour
 
 	void Update ()
 	{
+		if (ended) return;
 		// Physics.Raycast normalizes the direction, so the ray's length of 15 only affects the
 		// debug line. Hits count only within the 5-unit maxDistance.
 		Vector3 newRadar = raycube.transform.TransformDirection (Vector3.forward * 15f);
@@ -130,6 +136,7 @@ public class HelicopterController : MonoBehaviour
 	/// </summary>
 	IEnumerator levelfailed()
 	{
+		ended = true;
 		yield return new WaitForSeconds (0.1f);
 		GameObject.FindWithTag ("maincamera2").SendMessageUpwards ("SetTar3");
 		pbtn.SetActive (false);
@@ -185,6 +192,7 @@ public class HelicopterController : MonoBehaviour
 
 	IEnumerator LevelComplete()
 	{
+		ended = true;
 		// The camera retargets after a very short delay, and the controls are hidden one second
 		// later.
 		yield return new WaitForSeconds (0.01f);

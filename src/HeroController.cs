@@ -103,6 +103,7 @@ public class HeroController : MonoBehaviour
     public static bool isBombmessage;
     public GameObject newhelicopterdummy;
     public static bool islevelcomplete;
+    bool completing, mdhiding;
     public GameObject[] gunenemy;
     public GameObject EyeLasers;
     public GameObject plane;
@@ -317,7 +318,7 @@ public class HeroController : MonoBehaviour
         transform.GetComponent<Animator>().SetBool("isReact", false);
         foreach (GameObject enemy in enemies)
         {
-            if (Vector3.Distance(enemy.transform.position, transform.position) <= enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance && enemy!=null)
+            if (enemy != null && Vector3.Distance(enemy.transform.position, transform.position) <= enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
             {
                 transform.LookAt(new Vector3(enemy.transform.position.x, enemy.transform.position.y - 0.15f, enemy.transform.position.z));
                 print("My name" );
@@ -326,7 +327,7 @@ public class HeroController : MonoBehaviour
 
         foreach (GameObject enemyB in benemies)
         {
-            if (Vector3.Distance(enemyB.transform.position, transform.position) <= enemyB.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance && enemyB != null)
+            if (enemyB != null && Vector3.Distance(enemyB.transform.position, transform.position) <= enemyB.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
             {
                 transform.LookAt(new Vector3(enemyB.transform.position.x, enemyB.transform.position.y - 0.15f, enemyB.transform.position.z));
                 print("My name");
@@ -346,14 +347,14 @@ public class HeroController : MonoBehaviour
 
         foreach (GameObject enemy in enemies)
         {
-            if (Vector3.Distance(enemy.transform.position, transform.position) <= enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance && enemy != null)
+            if (enemy != null && Vector3.Distance(enemy.transform.position, transform.position) <= enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
             {
                 transform.LookAt(new Vector3(enemy.transform.position.x, enemy.transform.position.y - 0.15f, enemy.transform.position.z));
             }
         }
         foreach (GameObject enemyB in benemies)
         {
-            if (Vector3.Distance(enemyB.transform.position, transform.position) <= enemyB.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance && enemyB != null)
+            if (enemyB != null && Vector3.Distance(enemyB.transform.position, transform.position) <= enemyB.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
             {
                 transform.LookAt(new Vector3(enemyB.transform.position.x, enemyB.transform.position.y - 0.15f, enemyB.transform.position.z));
             }
@@ -373,7 +374,7 @@ public class HeroController : MonoBehaviour
 
 		foreach (GameObject enemy in enemies)
 		{
-            if (Vector3.Distance(enemy.transform.position, transform.position) <= enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance && enemy != null)
+            if (enemy != null && Vector3.Distance(enemy.transform.position, transform.position) <= enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
             {
                 transform.LookAt(new Vector3(enemy.transform.position.x, enemy.transform.position.y - 0.15f, enemy.transform.position.z));
 
@@ -383,7 +384,7 @@ public class HeroController : MonoBehaviour
 
         foreach (GameObject enemyB in benemies)
         {
-            if (Vector3.Distance(enemyB.transform.position, transform.position) <= enemyB.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance && enemyB != null)
+            if (enemyB != null && Vector3.Distance(enemyB.transform.position, transform.position) <= enemyB.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
             {
                 transform.LookAt(new Vector3(enemyB.transform.position.x, enemyB.transform.position.y - 0.15f, enemyB.transform.position.z));
 
@@ -406,7 +407,7 @@ public class HeroController : MonoBehaviour
 
 		foreach (GameObject enemy in enemies)
 		{
-            if (Vector3.Distance(enemy.transform.position, transform.position) <= enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance && enemy != null)
+            if (enemy != null && Vector3.Distance(enemy.transform.position, transform.position) <= enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
             {
                 transform.LookAt(new Vector3(enemy.transform.position.x, enemy.transform.position.y - 0.15f, enemy.transform.position.z));
 
@@ -416,7 +417,7 @@ public class HeroController : MonoBehaviour
 
         foreach (GameObject enemyB in benemies)
         {
-            if (Vector3.Distance(enemyB.transform.position, transform.position) <= enemyB.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance && enemyB != null)
+            if (enemyB != null && Vector3.Distance(enemyB.transform.position, transform.position) <= enemyB.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
             {
                 transform.LookAt(new Vector3(enemyB.transform.position.x, enemyB.transform.position.y - 0.15f, enemyB.transform.position.z));
 
@@ -447,7 +448,7 @@ public class HeroController : MonoBehaviour
 
         foreach (GameObject enemy in enemies)
         {
-            if (Vector3.Distance(enemy.transform.position, transform.position) <= enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance && enemy != null)
+            if (enemy != null && Vector3.Distance(enemy.transform.position, transform.position) <= enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
             {
                 transform.LookAt(new Vector3(enemy.transform.position.x, enemy.transform.position.y - 0.15f, enemy.transform.position.z));
 
@@ -457,7 +458,7 @@ public class HeroController : MonoBehaviour
 
         foreach (GameObject enemyB in benemies)
         {
-            if (Vector3.Distance(enemyB.transform.position, transform.position) <= enemyB.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance && enemyB != null)
+            if (enemyB != null && Vector3.Distance(enemyB.transform.position, transform.position) <= enemyB.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
             {
                 transform.LookAt(new Vector3(enemyB.transform.position.x, enemyB.transform.position.y - 0.15f, enemyB.transform.position.z));
 
@@ -599,6 +600,8 @@ public class HeroController : MonoBehaviour
     }
     IEnumerator MDhide()
 	{
+		if (mdhiding) yield break;
+		mdhiding = true;
 		yield return new WaitForSeconds(4f);
 		gundestination.SetActive(false);
 	}
@@ -634,6 +637,8 @@ public class HeroController : MonoBehaviour
 	}
 	IEnumerator LevelComplete()
 	{
+		if (completing) yield break;
+		completing = true;
 		yield return new WaitForSeconds(0.01f);
 
 		btns.SetActive(false);

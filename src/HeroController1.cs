@@ -255,7 +255,7 @@ public class HeroController1 : MonoBehaviour
 		
 		foreach(GameObject en in enemies)
 		{
-			if(Vector3.Distance(en.transform.position, transform.position) <= en.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(en != null && Vector3.Distance(en.transform.position, transform.position) <= en.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			{
 				if(en != null)
 				{
@@ -266,7 +266,7 @@ public class HeroController1 : MonoBehaviour
 		}
 		foreach(GameObject bene in benemies)
 		{
-			if(Vector3.Distance(bene.transform.position, transform.position) <= bene.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(bene != null && Vector3.Distance(bene.transform.position, transform.position) <= bene.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			{
 				if(bene != null)
 				{
@@ -291,7 +291,7 @@ public class HeroController1 : MonoBehaviour
 		GetComponent<Animator>().SetBool("isReact",false);
 		foreach(GameObject en in enemies)
 		{
-			if(Vector3.Distance(en.transform.position, transform.position) <= en.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(en != null && Vector3.Distance(en.transform.position, transform.position) <= en.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			
 			{
 				if(en != null)
@@ -302,7 +302,7 @@ public class HeroController1 : MonoBehaviour
 		}
 		foreach(GameObject bene in benemies)
 		{
-			if(Vector3.Distance(bene.transform.position, transform.position) <= bene.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(bene != null && Vector3.Distance(bene.transform.position, transform.position) <= bene.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			{
 				if(bene != null)
 				{
@@ -323,7 +323,7 @@ public class HeroController1 : MonoBehaviour
 		GetComponent<Animator>().SetBool("isReact",false);
 		foreach(GameObject en in enemies)
 		{
-			if(Vector3.Distance(en.transform.position, transform.position) <= en.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(en != null && Vector3.Distance(en.transform.position, transform.position) <= en.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			{
 				if(en != null)
 				{
@@ -333,7 +333,7 @@ public class HeroController1 : MonoBehaviour
 		}
 		foreach(GameObject en2 in benemies)
 		{
-			if(Vector3.Distance(en2.transform.position, transform.position) <= en2.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(en2 != null && Vector3.Distance(en2.transform.position, transform.position) <= en2.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			{
 				if(en2 != null)
 				{
@@ -355,7 +355,7 @@ public class HeroController1 : MonoBehaviour
 		GetComponent<Animator>().SetBool("isReact",false);
 		foreach(GameObject en in enemies)
 		{
-			if(Vector3.Distance(en.transform.position, transform.position) <= en.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(en != null && Vector3.Distance(en.transform.position, transform.position) <= en.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			{
 				if(en != null)
 				{
@@ -365,7 +365,7 @@ public class HeroController1 : MonoBehaviour
 		}
 		foreach(GameObject en2 in benemies)
 		{
-			if(Vector3.Distance(en2.transform.position, transform.position) <= en2.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(en2 != null && Vector3.Distance(en2.transform.position, transform.position) <= en2.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			{
 				if(en2 != null)
 				{
@@ -396,7 +396,7 @@ public class HeroController1 : MonoBehaviour
 		GetComponent<Animator>().Play("Fly");
 		foreach(GameObject en in enemies)
 		{
-			if(Vector3.Distance(en.transform.position, transform.position) <= en.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(en != null && Vector3.Distance(en.transform.position, transform.position) <= en.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			
 			{
 				if(en != null)
@@ -407,7 +407,7 @@ public class HeroController1 : MonoBehaviour
 		}
 		foreach(GameObject bene in benemies)
 		{
-			if(Vector3.Distance(bene.transform.position, transform.position) <= bene.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(bene != null && Vector3.Distance(bene.transform.position, transform.position) <= bene.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			{
 				if(bene != null)
 				{
@@ -560,6 +560,8 @@ public class HeroController1 : MonoBehaviour
 	}
 	IEnumerator LevelComplete()
 	{
+		if (islevelcomplete) yield break;
+		islevelcomplete = true;
 		
 		yield return new WaitForSeconds(0.01f);
 		btns.SetActive(false);

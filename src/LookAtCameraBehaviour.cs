@@ -1,5 +1,5 @@
 /*
- * Each frame turns this object toward the rendering camera. It uses its own height, so it only
+ * Each frame turns this object toward the main camera. It uses its own height, so it only
  * turns about the vertical axis.
  */
 using UnityEngine;
@@ -13,9 +13,9 @@ public class LookAtCameraBehaviour : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if (Camera.current == null) {
+		if (Camera.main == null) {
 			return;
 		}
-		transform.LookAt (new Vector3(Camera.current.transform.position.x, transform.position.y, Camera.current.transform.position.z) );
+		transform.LookAt (new Vector3(Camera.main.transform.position.x, transform.position.y, Camera.main.transform.position.z) );
 	}
 }

@@ -12,6 +12,11 @@ public class Monster : MonoBehaviour
         EasyTouch.On_TouchStart += new EasyTouch.TouchStartHandler(On_TouchStart);
     }
 
+    void OnDisable()
+    {
+        EasyTouch.On_TouchStart -= new EasyTouch.TouchStartHandler(On_TouchStart);
+    }
+
     void On_TouchStart(Gesture gesture)
     {
         if (gesture.pickObject != null)

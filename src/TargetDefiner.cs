@@ -1,6 +1,7 @@
 /*
  * Each frame casts a 50-unit ray forward from this position plus frontoffSets. Any hit gets a
- * bullet effect for 0.2 seconds and, unless it is tagged Player, a fire effect parented to it.
+ * bullet effect for 0.2 seconds and, unless it is tagged Player, a fire effect parented to it for
+ * as long.
  * Enemy or BEnemy targets lose a life and play their hit animation and sound.
  */
 using UnityEngine;
@@ -48,6 +49,7 @@ public class TargetDefiner : MonoBehaviour {
 				fireclones=Instantiate (firehit,hit.point,Quaternion.identity);
 				// Parenting makes the fire effect move with whatever it struck.
 				fireclones.transform.parent = hit.collider.transform;
+				Destroy (fireclones, 0.2f);
 			}
 			Destroy (bullethitclone, 0.2f);
 

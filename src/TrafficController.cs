@@ -1,6 +1,6 @@
 /*
- * Counts bullet collisions down from 3. At zero, it spawns a two-second blast once and disables
- * CharterScript.
+ * Counts this vehicle's bullet collisions down from 3. At zero, it spawns a two-second blast once
+ * and disables CharterScript. Every hit also lowers the shared trafficlife that herohealth reads.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,12 +14,14 @@ public class TrafficController : MonoBehaviour {
 	/// Static, so all instances share one count. Each Start resets it to 3.
 	/// </summary>
 	static public int trafficlife;
+	int vehiclelife;
 	public bool trafficends;
 	public float dist;
 	// Use this for initialization
 	void Start () {
 		dist=0;
 		trafficlife = 3;
+		vehiclelife = 3;
 		trafficends=false;
 	
 	}
@@ -27,7 +29,7 @@ public class TrafficController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if (trafficlife <= 0 && trafficends == false) 
+		if (vehiclelife <= 0 && trafficends == false) 
 		{
 			// Set first so the blast spawns only once.
 			trafficends=true;
@@ -43,6 +45,7 @@ public class TrafficController : MonoBehaviour {
 		if (col.collider.tag == "Bullet") 
 		{
 			trafficlife--;
+			vehiclelife--;
 		}
 	}
 }

@@ -178,7 +178,10 @@ public class animationsControl : MonoBehaviour {
 		else
 		{
 			animwater=false;
-			buttons.SetActive(true);
+			if(!B_death && !climb)
+			{
+				buttons.SetActive(true);
+			}
 		}
 		
 

@@ -22,8 +22,9 @@ public class bar2 : MonoBehaviour
 		{
 			transform.localScale += new Vector3(-0.0003f,0,0);
 		}
-		if(transform.localScale.x <=0)
+		if(transform.localScale.x <=0 && !barstop)
 		{
+			barstop = true;
 			playerHealth = false;
 			StartCoroutine("lvlfailed");
 		}

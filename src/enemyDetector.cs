@@ -35,6 +35,7 @@ public class enemyDetector : MonoBehaviour {
 	public static bool isPoliceActivated;
 	public static bool isPoliceDead;
 	public static int enemyLifeCount;
+	bool acting;
 	
 	void Start () 
 	{
@@ -57,6 +58,7 @@ public class enemyDetector : MonoBehaviour {
 				GetComponent<LookAtTarget2>().enabled = false;
 				enemyLifeCount = 0;
 				StopCoroutine("enemyReact"); StopCoroutine("enemyAction"); StopCoroutine("playerReact");
+				acting = false;
 			DetectEnemyNum.anicontroller =  true;
 		}
 	
@@ -156,6 +158,8 @@ public class enemyDetector : MonoBehaviour {
 	
 	IEnumerator enemyAction()
 	{
+		if (acting) yield break;
+		acting = true;
 		bar2.playerHealth = true;
 		yield return new WaitForSeconds(1f);
 		audio.PlayOneShot(punchSound);
@@ -167,6 +171,7 @@ public class enemyDetector : MonoBehaviour {
 		}
 		enemyCanAct = true;
 		bar2.playerHealth = false;
+		acting = false;
 	}
 	IEnumerator playerReact()
 	{

@@ -44,6 +44,7 @@ public static bool isReacting;
         {
             print("Enemy is fired......!");
             chunks = Instantiate(effect, transform.position, transform.rotation);
+                if (obj != col.gameObject) enemyLifeCount = 0;
                 enemyLifeCount++;
                 if (enemyLifeCount == 1)
                 {
@@ -145,6 +146,7 @@ public static bool isReacting;
         {
             print("Enemy is fired......!");
             chunks = Instantiate(effect, transform.position, transform.rotation);
+            if (obj != col.gameObject) enemyLifeCount = 0;
             enemyLifeCount++;
             if (enemyLifeCount == 1)
             {

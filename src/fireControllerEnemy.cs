@@ -14,7 +14,6 @@ public class fireControllerEnemy : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		isBulletFired = false;
-		fireRate = 0;
 	}
 	
 	// Update is called once per frame

@@ -8,6 +8,7 @@ public class helicopter : MonoBehaviour {
 	public GameObject cube;
 	public GameObject blast;
 	bool inVehicle;
+	bool crashed;
 	public GameObject Enter;
 	public GameObject Exit;
 	public GameObject mainCamera2;
@@ -21,15 +22,17 @@ public class helicopter : MonoBehaviour {
 	}
 	void OnCollisionEnter(Collision other) 
 	{
-		if (other.gameObject.tag == "building")
+		if (other.gameObject.tag == "building" && !crashed)
 		{
+			crashed = true;
 			joy1.SetActive(false);
 			joy2.SetActive(false);
 			GameObject b =  Instantiate(blast, cube.transform.position, cube.transform.rotation) as GameObject;
 			StartCoroutine("lvlfail");
 		}
-		if (other.gameObject.tag == "traffic")
+		if (other.gameObject.tag == "traffic" && !crashed)
 		{
+			crashed = true;
 			other.gameObject.GetComponent<CharterScript>().enabled = false;
 			GameObject d =  Instantiate(blast, cube.transform.position, cube.transform.rotation) as GameObject;
 			StartCoroutine("lvlfail");

@@ -2,7 +2,8 @@
  * Checks hero health every frame and drives the health bar from lifecount. The level fails in
  * three cases, each with its own coroutine: lifecount drops below zero, the citizens counter
  * reaches zero, or the traffic counter reaches zero. Each coroutine hides the controls, waits
- * three seconds, opens the failed dialog from GameDialogs and then freezes the game.
+ * three seconds, opens the failed dialog from GameDialogs and then freezes the game. Only the first
+ * coroutine to start runs.
  */
 using UnityEngine;
 using System.Collections;
@@ -38,6 +39,10 @@ public class herohealth : MonoBehaviour {
 	public static bool lifeEnd=false;
 
 	public float lifecount=1;
+	/// <summary>
+	/// Raised by the first failure coroutine, so the level fails once.
+	/// </summary>
+	bool failing;
 
 
 
@@ -83,6 +88,8 @@ public class herohealth : MonoBehaviour {
 	/// </summary>
 	IEnumerator lvlfailed(){
 
+		if (failing) yield break;
+		failing = true;
 		yield return new WaitForSeconds(0.01f);
 		buttons.SetActive (false);
 		joystick.SetActive (false);
@@ -100,6 +107,8 @@ public class herohealth : MonoBehaviour {
 
 	IEnumerator lvlfailed1(){
 
+		if (failing) yield break;
+		failing = true;
 		yield return new WaitForSeconds(0.01f);
 		buttons.SetActive (false);
 		joystick.SetActive (false);
@@ -118,6 +127,8 @@ public class herohealth : MonoBehaviour {
 
 	IEnumerator lvlfailed2(){
 
+		if (failing) yield break;
+		failing = true;
 		yield return new WaitForSeconds(0.01f);
 		buttons.SetActive (false);
 		joystick.SetActive (false);

@@ -162,11 +162,11 @@ public class playerscript : MonoBehaviour {
 
 	IEnumerator lifereddisable() {
 		
-
+		GameObject red = lifered;
 		
 		yield return new WaitForSeconds (2);
 		
-		lifered.SetActive(false);
+		red.SetActive(false);
 		
 		
 		

@@ -9,6 +9,8 @@ public class s : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		transform.GetComponent<AudioSource> ().Play ();
+		if (!transform.GetComponent<AudioSource> ().isPlaying) {
+			transform.GetComponent<AudioSource> ().Play ();
+		}
 	}
 }

@@ -88,7 +88,7 @@ public class sphereray : MonoBehaviour {
 				
 				
 				
-				if (hit.collider.name!="tank2"){
+				if (hit.collider.name=="tank4"){
 					countertank4++;
 					print("counter 4 "+countertank4);
 				}

@@ -14,6 +14,7 @@ public class timedown : MonoBehaviour {
 	public GameObject MainCameraa;
 	public int timeLeft = 60; 
 	public GameObject text;
+	bool timesup;
 	
 	void Start () {
 		StartCoroutine("LoseTime");
@@ -41,6 +42,8 @@ public class timedown : MonoBehaviour {
 	
 	IEnumerator lvlfail()
 	{
+		if (timesup) yield break;
+		timesup = true;
 		while (true) {		
 			yield return new WaitForSeconds (1);
 

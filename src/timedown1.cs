@@ -3,7 +3,7 @@
  * the value and tracks the distance between Pcube and Bcube. At zero it silences the bomb,
  * switches to the car camera, hides the controls and map and shows f1 to f5. It then judges by
  * distance: within 15 units the player plays death and lvlfail shows the failure dialog three
- * seconds later. At 15 or more, LevelComplete hides the remaining UI and shows success.
+ * seconds later. Beyond 15, LevelComplete hides the remaining UI and shows success.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -22,6 +22,7 @@ public class timedown1 : MonoBehaviour {
 	public float distancebomb;
 	public GameObject Pcube,Bcube;
 	public GameObject FMsg;
+	bool judged;
 	
 	void Start () {
 		StartCoroutine("LoseTime");
@@ -88,7 +89,7 @@ public class timedown1 : MonoBehaviour {
 
 		    }
 
-			if(distancebomb >= 15)
+			if(distancebomb > 15)
 			{
 
 
@@ -116,6 +117,8 @@ public class timedown1 : MonoBehaviour {
 	
 	IEnumerator lvlfail()
 	{
+		if (judged) yield break;
+		judged = true;
         yield return new WaitForSeconds(3);
 
         GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
@@ -126,6 +129,8 @@ public class timedown1 : MonoBehaviour {
 
 	IEnumerator LevelComplete()
 	{
+		if (judged) yield break;
+		judged = true;
 
         yield return new WaitForSeconds (1);
 

@@ -19,6 +19,7 @@ public class timedown2 : MonoBehaviour {
 	public GameObject g4;
 	public GameObject vediocam;
 	public GameObject girl,gun;
+	bool timesup;
 
 	void Start () {
 
@@ -85,6 +86,8 @@ public class timedown2 : MonoBehaviour {
 	
 	IEnumerator lvlfail()
 	{
+		if (timesup) yield break;
+		timesup = true;
 		while (true) {		
 			yield return new WaitForSeconds (3);
 

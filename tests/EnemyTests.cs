@@ -168,6 +168,13 @@ public class EnemyMeleeTests : EnemySceneTest
 			Assert.Equal(tag == "Enemy" ? 0 : 1, HeroController.KilledEnemyCount);
 			Assert.True(Anim(hero).GetBool("isidle"));
 		}
+		Host.Reset();
+		GameObject wounded = Body("Enemy", "Enemy", 0, 0, rigid: true);
+		Add<EnemyController1>(wounded).enemylifecount = 2;
+		Host.Step();
+		Body("Wall", "Untagged", 0.5f, 0);
+		Host.Step();
+		Assert.True(wounded != null);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -176,6 +183,7 @@ public class EnemyMeleeTests : EnemySceneTest
 	{
 		HeroController.isFlying = false;
 		EnemyFireController3.isBulletFired = false;
+		EnemyController2.blscreen = true;
 		TimeController1.playerMinHealt = 1f;
 		GameObject hero = null, enemy = null, nc = null;
 		Build(() =>
@@ -212,6 +220,9 @@ public class EnemyMeleeTests : EnemySceneTest
 		Host.Step();
 		Assert.Equal(0.96f, TimeController1.playerMinHealt, 4);
 		Assert.Single(Clones("Hit"));
+		hero.transform.position = new Vector3(0, 0, 20);
+		Host.Run(2.1f);
+		Assert.False(EnemyController2.bloodscreen);
 		Assert.Empty(Host.Errors);
 	}
 }
@@ -314,7 +325,7 @@ public class EnemyGunmenTests : EnemySceneTest
 				Assert.True(nc.GetComponentInChildren<LineRenderer>().enabled);
 				Assert.True(nc.GetComponentInChildren<TargetDefiner1>().enabled);
 			}
-			else Assert.True(Math.Abs(TimeController1.playerMinHealt - 0.98f) < 1e-4, "EnemyFireController" + n + " trigger");
+			Assert.True(Math.Abs(TimeController1.playerMinHealt - 0.98f) < 1e-4, "EnemyFireController" + n + " trigger");
 			Assert.Single(Clones("Hit"));
 		}
 		Assert.Empty(Host.Errors);
@@ -336,6 +347,7 @@ public class EnemyGunmenTests : EnemySceneTest
 				fireControllerEnemy f = Add<fireControllerEnemy>(enemy);
 				f.chunks = Host.Prefab("Shot");
 				f.bulletPos = Obj("Muzzle", enemy).transform;
+				f.fireRate = 1;
 			});
 			var shots = new System.Collections.Generic.Dictionary<GameObject, float>();
 			for (int frame = 0; frame < 126; frame++)
@@ -346,6 +358,7 @@ public class EnemyGunmenTests : EnemySceneTest
 			if (paused) { Assert.Empty(shots); continue; }
 			Assert.Contains(shots.Values, t => t > 0.95f && t < 1.05f);
 			Assert.Contains(shots.Values, t => t > 1.95f && t < 2.05f);
+			Assert.Equal(2, shots.Count);
 			Assert.All(shots.Values, t => Assert.True(t % 1f > 0.95f || t % 1f < 0.05f));
 			GameObject first = shots.OrderBy(kv => kv.Value).First().Key;
 			Assert.True(first == null);
@@ -458,6 +471,7 @@ public class EnemyPunchFightTests : EnemySceneTest
 	{
 		Host.Load(8);
 		GameObject hero = null, bar = null;
+		enemyDetector fight = null;
 		var enemies = new GameObject[2];
 		Build(() =>
 		{
@@ -477,8 +491,9 @@ public class EnemyPunchFightTests : EnemySceneTest
 			Add<AudioSource>(hero);
 			Add<LookAtTarget2>(hero);
 			Add<DetectEnemyNum>(hero);
-			enemyDetector fight = Add<enemyDetector>(hero);
+			fight = Add<enemyDetector>(hero);
 			fight.player = hero;
+			fight.punchSound = new AudioClip("punch");
 			fight.Enemies = enemies;
 		});
 		Host.Run(1.5f);
@@ -497,7 +512,9 @@ public class EnemyPunchFightTests : EnemySceneTest
 			Assert.False(enemy.GetComponent<CharterScript>().enabled);
 			Assert.True(bar2.playerHealth);
 			float width = bar.transform.localScale.x;
+			int punches = hero.GetComponent<AudioSource>().OneShots.Count(c => c == fight.punchSound);
 			Host.Run(1.3f);
+			Assert.Equal(punches + 1, hero.GetComponent<AudioSource>().OneShots.Count(c => c == fight.punchSound));
 			Assert.Equal("attack1", enemy.GetComponent<Animation>().CurrentClip);
 			Assert.Equal("hit", hero.GetComponent<Animation>().CurrentClip);
 			Assert.True(bar.transform.localScale.x < width);
@@ -717,12 +734,15 @@ public class EnemyCitizenTrafficTests : EnemySceneTest
 	[Fact]
 	public void TrafficController_ExplodesOnceAfterThreeBulletHitsAndStops()
 	{
-		GameObject car = null;
+		GameObject car = null, other = null;
 		Build(() =>
 		{
 			car = Body("Car", "traffic", 0, 0);
 			Add<CharterScript>(car);
 			Add<TrafficController>(car).blast = Host.Prefab("Blast");
+			other = Body("Other", "traffic", 20, 0);
+			Add<CharterScript>(other);
+			Add<TrafficController>(other).blast = car.GetComponent<TrafficController>().blast;
 		});
 		Host.Step();
 		Shoot(car);
@@ -732,6 +752,7 @@ public class EnemyCitizenTrafficTests : EnemySceneTest
 		Shoot(car);
 		Assert.Single(Clones("Blast"));
 		Assert.False(car.GetComponent<CharterScript>().enabled);
+		Assert.True(other.GetComponent<CharterScript>().enabled);
 		Assert.Equal(0, TrafficController.trafficlife);
 		Host.Run(2);
 		Assert.Empty(Clones("Blast"));

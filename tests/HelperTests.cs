@@ -184,7 +184,7 @@ public class HelperCosmeticTests : SceneTest
 	}
 
 	[Fact]
-	public void SoundHelpersPlayEveryFrameAndFollowTheEffectsSlider()
+	public void SoundHelpersKeepTheirClipPlayingAndFollowTheEffectsSlider()
 	{
 		Slider slider = null;
 		GameObject handler = null, looper = null;
@@ -270,6 +270,7 @@ public class HelperFlightTests : SceneTest
 		ShowsAfter(dialogs.failed, 1.9f, 0.2f);
 		Assert.False(dialogs.success.activeSelf);
 		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(0, Running(ui));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -293,6 +294,7 @@ public class HelperFlightTests : SceneTest
 		Assert.True(dialogs.success.activeSelf);
 		Assert.False(dialogs.failed.activeSelf);
 		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(0, Running(ui));
 		Assert.Equal(7, PlayerPrefs.GetInt("LevelOpen"));
 		Assert.Empty(Host.Errors);
 	}

@@ -214,8 +214,10 @@ public class HeroCombatTests : SceneTest
 			foreach (var b in buttons)
 			{
 				Host.Load(3);
-				GameObject hero = null; MonoBehaviour h = null;
-				Build(() => { h = Hero(type, out hero); Foe("BEnemy", new Vector3(0, 0, -1.2f)); Foe("Enemy", new Vector3(3, 0, 0)); });
+				GameObject hero = null, gone = null; MonoBehaviour h = null;
+				Build(() => { h = Hero(type, out hero); Foe("BEnemy", new Vector3(0, 0, -1.2f)); Foe("Enemy", new Vector3(3, 0, 0)); gone = Foe("Enemy", new Vector3(0, 0, 5)); });
+				Host.Step();
+				UnityEngine.Object.Destroy(gone);
 				Host.Step();
 				type.GetField("aniControl").SetValue(null, false);
 				hero.SendMessage(b.name);
@@ -279,11 +281,13 @@ public class HeroCombatTests : SceneTest
 			FieldInfo kills = t.type.GetField("KilledEnemyCount");
 			kills.SetValue(null, t.kills - 1);
 			Host.Run(0.1f);
+			int running = Running(h);
 			string at = t.type.Name + " on " + t.index;
 			Assert.True(Get(h, "btns").activeSelf && !(t.gun && Get(h, "gunpick").activeSelf), at);
 			kills.SetValue(null, t.kills);
 			Host.Run(0.1f);
 			Assert.True(t.gun ? Get(h, "btns").activeSelf : !Get(h, "btns").activeSelf, at);
+			Assert.True(running + 1 == Running(h), at);
 			if (!t.gun) continue;
 			Assert.True(Get(h, "gunpick").activeSelf && Get(h, "gunleft").activeSelf && Get(h, "raycube").activeSelf, at);
 			Host.Run(4f);
@@ -368,6 +372,7 @@ public class HeroCombatTests : SceneTest
 		Host.Step(5);
 		Assert.Equal(lives, Lives(foe));
 		Assert.Empty(Clones("Spark"));
+		Assert.Empty(Clones("Fire"));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -512,7 +517,8 @@ public class HeroShootingTests : SceneTest
 	{
 		fireController1.isBulletFired = false; fireController1.enemyLifeCount = 0; TimeController1.enemyCounter = 0;
 		fireController1 gun = null; GameObject enemy = null;
-		Build(() => { gun = Gun(); enemy = Target("Enemy", 2); });
+		GameObject other = null;
+		Build(() => { gun = Gun(); enemy = Target("Enemy", 2); other = Target("Enemy", 2); });
 		Host.Step();
 		fireController1.isBulletFired = true;
 		Host.Step();
@@ -525,6 +531,7 @@ public class HeroShootingTests : SceneTest
 		Host.Run(1.1f);
 		Assert.True(missile == null);
 
+		Shoot(other);
 		for (int hit = 0; hit < 2; hit++)
 		{
 			Shoot(enemy);
@@ -538,7 +545,7 @@ public class HeroShootingTests : SceneTest
 		Assert.False(enemy.transform.GetChild(0).gameObject.activeSelf || enemy.GetComponent<BoxCollider>().enabled);
 		Assert.False(enemy.GetComponent<MapMarker>().isActive || enemy.GetComponent<MapMarker>().enabled);
 		Assert.Equal("run", Anim(enemy).CurrentState);
-		Assert.Equal(3, Clones("effect").Length);
+		Assert.Equal(4, Clones("effect").Length);
 		Host.Run(4f);
 		Assert.True(enemy == null);
 		Assert.Empty(Host.Errors);
@@ -646,7 +653,7 @@ public class HeroShootingTests : SceneTest
 		{
 			// counts: enemy1, enemy2, enemy3, countertank2..6
 			("tank2", "tank", 1.5f, new[] { 1, 0, 0, 0, 0, 0, 0, 0 }),
-			("tank3", "Untagged", 1.5f, new[] { 0, 1, 0, 0, 0, 1, 0, 0 }),
+			("tank3", "Untagged", 1.5f, new[] { 0, 1, 0, 0, 0, 0, 0, 0 }),
 			("tank4", "Untagged", 1.5f, new[] { 0, 0, 1, 0, 0, 1, 0, 0 }),
 			("rock", "ground", 1.5f, new[] { 0, 0, 0, 0, 0, 0, 0, 0 }),
 			("tank2", "Untagged", -1.5f, new[] { 0, 0, 0, 1, 0, 0, 0, 0 }),
@@ -763,6 +770,9 @@ public class HeroLevelMechanicsTests : SceneTest
 		Assert.Equal("dieforward", Clip(hero));
 		Host.Run(0.3f);
 		Assert.Equal(new[] { "fall", "fall", "deathsound" }, hero.GetComponent<AudioSource>().OneShots.Select(a => a.name));
+		Box("Crate", hero.transform.position);
+		Host.Step();
+		Assert.False(c.buttons.activeSelf);
 		Host.Run(5f);
 		Assert.True(c.MainCamera.GetComponent<GameDialogs>().failed.activeSelf);
 		Assert.Empty(Host.Errors);
@@ -802,9 +812,10 @@ public class HeroLevelMechanicsTests : SceneTest
 			truck = Script<Front>(At("Truck", new Vector3(0, 3, 0)));
 			Box("Goal", Vector3.zero, "truckdesti");
 		});
-		Host.Step();
+		Host.Step(2);
 		Assert.False(truck.joy1.activeSelf || truck.joy2.activeSelf);
 		Assert.True(d.success.activeSelf);
+		Assert.DoesNotContain("Interstitial is not ready yet", Host.Log);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -828,8 +839,9 @@ public class HeroLevelMechanicsTests : SceneTest
 		Host.Step();
 		Assert.False(truck.joy1.activeSelf || truck.joy2.activeSelf);
 		Assert.True(truck.cube.GetComponent<AudioSource>().enabled);
-		Assert.Equal(new Vector3(2, 0, 0), Clones("blast").First().transform.position);
+		Assert.Equal(new Vector3(2, 0, 0), Assert.Single(Clones("blast")).transform.position);
 		Host.Run(3.1f);
+		Assert.Single(Clones("blast"));
 		Assert.False(truck.a);
 		Assert.True(d.failed.activeSelf);
 		Assert.Equal(0f, Time.timeScale);
@@ -898,18 +910,20 @@ public class HeroLevelMechanicsTests : SceneTest
 	[Fact]
 	public void AsdasdasdAndMonster_AClickShowsTheWaterfallAndATouchSwapsThePickedObjectForAMonster()
 	{
-		asdasdasd rock = null; GameObject picked = null, monster = Host.Prefab("Monster");
+		asdasdasd rock = null; GameObject picked = null, spawner = null, monster = Host.Prefab("Monster");
 		Build(() =>
 		{
 			At("Main Camera", new Vector3(0, 0, -10), tag: "MainCamera").AddComponent<Camera>();
 			rock = Add<asdasdasd>(Box("Rock", Vector3.zero));
 			rock.waterfall = Obj("Waterfall"); rock.waterfall.SetActive(false);
 			picked = Box("Picked", new Vector3(3, 0, 0));
-			Add<Monster>(Obj("Spawner")).enemy = monster;
+			Add<Monster>(spawner = Obj("Spawner")).enemy = monster;
 		});
 		Host.Step();
 		Host.Click(Host.ScreenPoint(Vector3.zero));
 		Assert.True(rock.waterfall.activeSelf);
+		spawner.SetActive(false);
+		spawner.SetActive(true);
 
 		EasyTouch.Touch(Host.ScreenPoint(new Vector3(3, 0, 0)));
 		Host.Step();

@@ -359,6 +359,7 @@ public class LevelFlowTests : SceneTest
 		Assert.True(d.failed.activeSelf);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.False(h.killmessage.gameObject.activeSelf);
+		Assert.Equal(0, Running(h));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -381,6 +382,7 @@ public class LevelFlowTests : SceneTest
 			Assert.Equal(message, h.killmessage.text);
 			Assert.True(h.GetComponent<GameDialogs>().failed.activeSelf);
 			Assert.Equal(0f, Time.timeScale);
+			Assert.Equal(0, Running(h));
 		}
 		Assert.Empty(Host.Errors);
 	}
@@ -413,6 +415,7 @@ public class LevelFlowTests : SceneTest
 			Assert.Equal(end, d.failed.activeSelf);
 			Assert.Equal(end ? "death" : null, hc.superman.GetComponent<Animation>().CurrentClip);
 			Assert.Equal(end ? 0f : 1f, Time.timeScale);
+			Assert.Equal(0, Running(hc));
 		}
 		Assert.Empty(Host.Errors);
 	}
@@ -441,6 +444,7 @@ public class LevelFlowTests : SceneTest
 		Host.Run(0.15f);
 		Assert.True(d.failed.activeSelf);
 		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(0, Running(bar));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -497,6 +501,7 @@ public class LevelFlowTests : SceneTest
 		Host.Run(1.1f);
 		Assert.True(d.timesup.activeSelf);
 		Assert.Equal(0, clock.timeLeft);
+		Assert.Equal(1, Running(clock));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -528,6 +533,7 @@ public class LevelFlowTests : SceneTest
 			Host.Run(1.3f);
 			Assert.Equal((fails, !fails), (d.failed.activeSelf, d.success.activeSelf));
 			Assert.Equal(0f, Time.timeScale);
+			Assert.Equal(0, Running(bomb));
 		}
 		Assert.Empty(Host.Errors);
 	}
@@ -557,6 +563,7 @@ public class LevelFlowTests : SceneTest
 		Assert.False(d.timesup.activeSelf);
 		Host.Run(3.1f);
 		Assert.True(d.timesup.activeSelf);
+		Assert.Equal(1, Running(rescue));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -649,7 +656,7 @@ public class LevelFlowTests : SceneTest
 			d.SendMessage(button);
 			bool restart = button == "Btn_Restart";
 			Assert.Equal(restart, d.loading.activeSelf && !d.joystickcontrols.activeSelf);
-			Assert.Equal(restart, !(carenter2.die || carenter4.die2 || carenter3.die3 || carenter1.die4) && TimeController.vehicletaken == 0);
+			Assert.Equal(button != "Btn_Main", !(carenter2.die || carenter4.die2 || carenter3.die3 || carenter1.die4) && TimeController.vehicletaken == 0);
 			Host.Step();
 			Assert.Equal(scene, Application.loadedLevel);
 			Assert.Equal(restart ? loads + 1 : loads, level5Loads);

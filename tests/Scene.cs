@@ -76,6 +76,9 @@ public abstract class SceneTest : IDisposable
 	/// <summary>The material of part i of the parts child 0 holds.</summary>
 	protected static Material Part(GameObject g, int i) => g.transform.GetChild(0).GetChild(i).GetComponent<Renderer>().material;
 	protected static GameObject Get(object s, string field) => (GameObject)s.GetType().GetField(field).GetValue(s);
+	/// <summary>How many coroutines the script has started that have not ended.</summary>
+	protected static int Running(MonoBehaviour s) =>
+		((System.Collections.ICollection)typeof(MonoBehaviour).GetField("coroutines", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s)).Count;
 
 	/// <summary>Runs offFor seconds and finds the object still off, then onAfter more and finds it on.</summary>
 	protected static void ShowsAfter(GameObject g, float offFor, float onAfter, string because = "")

@@ -380,6 +380,7 @@ public class VehicleMissionTests : VehicleTest
 		Host.Run(0.2f);
 		Is(true, "crash", "failed");
 		Assert.Equal(0f, Time.timeScale);
+		Assert.Single(Clones("blast"));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -596,6 +597,7 @@ public class VehicleMissionTests : VehicleTest
 		Host.Run(0.2f);
 		Is(true, "enemy car", "success");
 		Assert.Equal(0f, Time.timeScale);
+		Assert.Single(Clones("blast"));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -761,6 +763,7 @@ public class VehicleHeliTests : VehicleTest
 			Is(false, at.ToString(), "pbtn", "alljoysticks", "allbuttons");
 			ShowsAfter(O("failed"), 2.4f, 0.1f, at.ToString());
 			Assert.Equal(0f, Time.timeScale);
+			Assert.Single(Clones("blast"));
 			Assert.Empty(Host.Errors);
 		}
 	}
@@ -806,6 +809,7 @@ public class VehicleHeliTests : VehicleTest
 		ShowsAfter(O("success"), 4.8f, 0.2f, "landing");
 		Assert.Same(player.transform, O("helicopter").transform.parent);
 		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(2, rig.Got.Count(m => m == "SetTar3"));
 		Assert.Empty(Host.Errors);
 	}
 

@@ -18,8 +18,8 @@ namespace UnityEngine
 				return null;
 			}
 		}
-		/// <summary>The camera that renders; with no renderer, the main camera.</summary>
-		public static Camera current => main;
+		/// <summary>The camera rendering right now; the stand-in renders nothing, so there is none.</summary>
+		public static Camera current => null;
 
 		float Tan => Mathf.Sin(fieldOfView * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(fieldOfView * 0.5f * Mathf.Deg2Rad);
 		float Aspect => (float)Screen.width / Screen.height;
