@@ -68,8 +68,7 @@ private 	GameObject lockicon;
 		if (Input.GetKeyUp (KeyCode.Escape)  && Application.platform == RuntimePlatform.Android) 
 		{
 			// On Android the back key loads the scene two build indices below this one.
-			int level = Application.loadedLevel - 2;
-			Application.LoadLevel(level);
+			Application.LoadLevel(Application.loadedLevel - 2);
 		}
 		// The first levelOpen entries get their Button enabled and child 0, their lock icon,
 		// hidden. For example, LevelOpen 3 unlocks levels[0] to levels[2]. The levels array must

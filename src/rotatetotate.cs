@@ -22,10 +22,7 @@ public class rotatetotate : MonoBehaviour {
 	void Update () {
 
 
-		var rotation = rotateSpeed * Time.deltaTime;
-
-
 		// A positive z angle gives the counterclockwise turn.
-		rectComponent.Rotate(0f, 0f, rotation);
+		rectComponent.Rotate(0f, 0f, rotateSpeed * Time.deltaTime);
 	}
 }
