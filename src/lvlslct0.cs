@@ -27,15 +27,15 @@ public class lvlslct0 : MonoBehaviour {
 		// "story2" and "story3" load scene indices 2, 18 and 19.
 		if (Physics.Raycast (ray, out hit) && Input.GetMouseButtonDown (0)) {
 			
-			Debug.Log(hit.collider.name.ToString());
-			if(hit.collider.name.ToString()=="story1"){
+			Debug.Log(hit.collider.name);
+			if(hit.collider.name=="story1"){
 				Application.LoadLevel(2);
 			}
-			if(hit.collider.name.ToString()=="story2"){
+			if(hit.collider.name=="story2"){
 				Application.LoadLevel(18);
 			}
 
-			if(hit.collider.name.ToString()=="story3"){
+			if(hit.collider.name=="story3"){
 				Application.LoadLevel(19);
 			}
 
