@@ -84,21 +84,21 @@ public class GameDialogs : MonoBehaviour
 	}  
 
 	/// <summary>
-	/// When a is true it opens the pause panel and shows a Chartboost interstitial. When a is false
-	/// it hides the panel and restores vehicle controls, but time and the pause flag are still set
-	/// here, so Btn_Resume calls this first and then overrides them.
+	/// When show is true it opens the pause panel and shows a Chartboost interstitial. When show is
+	/// false it hides the panel and restores vehicle controls, but time and the pause flag are still
+	/// set here, so Btn_Resume calls this first and then overrides them.
 	/// </summary>
-	public void Dia_Paused ( bool a ) 
+	public void Dia_Paused ( bool show ) 
 	{
-		if (a)
+		if (show)
 		{
 			ChartboostSDK.Chartboost.showInterstitial(ChartboostSDK.CBLocation.HomeScreen);
 		}
 		AudioListener.volume = 0;
 		TimeController.isGamePaused = true;
-		paused.SetActive ( a );
-		allBG.SetActive ( a );
-		DisableVehControls ( !a );
+		paused.SetActive ( show );
+		allBG.SetActive ( show );
+		DisableVehControls ( !show );
 		Time.timeScale = 0.0F;
 		aim.SetActive(false);
 		// Each carenter flag marks a car button as shown; that button is hidden while paused, and
@@ -165,15 +165,15 @@ public class GameDialogs : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// a is the visibility: true shows the kick, punch, gear and siren controls, and false hides
+	/// visible: true shows the kick, punch, gear and siren controls, and false hides
 	/// them.
 	/// </summary>
-	public void DisableVehControls ( bool a ) 
+	public void DisableVehControls ( bool visible ) 
 	{
-		kickbtn.SetActive(a);
-		punchbtn.SetActive(a);
-		gearpad.SetActive(a);
-		siren.SetActive(a);
+		kickbtn.SetActive(visible);
+		punchbtn.SetActive(visible);
+		gearpad.SetActive(visible);
+		siren.SetActive(visible);
 	}
 
 	public void Btn_Main ( ) 
