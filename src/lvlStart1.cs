@@ -165,7 +165,7 @@ public class lvlStart1 : MonoBehaviour
 
 		// spawn house blast
 		
-		GameObject houseblast = Instantiate (blastparticles, newposition.transform.position, newposition.transform.rotation)as GameObject;
+		GameObject houseblast = Instantiate (blastparticles, newposition.transform.position, newposition.transform.rotation);
 		// The blast clone lives for 0.5 seconds only, so the effect needs to fit inside that time.
 		Destroy (houseblast, 0.5f);
 		

@@ -160,7 +160,7 @@ public class lvlStart2 : MonoBehaviour
 		
 		// spawn house blast
 		
-		GameObject houseblast = Instantiate (blastparticles, newposition.transform.position, newposition.transform.rotation)as GameObject;
+		GameObject houseblast = Instantiate (blastparticles, newposition.transform.position, newposition.transform.rotation);
 		// Removes the blast clone after half a second.
 		Destroy (houseblast, 0.5f);
 		
