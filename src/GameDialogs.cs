@@ -69,7 +69,6 @@ public class GameDialogs : MonoBehaviour
 		{
 			PlayerPrefs.SetInt ("LevelOpen", Application.loadedLevel - 1);
 		}
-        int time = (Application.loadedLevel-2)*1000;
 	}
 
 	public void Dia_Failed ( ) 

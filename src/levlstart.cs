@@ -65,7 +65,6 @@ public class levlstart : MonoBehaviour {
 		// At speed 10 and 60 fps the step is about 0.167 units per frame. MoveTowards never
 		// overshoots, so both objects settle exactly on heroCube3.
 		var step = speed  * Time.deltaTime;
-		step = speed * Time.deltaTime;
 		if (cameramove == true) {
 
 			clone.transform.position = Vector3.MoveTowards (clone.transform.position, heroCube3.transform.position, step);

@@ -62,8 +62,6 @@ public class lvlStartlvl2 : MonoBehaviour {
 
 		float step = speed * Time.deltaTime;
 
-		step = speed * Time.deltaTime;
-
 
 		if (cameramove) {
 
