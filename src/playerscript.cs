@@ -39,11 +39,11 @@ public class playerscript : MonoBehaviour {
 				(hit.collider.gameObject.GetComponent<Animation>()).CrossFade("death");
 				
 				
-				lifegreen1= hit.collider.gameObject.transform.GetChild(0).gameObject as GameObject;
-				lifegreen2= hit.collider.gameObject.transform.GetChild(1).gameObject as GameObject;
-				lifegreen3= hit.collider.gameObject.transform.GetChild(2).gameObject as GameObject;
-				lifered= hit.collider.gameObject.transform.GetChild(3).gameObject as GameObject;
-				round=hit.collider.gameObject.transform.GetChild(4).gameObject as GameObject;
+				lifegreen1= hit.collider.gameObject.transform.GetChild(0).gameObject;
+				lifegreen2= hit.collider.gameObject.transform.GetChild(1).gameObject;
+				lifegreen3= hit.collider.gameObject.transform.GetChild(2).gameObject;
+				lifered= hit.collider.gameObject.transform.GetChild(3).gameObject;
+				round=hit.collider.gameObject.transform.GetChild(4).gameObject;
 				
 				hit.collider.gameObject.transform.GetComponent<CharterScript>().enabled=false;
 				round.SetActive(false);
@@ -73,11 +73,11 @@ public class playerscript : MonoBehaviour {
 				(hit.collider.gameObject.GetComponent<Animation>()).CrossFade("death");
 				
 				
-				lifegreen1= hit.collider.gameObject.transform.GetChild(0).gameObject as GameObject;
-				lifegreen2= hit.collider.gameObject.transform.GetChild(1).gameObject as GameObject;
-				lifegreen3= hit.collider.gameObject.transform.GetChild(2).gameObject as GameObject;
-				lifered= hit.collider.gameObject.transform.GetChild(3).gameObject as GameObject;
-				round=hit.collider.gameObject.transform.GetChild(4).gameObject as GameObject;
+				lifegreen1= hit.collider.gameObject.transform.GetChild(0).gameObject;
+				lifegreen2= hit.collider.gameObject.transform.GetChild(1).gameObject;
+				lifegreen3= hit.collider.gameObject.transform.GetChild(2).gameObject;
+				lifered= hit.collider.gameObject.transform.GetChild(3).gameObject;
+				round=hit.collider.gameObject.transform.GetChild(4).gameObject;
 				
 				hit.collider.gameObject.transform.GetComponent<CharterScript>().enabled=false;
 				round.SetActive(false);
@@ -105,11 +105,11 @@ public class playerscript : MonoBehaviour {
 				(hit.collider.gameObject.GetComponent<Animation>()).CrossFade("death");
 				
 				
-				lifegreen1= hit.collider.gameObject.transform.GetChild(0).gameObject as GameObject;
-				lifegreen2= hit.collider.gameObject.transform.GetChild(1).gameObject as GameObject;
-				lifegreen3= hit.collider.gameObject.transform.GetChild(2).gameObject as GameObject;
-				lifered= hit.collider.gameObject.transform.GetChild(3).gameObject as GameObject;
-				round=hit.collider.gameObject.transform.GetChild(4).gameObject as GameObject;
+				lifegreen1= hit.collider.gameObject.transform.GetChild(0).gameObject;
+				lifegreen2= hit.collider.gameObject.transform.GetChild(1).gameObject;
+				lifegreen3= hit.collider.gameObject.transform.GetChild(2).gameObject;
+				lifered= hit.collider.gameObject.transform.GetChild(3).gameObject;
+				round=hit.collider.gameObject.transform.GetChild(4).gameObject;
 				
 				hit.collider.gameObject.transform.GetComponent<CharterScript>().enabled=false;
 				round.SetActive(false);
@@ -139,11 +139,11 @@ public class playerscript : MonoBehaviour {
 				(hit.collider.gameObject.GetComponent<Animation>()).CrossFade("death");
 				
 				
-				lifegreen1= hit.collider.gameObject.transform.GetChild(0).gameObject as GameObject;
-				lifegreen2= hit.collider.gameObject.transform.GetChild(1).gameObject as GameObject;
-				lifegreen3= hit.collider.gameObject.transform.GetChild(2).gameObject as GameObject;
-				lifered= hit.collider.gameObject.transform.GetChild(3).gameObject as GameObject;
-				round=hit.collider.gameObject.transform.GetChild(4).gameObject as GameObject;
+				lifegreen1= hit.collider.gameObject.transform.GetChild(0).gameObject;
+				lifegreen2= hit.collider.gameObject.transform.GetChild(1).gameObject;
+				lifegreen3= hit.collider.gameObject.transform.GetChild(2).gameObject;
+				lifered= hit.collider.gameObject.transform.GetChild(3).gameObject;
+				round=hit.collider.gameObject.transform.GetChild(4).gameObject;
 				
 				hit.collider.gameObject.transform.GetComponent<CharterScript>().enabled=false;
 				round.SetActive(false);

@@ -66,7 +66,7 @@ public class sphereray : MonoBehaviour {
 				
 				if (hit.collider.tag =="tank"){
 				
-				smoke= hit.collider.gameObject.transform.GetChild(0).gameObject as GameObject;
+				smoke= hit.collider.gameObject.transform.GetChild(0).gameObject;
 					smoke.SetActive(true);
 				}
 				
