@@ -513,7 +513,7 @@ public class HeroController : MonoBehaviour
 			hit.collider.gameObject.GetComponent<Animator>().Play("hit");
 			hit.gameObject.GetComponent<AudioSource>().PlayOneShot(hitsound);
 			--hit.gameObject.GetComponent<EnemyController>().enemylifecount;
-			GameObject currentparticles2 = (GameObject)Instantiate(hit.gameObject.GetComponent<EnemyController>().bloodparticles, new Vector3(hit.transform.position.x, hit.transform.position.y + 1.0f, hit.transform.position.z), hit.transform.rotation);
+			GameObject currentparticles2 = Instantiate(hit.gameObject.GetComponent<EnemyController>().bloodparticles, new Vector3(hit.transform.position.x, hit.transform.position.y + 1.0f, hit.transform.position.z), hit.transform.rotation);
 			Destroy(currentparticles2,1);
 		}
 	}

@@ -463,7 +463,7 @@ public class HeroController1 : MonoBehaviour
 				hit.collider.gameObject.GetComponent<Animator>().Play("hit");
 				hit.gameObject.GetComponent<AudioSource>().PlayOneShot(hitsound);
 				hit.gameObject.GetComponent<EnemyController>().enemylifecount--;
-				GameObject currentparticles = Instantiate(hit.gameObject.GetComponent<EnemyController>().bloodparticles,new Vector3(hit.transform.position.x ,hit.transform.position.y + 1, hit.transform.position.z),hit.transform.rotation) as GameObject;
+				GameObject currentparticles = Instantiate(hit.gameObject.GetComponent<EnemyController>().bloodparticles,new Vector3(hit.transform.position.x ,hit.transform.position.y + 1, hit.transform.position.z),hit.transform.rotation);
 				Destroy(currentparticles,1);
 			
 		}
