@@ -66,22 +66,22 @@ public class animationsControl : MonoBehaviour {
 
 	void OnTriggerEnter(Collider col)
 	{
-		print(col.GetComponent<Collider>().name);
+		print(col.name);
 
-		if(col.GetComponent<Collider>().name=="Wall1")
+		if(col.name=="Wall1")
 		{
-			col.gameObject.GetComponent<Collider>().gameObject.SetActive(false);
+			col.gameObject.SetActive(false);
 			joystickup.SetActive(false);
 			climb =false;
 			StartCoroutine("co_Climb");
 			roof = true;
 			buttons.SetActive(true);
 		}
-		if(col.GetComponent<Collider>().name=="alarm")
+		if(col.name=="alarm")
 		{
 			StartCoroutine("alaramOn");
 			warningsound.SetActive(true);
-			col.gameObject.GetComponent<Collider>().gameObject.SetActive(false);
+			col.gameObject.SetActive(false);
 			alarmOn = true;
 			if(Application.loadedLevel==4)
 			{
@@ -130,9 +130,9 @@ public class animationsControl : MonoBehaviour {
 		}
 
 
-		if(col.GetComponent<Collider>().name=="Wall2")
+		if(col.name=="Wall2")
 		{
-			col.gameObject.GetComponent<Collider>().gameObject.SetActive(false);
+			col.gameObject.SetActive(false);
 			joystickup.SetActive(false);
 			climb =false;
 			StartCoroutine("co_Climb2");
@@ -140,7 +140,7 @@ public class animationsControl : MonoBehaviour {
 			buttons.SetActive(true);
 		}
 		
-		if(col.GetComponent<Collider>().name=="climbup1")
+		if(col.name=="climbup1")
 		{
 			joystickorg.SetActive(false);
 			transform.position = climb1Position.transform.position;
@@ -160,7 +160,7 @@ public class animationsControl : MonoBehaviour {
 			}
 			joystickup.SetActive(true);
 			climb= true;
-			col.gameObject.GetComponent<Collider>().gameObject.SetActive(false);
+			col.gameObject.SetActive(false);
 
 			buttons.SetActive(false);
 		}

@@ -17,7 +17,7 @@ public class collision : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider other)
 	{
-		if(other.GetComponent<Collider>().name == "Cube22")
+		if(other.name == "Cube22")
 		{
 			print("sssssssssssssssssssssssssssssss");
 		}

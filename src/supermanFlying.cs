@@ -19,11 +19,11 @@ public class supermanFlying : MonoBehaviour {
 	public GameObject destination;
 
 	public static bool fly = false;
-	static bool herofly;
+	static bool landed;
 	
 	void Start () {
 		fly = false;
-		herofly = false;
+		landed = false;
 	}
 
 
@@ -39,7 +39,7 @@ public class supermanFlying : MonoBehaviour {
 			print ("up");
 			fly = true;
 
-			herofly = false;
+			landed = false;
             }
             else {
 
@@ -50,13 +50,13 @@ public class supermanFlying : MonoBehaviour {
 			joystick2.SetActive(false);
 
 
-			// herofly acts as a latch, so the idle cross-fade and f_herostart run only once per
+			// landed acts as a latch, so the idle cross-fade and f_herostart run only once per
 			// stay below 715; climbing above clears it.
-			if(herofly == false)
+			if(landed == false)
 			{
 				transform.GetComponent<Animation>().CrossFade("idle");
 				mainCamera2.SendMessageUpwards("f_herostart");
-				herofly = true;
+				landed = true;
 			}
 
    
@@ -103,7 +103,7 @@ public class supermanFlying : MonoBehaviour {
 
 	void OnTriggerEnter(Collider col)
 	{
-		if(col.GetComponent<Collider>().name == "destination")
+		if(col.name == "destination")
 		{
 			StartCoroutine("lvlComlete");
   
