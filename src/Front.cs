@@ -121,7 +121,7 @@ public class Front : MonoBehaviour {
                 a = false;
                 joy1.SetActive(false);
                 joy2.SetActive(false);
-                GameObject blast1 = Instantiate(blast, cube.transform.position, cube.transform.rotation);
+                Instantiate(blast, cube.transform.position, cube.transform.rotation);
                 cube.GetComponent<AudioSource>().enabled = true;
                 // The string names the fail coroutine method below.
                 StartCoroutine("fail");

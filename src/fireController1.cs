@@ -127,7 +127,6 @@ public static bool isReacting;
                 col.gameObject.GetComponent<MapMarker>().isActive = false;
                 col.gameObject.GetComponent<BoxCollider>().enabled = false;
                 col.gameObject.GetComponent<Animator>().Play("run");
-                Animator anstop = col.gameObject.GetComponent<Animator>();
                 List<Component> components = new List<Component>();
                 col.gameObject.GetComponents(typeof(MonoBehaviour), components);
                 foreach (MonoBehaviour comp in components)
@@ -188,7 +187,6 @@ public static bool isReacting;
                 col.gameObject.GetComponent<MapMarker>().isActive = false;
                 col.gameObject.GetComponent<BoxCollider>().enabled = false;
                 col.gameObject.GetComponent<Animator>().Play("run");
-                Animator anstop = col.gameObject.GetComponent<Animator>();
                 List<Component> components = new List<Component>();
                 col.gameObject.GetComponents(typeof(MonoBehaviour), components);
                 foreach (MonoBehaviour comp in components)
@@ -203,10 +201,10 @@ public static bool isReacting;
         }
     }
 
-    IEnumerator enemydie(GameObject oj)
+    IEnumerator enemydie(GameObject enemy)
     {
         yield return new WaitForSeconds(2f);
-        Destroy(oj);
+        Destroy(enemy);
 
     }
 }
