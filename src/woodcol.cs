@@ -3,12 +3,12 @@ using System.Collections;
 
 public class woodcol : MonoBehaviour {
 	Camera cam;
-	private bool b ;
+	private bool failed ;
 
 	// Use this for initialization
 	void Start () {
 		cam= GameObject.FindWithTag("MainCamera").GetComponent<Camera>();	
-		b = false;
+		failed = false;
 	}
 
 	// Update is called once per frame
@@ -34,9 +34,9 @@ public class woodcol : MonoBehaviour {
 		
 				Debug.Log("level failed");
 			cam.GetComponent<GameDialogs>().Dia_Failed();
-			if(b == false){
+			if(failed == false){
 
-				b = true ;
+				failed = true ;
 
 			}
 	}
