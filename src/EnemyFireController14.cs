@@ -29,8 +29,8 @@ public class EnemyFireController14 : MonoBehaviour {
 	void Update () {
 
 		if (isBulletFired) {
-			bullet = Instantiate (Missile, bulletPos.position, bulletPos.rotation) as GameObject; 
-			chunks2 = Instantiate (effect2, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
+			bullet = Instantiate (Missile, bulletPos.position, bulletPos.rotation); 
+			chunks2 = Instantiate (effect2, bulletPos.transform.position, bulletPos.transform.rotation);
 			if (bullet) {
 				Destroy (bullet, 0.25f); 
 			}
@@ -48,7 +48,7 @@ public class EnemyFireController14 : MonoBehaviour {
 		if (col.GetComponent<Collider> ().tag == "Player") {
 			print ("Player is fired......!");
 			TimeController1.playerMinHealt -=0.02f;
-			chunks = Instantiate (effect, transform.position, transform.rotation) as GameObject;
+			chunks = Instantiate (effect, transform.position, transform.rotation);
 		}
 	}
 

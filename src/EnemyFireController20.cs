@@ -38,8 +38,8 @@ public class EnemyFireController20 : MonoBehaviour
 
 		if (isBulletFired) {
 
-			bullet = (GameObject)Instantiate (Missile, bulletPos.position, bulletPos.rotation);
-			this.chunks2 = (GameObject)Instantiate (effect2, this.bulletPos.transform.position, this.bulletPos.transform.rotation);
+			bullet = Instantiate (Missile, bulletPos.position, bulletPos.rotation);
+			this.chunks2 = Instantiate (effect2, this.bulletPos.transform.position, this.bulletPos.transform.rotation);
 
 			if (bullet) {                        
 
@@ -51,7 +51,7 @@ public class EnemyFireController20 : MonoBehaviour
 			isBulletFired = false;
 		} 
 		if (bullet) {
-			bullet.transform.position = Vector3.MoveTowards (bullet.transform.position, base.transform.GetComponent<EnemyAttack20> ().hero.transform.position, 2f);
+			bullet.transform.position = Vector3.MoveTowards (bullet.transform.position, transform.GetComponent<EnemyAttack20> ().hero.transform.position, 2f);
 		}
 
 
@@ -64,7 +64,7 @@ public class EnemyFireController20 : MonoBehaviour
 
 			TimeController1.playerMinHealt = TimeController1.playerMinHealt - 0.02f;
 
-			this.chunks = (GameObject)Instantiate (effect, base.transform.position, base.transform.rotation);
+			this.chunks = Instantiate (effect, transform.position, transform.rotation);
 		}
 
 	}

@@ -36,8 +36,8 @@ public class EnemyFireController21 : MonoBehaviour
 	{
 
 		if (isBulletFired) {
-			this.chunks2 = (GameObject)Instantiate (effect2, this.bulletPos.transform.position, this.bulletPos.transform.rotation);
-			bullet = (GameObject)Instantiate (Missile, bulletPos.position, bulletPos.rotation);
+			this.chunks2 = Instantiate (effect2, this.bulletPos.transform.position, this.bulletPos.transform.rotation);
+			bullet = Instantiate (Missile, bulletPos.position, bulletPos.rotation);
 
 			if (bullet)
 				
@@ -49,7 +49,7 @@ public class EnemyFireController21 : MonoBehaviour
 			isBulletFired = false;
 		} 
 		if (bullet) {
-			bullet.transform.position = Vector3.MoveTowards (bullet.transform.position, base.transform.GetComponent<EnemyAttack21> ().hero.transform.position, 2f);
+			bullet.transform.position = Vector3.MoveTowards (bullet.transform.position, transform.GetComponent<EnemyAttack21> ().hero.transform.position, 2f);
 		}
 
 
@@ -60,7 +60,7 @@ public class EnemyFireController21 : MonoBehaviour
 		{  
 			TimeController1.playerMinHealt = TimeController1.playerMinHealt - 0.02f;
 			StartCoroutine ("againidle");
-			this.chunks = (GameObject)Instantiate (effect, base.transform.position, base.transform.rotation);
+			this.chunks = Instantiate (effect, transform.position, transform.rotation);
 		}
 
 	}

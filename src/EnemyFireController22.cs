@@ -35,8 +35,8 @@ public class EnemyFireController22 : MonoBehaviour
 	{
 
 		if (isBulletFired) {
-			this.chunks2 = (GameObject)Instantiate (effect2, this.bulletPos.transform.position, this.bulletPos.transform.rotation);
-			bullet = (GameObject)Instantiate (Missile, bulletPos.position, bulletPos.rotation);
+			this.chunks2 = Instantiate (effect2, this.bulletPos.transform.position, this.bulletPos.transform.rotation);
+			bullet = Instantiate (Missile, bulletPos.position, bulletPos.rotation);
 
 			if (bullet)
 				
@@ -48,7 +48,7 @@ public class EnemyFireController22 : MonoBehaviour
 			isBulletFired = false;
 		} 
 		if (bullet) {
-			bullet.transform.position = Vector3.MoveTowards (bullet.transform.position, base.transform.GetComponent<EnemyAttack22> ().hero.transform.position, 2f);
+			bullet.transform.position = Vector3.MoveTowards (bullet.transform.position, transform.GetComponent<EnemyAttack22> ().hero.transform.position, 2f);
 		}
 
 
@@ -61,7 +61,7 @@ public class EnemyFireController22 : MonoBehaviour
 
 			TimeController1.playerMinHealt = TimeController1.playerMinHealt - 0.02f;
 
-			this.chunks = (GameObject)Instantiate (effect, base.transform.position, base.transform.rotation);
+			this.chunks = Instantiate (effect, transform.position, transform.rotation);
 		}
 
 	}

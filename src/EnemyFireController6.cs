@@ -45,7 +45,7 @@ public class EnemyFireController6 : MonoBehaviour {
 		// The flag is static, so the first instance whose Update sees it fires and clears it, and
 		// the other instances see false.
 		if (isBulletFired) { 
-			bullet = Instantiate (Missile, bulletPos.position, bulletPos.rotation) as GameObject;
+			bullet = Instantiate (Missile, bulletPos.position, bulletPos.rotation);
 			chunks2 = Instantiate (effect2,bulletPos.transform.position,bulletPos.transform.rotation);
 
 			if (bullet) {

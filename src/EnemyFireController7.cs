@@ -43,7 +43,7 @@ public class EnemyFireController7 : MonoBehaviour {
 
 		if (isBulletFired) { 
 			chunks2 = Instantiate (effect2,bulletPos.transform.position,bulletPos.transform.rotation);
-			bullet = Instantiate (Missile, bulletPos.position, bulletPos.rotation) as GameObject;
+			bullet = Instantiate (Missile, bulletPos.position, bulletPos.rotation);
 			
 			if (bullet) {
 				// After destruction the reference compares equal to null, so the homing step below

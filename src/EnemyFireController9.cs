@@ -43,7 +43,7 @@ public class EnemyFireController9 : MonoBehaviour {
 
 		if (isBulletFired) { 
 			chunks2 = Instantiate (effect2,bulletPos.transform.position,bulletPos.transform.rotation);
-			bullet = Instantiate (Missile, bulletPos.position, bulletPos.rotation) as GameObject;
+			bullet = Instantiate (Missile, bulletPos.position, bulletPos.rotation);
 			
 			if (bullet) {
 				Destroy (bullet, 0.25f);

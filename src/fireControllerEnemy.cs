@@ -33,7 +33,7 @@ public class fireControllerEnemy : MonoBehaviour {
 	{
 		print("isBulletFired = " + isBulletFired);
 		isBulletFired = true;
-		chunksclone = Instantiate(chunks, bulletPos.transform.position, bulletPos.transform.rotation) as GameObject;
+		chunksclone = Instantiate(chunks, bulletPos.transform.position, bulletPos.transform.rotation);
 		Destroy(chunksclone,1);
 		yield return new WaitForSeconds(fireRate);
 		isBulletFired = false;
