@@ -44,7 +44,7 @@ public class EnemyFireController1 : MonoBehaviour {
     }
    void OnTriggerEnter(Collider col)
    {
-        if (col.GetComponent<Collider>().tag == "Player" )
+        if (col.tag == "Player" )
         {
             print("Player is fired......!");
             TimeController1.playerMinHealt -= 0.02f;

@@ -45,7 +45,7 @@ public class EnemyFireController12 : MonoBehaviour {
 
 	void OnTriggerEnter(Collider col)
 	{
-		if (col.GetComponent<Collider> ().tag == "Player") {
+		if (col.tag == "Player") {
 
 			TimeController1.playerMinHealt -=0.02f;
 			chunks = Instantiate (effect, transform.position, transform.rotation);

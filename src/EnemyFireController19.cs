@@ -45,7 +45,7 @@ public class EnemyFireController19 : MonoBehaviour {
 
 	void OnTriggerEnter(Collider col)
 	{
-		if (col.GetComponent<Collider> ().tag == "Player") {
+		if (col.tag == "Player") {
 			print ("Player is fired......!");
 			TimeController1.playerMinHealt -= 0.02f;
 			chunks = Instantiate (effect, transform.position, transform.rotation);

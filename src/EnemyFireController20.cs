@@ -58,7 +58,7 @@ public class EnemyFireController20 : MonoBehaviour
 	}
 	void OnTriggerEnter(Collider col)
 	{
-		if (col.GetComponent<Collider> ().tag == "Player")
+		if (col.tag == "Player")
 		{ 
 			print ("Player is fired......!");
 

@@ -56,7 +56,7 @@ public class EnemyFireController21 : MonoBehaviour
 	}
 	void OnTriggerEnter(Collider col)
 	{
-		if (col.GetComponent<Collider> ().tag == "Player")  
+		if (col.tag == "Player")  
 		{  
 			TimeController1.playerMinHealt = TimeController1.playerMinHealt - 0.02f;
 			StartCoroutine ("againidle");

@@ -57,7 +57,7 @@ public class EnemyFireController25 : MonoBehaviour
 
 	void OnTriggerEnter(Collider col)
 	{
-		if (col.GetComponent<Collider> ().tag == "Player")  
+		if (col.tag == "Player")  
 		{                 
 
 			TimeController1.playerMinHealt = TimeController1.playerMinHealt - 0.02f;

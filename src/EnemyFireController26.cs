@@ -59,7 +59,7 @@ public class EnemyFireController26 : MonoBehaviour
 
 	void OnTriggerEnter(Collider col)
 	{
-		if (col.GetComponent<Collider> ().tag == "Player")  
+		if (col.tag == "Player")  
 		{                 
 
 			TimeController1.playerMinHealt = TimeController1.playerMinHealt - 0.02f;

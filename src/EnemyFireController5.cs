@@ -57,7 +57,7 @@ public class EnemyFireController5 : MonoBehaviour
 	}
 	void OnTriggerEnter(Collider col)
 	{
-		if (col.GetComponent<Collider> ().tag == "Player")  
+		if (col.tag == "Player")  
 		{                 
 
 			print ("Player is fired......!");

@@ -64,7 +64,7 @@ public class EnemyFireController6 : MonoBehaviour {
 	//......After a bullet shoot.........!
 	void OnTriggerEnter(Collider col)
 	{
-		if(col.GetComponent<Collider>().tag == "Player")
+		if(col.tag == "Player")
 		{
 			print ("Player is fired......!");
 			TimeController1.playerMinHealt = TimeController1.playerMinHealt - .02f;

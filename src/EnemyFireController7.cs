@@ -65,7 +65,7 @@ public class EnemyFireController7 : MonoBehaviour {
 	//......After a bullet shoot.........!
 	void OnTriggerEnter(Collider col)
 	{
-		if(col.GetComponent<Collider>().tag == "Player")
+		if(col.tag == "Player")
 		{
 			TimeController1.playerMinHealt = TimeController1.playerMinHealt - .02f;
 			chunks = Instantiate(effect, transform.position, transform.rotation);

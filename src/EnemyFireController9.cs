@@ -61,7 +61,7 @@ public class EnemyFireController9 : MonoBehaviour {
 	//......After a bullet shoot.........!
 	void OnTriggerEnter(Collider col)
 	{
-		if(col.GetComponent<Collider>().tag == "Player"){
+		if(col.tag == "Player"){
 			print ("Player is fired......!");
 			// Each trigger entry subtracts 0.02, so 0.50 becomes 0.48, and three entries remove
 			// 0.06.
