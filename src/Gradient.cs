@@ -64,7 +64,7 @@ public class Gradient : BaseMeshEffect
 					}
 				}
 
-				var uiElementHeight = 1/(topY - bottomY);
+				var inverseHeight = 1/(topY - bottomY);
 				var vertex = new UIVertex();
 				for (int i = 0; i < helper.currentVertCount; ++i)
 				{
@@ -72,7 +72,7 @@ public class Gradient : BaseMeshEffect
 					// Example: with bottom 0, top 40, a vertex at y 30 and Offset 0, the factor is
 					// 0.75, three quarters of the way from EndColor to StartColor. Color32.Lerp
 					// clamps factors outside 0 to 1.
-					vertex.color = Color32.Lerp(EndColor, StartColor, (vertex.position.y - bottomY) * uiElementHeight - Offset);
+					vertex.color = Color32.Lerp(EndColor, StartColor, (vertex.position.y - bottomY) * inverseHeight - Offset);
 					helper.SetUIVertex(vertex, i);
 				}
 
@@ -96,13 +96,13 @@ public class Gradient : BaseMeshEffect
 					}
 				}
 
-				var uiElementWidth = 1/(topX - bottomX);
-				var vertex100 = new UIVertex();
+				var inverseWidth = 1/(topX - bottomX);
+				var horizontalVertex = new UIVertex();
 				for (int i = 0; i < helper.currentVertCount; ++i)
 				{
-					helper.PopulateUIVertex(ref vertex100, i);
-					vertex100.color = Color32.Lerp(EndColor, StartColor, (vertex100.position.x - bottomX) * uiElementWidth - Offset);
-					helper.SetUIVertex(vertex100, i);
+					helper.PopulateUIVertex(ref horizontalVertex, i);
+					horizontalVertex.color = Color32.Lerp(EndColor, StartColor, (horizontalVertex.position.x - bottomX) * inverseWidth - Offset);
+					helper.SetUIVertex(horizontalVertex, i);
 				}
 
 				break;
