@@ -20,8 +20,7 @@ public class PathShow : MonoBehaviour {
 			// Index 0 is this object itself, so lines start at j 2, joining child 1 to child 2 and
 			// onward.
 			if(j>1 && AllPaths[j] != this.transform){
-				int g = j-1;
-				Gizmos.DrawLine(AllPaths[g].position, AllPaths[j].position);
+				Gizmos.DrawLine(AllPaths[j-1].position, AllPaths[j].position);
 			}
 			
 			
