@@ -374,14 +374,14 @@ public class HelperFlightTests : SceneTest
 public class HelperUtilityTests : SceneTest
 {
 	[Fact]
-	public void UtilsssScalesTheReferenceLayoutAndReadsTheBackKey()
+	public void UtilsScalesTheReferenceLayoutAndReadsTheBackKey()
 	{
 		Screen.width = 1920; Screen.height = 1080;
-		Assert.Equal(960f, Utilsss.getX(400), 0.01f);
-		Assert.Equal(540f, Utilsss.getY(240), 0.01f);
-		Assert.Equal(960f, Utilsss.percX(400), 0.01f);
-		Assert.Equal(540f, Utilsss.percY(240), 0.01f);
-		var utils = new Utilsss();
+		Assert.Equal(960f, Utils.getX(400), 0.01f);
+		Assert.Equal(540f, Utils.getY(240), 0.01f);
+		Assert.Equal(960f, Utils.percX(400), 0.01f);
+		Assert.Equal(540f, Utils.percY(240), 0.01f);
+		var utils = new Utils();
 		Assert.False(utils.isBackKeyPressed());
 		Host.KeyDown(KeyCode.Escape);
 		Assert.True(utils.isBackKeyPressed());

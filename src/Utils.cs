@@ -4,7 +4,7 @@
  */
 using UnityEngine;
 
-public class Utilsss
+public class Utils
 {
 
 
