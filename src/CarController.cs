@@ -74,7 +74,7 @@ public class CarController : MonoBehaviour
 						if (enemycarlife <= 0 && !enemylifeend) {
 								enemylifeend = true;
 								person1.transform.GetChild (0).GetChild (4).GetComponent<Renderer> ().material = theNewMaterial;
-								GameObject theblast1 = (GameObject)Instantiate (blastparticles, person1.transform.position, person1.transform.rotation);
+								Instantiate (blastparticles, person1.transform.position, person1.transform.rotation);
 								person1.GetComponent<CharterScript> ().enabled = false;
 								transform.GetComponent<Rigidbody> ().isKinematic = true;
 								StartCoroutine ("LevelComplete");
@@ -86,8 +86,8 @@ public class CarController : MonoBehaviour
 			ourlifeend=true;
 						allbuttons.SetActive (false);
 						alljoysticks.SetActive (false);
-						GameObject theblastd = (GameObject)Instantiate (blastparticles, transform.position, transform.rotation);
-						Destroy (theblastd, 2.0f);
+						GameObject blast = Instantiate (blastparticles, transform.position, transform.rotation);
+						Destroy (blast, 2.0f);
 						message.gameObject.SetActive (false);
 						message2.gameObject.SetActive (true);
 						message2.text = "Drive Carefully !";

@@ -48,7 +48,7 @@ public class HelicopterController : MonoBehaviour
 			if (hit.collider.tag != "ground" && hit.collider.tag != "heli" && hit.collider.tag != "Player"&& hit.collider.tag != "destination"&& hit.collider.tag!="landingcols") {
 				print (hit.collider.name + " FrontRay Hit With");
 
-				GameObject asd = (GameObject)Instantiate (blast, raycube.transform.position, raycube.transform.rotation);
+				Instantiate (blast, raycube.transform.position, raycube.transform.rotation);
 				StartCoroutine (levelfailed ());
 			}
 			// landingcols is left out of the crash test above, so outside build index 3 touching
@@ -72,7 +72,7 @@ public class HelicopterController : MonoBehaviour
 		if (Physics.Raycast (raycube.transform.position + new Vector3 (leftoffSets.x, leftoffSets.y, leftoffSets.z), (newRadar1), out lefthit, 5f)) {
 			if (lefthit.collider.tag != "ground" && lefthit.collider.tag != "heli" && lefthit.collider.tag != "Player" && lefthit.collider.tag != "destination" && lefthit.collider.tag != "landingcols") {
 				print (lefthit.collider.name + " LeftRay Hit With");
-				GameObject asd1 = (GameObject)Instantiate (blast, raycube.transform.position, raycube.transform.rotation);
+				Instantiate (blast, raycube.transform.position, raycube.transform.rotation);
 				StartCoroutine (levelfailed ());
 			}
 			if (lefthit.collider.tag == "landingcols") {
@@ -89,7 +89,7 @@ public class HelicopterController : MonoBehaviour
 		if (Physics.Raycast (raycube.transform.position + new Vector3 (rightoffSets.x, rightoffSets.y, rightoffSets.z), (newRadar2), out righthit, 5f)) {
 			if (righthit.collider.tag != "ground" && righthit.collider.tag != "heli" && righthit.collider.tag != "Player" && righthit.collider.tag != "destination" && righthit.collider.tag!="landingcols") {
 				print (righthit.collider.name + " RightRay Hit With");
-				GameObject asd2 = (GameObject)Instantiate (blast, raycube.transform.position, raycube.transform.rotation);
+				Instantiate (blast, raycube.transform.position, raycube.transform.rotation);
 				StartCoroutine (levelfailed ());
 			}
 			if (righthit.collider.tag == "landingcols") {
@@ -116,7 +116,7 @@ public class HelicopterController : MonoBehaviour
 				}
 			} else {
 				print (backhit.collider.name + " BackRay Hit With");
-				GameObject asd3 = (GameObject)Instantiate (blast, raycube.transform.position, raycube.transform.rotation);
+				Instantiate (blast, raycube.transform.position, raycube.transform.rotation);
 				StartCoroutine (levelfailed ());
 			}
 		} else {

@@ -27,14 +27,14 @@ public class helicopter : MonoBehaviour {
 			crashed = true;
 			joy1.SetActive(false);
 			joy2.SetActive(false);
-			GameObject b =  Instantiate(blast, cube.transform.position, cube.transform.rotation) as GameObject;
+			Instantiate(blast, cube.transform.position, cube.transform.rotation);
 			StartCoroutine("lvlfail");
 		}
 		if (other.gameObject.tag == "traffic" && !crashed)
 		{
 			crashed = true;
 			other.gameObject.GetComponent<CharterScript>().enabled = false;
-			GameObject d =  Instantiate(blast, cube.transform.position, cube.transform.rotation) as GameObject;
+			Instantiate(blast, cube.transform.position, cube.transform.rotation);
 			StartCoroutine("lvlfail");
 		}
 	}
