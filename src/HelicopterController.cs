@@ -20,8 +20,8 @@ public class HelicopterController : MonoBehaviour
 	/// Nothing in this class assigns these offsets, so each stays at the zero vector and every ray
 	/// starts exactly at raycube's position.
 	/// </summary>
-	Vector3 frontoffSets, leftoffSets, rightoffSets,backoffSets;
-	RaycastHit hit, lefthit, righthit, backhit;
+	Vector3 frontoffSets, leftoffSets, rightoffSets,downoffSets;
+	RaycastHit hit, lefthit, righthit, downhit;
 	public GameObject blast,helicopter,helicopterdummy,helicoptertopersonbtn,helijoy1,helijoy2,personjoy, destination, pbtn, racecontrols, alljoysticks,allbuttons,map,newhelidummy;
     
 	public Text lvlfailmessage;
@@ -40,9 +40,9 @@ public class HelicopterController : MonoBehaviour
 		if (ended) return;
 		// Physics.Raycast normalizes the direction, so the ray's length of 15 only affects the
 		// debug line. Hits count only within the 5-unit maxDistance.
-		Vector3 newRadar = raycube.transform.TransformDirection (Vector3.forward * 15f);
-		Debug.DrawRay (raycube.transform.position + new Vector3 (frontoffSets.x, frontoffSets.y, frontoffSets.z), (newRadar), Color.red);
-		if (Physics.Raycast (raycube.transform.position + new Vector3 (frontoffSets.x, frontoffSets.y, frontoffSets.z), (newRadar), out hit, 5f)) {
+		Vector3 frontRadar = raycube.transform.TransformDirection (Vector3.forward * 15f);
+		Debug.DrawRay (raycube.transform.position + new Vector3 (frontoffSets.x, frontoffSets.y, frontoffSets.z), (frontRadar), Color.red);
+		if (Physics.Raycast (raycube.transform.position + new Vector3 (frontoffSets.x, frontoffSets.y, frontoffSets.z), (frontRadar), out hit, 5f)) {
 			// The check excludes listed tags instead of naming allowed ones, so any other tag,
 			// including Untagged, counts as a crash.
 			if (hit.collider.tag != "ground" && hit.collider.tag != "heli" && hit.collider.tag != "Player"&& hit.collider.tag != "destination"&& hit.collider.tag!="landingcols") {
@@ -67,9 +67,9 @@ public class HelicopterController : MonoBehaviour
 		}
 
 
-		Vector3 newRadar1 = raycube.transform.TransformDirection (Vector3.left * 15f);
-		Debug.DrawRay (raycube.transform.position + new Vector3 (leftoffSets.x, leftoffSets.y, leftoffSets.z), (newRadar1), Color.red);
-		if (Physics.Raycast (raycube.transform.position + new Vector3 (leftoffSets.x, leftoffSets.y, leftoffSets.z), (newRadar1), out lefthit, 5f)) {
+		Vector3 leftRadar = raycube.transform.TransformDirection (Vector3.left * 15f);
+		Debug.DrawRay (raycube.transform.position + new Vector3 (leftoffSets.x, leftoffSets.y, leftoffSets.z), (leftRadar), Color.red);
+		if (Physics.Raycast (raycube.transform.position + new Vector3 (leftoffSets.x, leftoffSets.y, leftoffSets.z), (leftRadar), out lefthit, 5f)) {
 			if (lefthit.collider.tag != "ground" && lefthit.collider.tag != "heli" && lefthit.collider.tag != "Player" && lefthit.collider.tag != "destination" && lefthit.collider.tag != "landingcols") {
 				print (lefthit.collider.name + " LeftRay Hit With");
 				Instantiate (blast, raycube.transform.position, raycube.transform.rotation);
@@ -84,9 +84,9 @@ public class HelicopterController : MonoBehaviour
 
 
 
-		Vector3 newRadar2 = raycube.transform.TransformDirection (Vector3.right * 15f);
-		Debug.DrawRay (raycube.transform.position + new Vector3 (rightoffSets.x, rightoffSets.y, rightoffSets.z), (newRadar2), Color.red);
-		if (Physics.Raycast (raycube.transform.position + new Vector3 (rightoffSets.x, rightoffSets.y, rightoffSets.z), (newRadar2), out righthit, 5f)) {
+		Vector3 rightRadar = raycube.transform.TransformDirection (Vector3.right * 15f);
+		Debug.DrawRay (raycube.transform.position + new Vector3 (rightoffSets.x, rightoffSets.y, rightoffSets.z), (rightRadar), Color.red);
+		if (Physics.Raycast (raycube.transform.position + new Vector3 (rightoffSets.x, rightoffSets.y, rightoffSets.z), (rightRadar), out righthit, 5f)) {
 			if (righthit.collider.tag != "ground" && righthit.collider.tag != "heli" && righthit.collider.tag != "Player" && righthit.collider.tag != "destination" && righthit.collider.tag!="landingcols") {
 				print (righthit.collider.name + " RightRay Hit With");
 				Instantiate (blast, raycube.transform.position, raycube.transform.rotation);
@@ -100,22 +100,22 @@ public class HelicopterController : MonoBehaviour
 		}
 
 		// This ray is only 1 unit long, so it reacts only to what is directly under the aircraft.
-		Vector3 newRadar3 = raycube.transform.TransformDirection (Vector3.down * 1f);
-		Debug.DrawRay (raycube.transform.position + new Vector3 (backoffSets.x, backoffSets.y, backoffSets.z), (newRadar3), Color.red);
-		if (Physics.Raycast (raycube.transform.position + new Vector3 (backoffSets.x, backoffSets.y, backoffSets.z), (newRadar3), out backhit, 1f)) {
+		Vector3 downRadar = raycube.transform.TransformDirection (Vector3.down * 1f);
+		Debug.DrawRay (raycube.transform.position + new Vector3 (downoffSets.x, downoffSets.y, downoffSets.z), (downRadar), Color.red);
+		if (Physics.Raycast (raycube.transform.position + new Vector3 (downoffSets.x, downoffSets.y, downoffSets.z), (downRadar), out downhit, 1f)) {
 			// helionground is false while ground or a HeliCop object lies within 1 unit below, and
 			// true when the ray hits nothing.
-			if (backhit.collider.tag == "ground") {
+			if (downhit.collider.tag == "ground") {
 				print ("hittingground");
 				HeroController.helionground = false;
-			} else if (backhit.collider.tag == "HeliCop") {
+			} else if (downhit.collider.tag == "HeliCop") {
 				HeroController.helionground = false;
-			} else if (backhit.collider.tag == "landingcols") {
+			} else if (downhit.collider.tag == "landingcols") {
 				if (Application.loadedLevel == 3) {
 					StartCoroutine ("LevelComplete");
 				}
 			} else {
-				print (backhit.collider.name + " BackRay Hit With");
+				print (downhit.collider.name + " BackRay Hit With");
 				Instantiate (blast, raycube.transform.position, raycube.transform.rotation);
 				StartCoroutine (levelfailed ());
 			}
