@@ -42,18 +42,18 @@ public class EnemySpawner5 : MonoBehaviour
 				int random = Random.Range (0, enemies.Length);					
 			if(Player!=null && Vector3.Distance(spawnObjects[currentSpawnPosition].transform.position , Player.transform.position) >10)
 			{
-				GameObject obj = Instantiate (enemies [random], spawnObjects[currentSpawnPosition].transform.position, spawnObjects[currentSpawnPosition].transform.rotation)as GameObject;	
-				obj.transform.parent = enemyParent.transform;
+				GameObject enemy = Instantiate (enemies [random], spawnObjects[currentSpawnPosition].transform.position, spawnObjects[currentSpawnPosition].transform.rotation);	
+				enemy.transform.parent = enemyParent.transform;
 			}
 			else if(currentSpawnPosition != spawnObjects.Length-1)
 			{
-				GameObject obj = Instantiate (enemies [random], spawnObjects[currentSpawnPosition+1].transform.position, spawnObjects[currentSpawnPosition+1].transform.rotation)as GameObject;	
-				obj.transform.parent = enemyParent.transform;
+				GameObject enemy = Instantiate (enemies [random], spawnObjects[currentSpawnPosition+1].transform.position, spawnObjects[currentSpawnPosition+1].transform.rotation);	
+				enemy.transform.parent = enemyParent.transform;
 			}
 			else
 			{
-				GameObject obj = Instantiate (enemies [random], spawnObjects[currentSpawnPosition-1].transform.position , spawnObjects[currentSpawnPosition-1].transform.rotation)as GameObject;	
-				obj.transform.parent = enemyParent.transform;
+				GameObject enemy = Instantiate (enemies [random], spawnObjects[currentSpawnPosition-1].transform.position , spawnObjects[currentSpawnPosition-1].transform.rotation);	
+				enemy.transform.parent = enemyParent.transform;
 			}
 				
 			if(randomSpawnPositions)currentSpawnPosition = Random.Range(0,spawnObjects.Length);
