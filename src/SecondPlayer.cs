@@ -11,7 +11,7 @@ using UnityEngine.AI;
 public class SecondPlayer : MonoBehaviour {
 
 	public GameObject targetenemy;
-	private float newdistance;
+	private float nearestdistance;
 	public Transform player;
 	public GameObject hitpart;
 	public float edistance;
@@ -37,7 +37,7 @@ public class SecondPlayer : MonoBehaviour {
 		// Start overrides any Inspector value, so every companion begins at 20.
 		secondplayerlife=20;
 
-		newdistance= Mathf.Infinity;
+		nearestdistance= Mathf.Infinity;
 		companiondistance=0;
 		edistance=0;
 		attackbool=false;
@@ -150,11 +150,11 @@ public class SecondPlayer : MonoBehaviour {
 
 
 				//Play Particle Effect
-				GameObject bulletInst = Instantiate (hit.gameObject.GetComponent<EnemyController> ().bloodparticles, 
+				GameObject blood = Instantiate (hit.gameObject.GetComponent<EnemyController> ().bloodparticles, 
 					new Vector3 (hit.transform.position.x, hit.transform.position.y + 1, hit.transform.position.z), hit.transform.rotation);
 				// The blood effect spawns one unit above the enemy and is removed after one
 				// second.
-				Destroy (bulletInst, 1f);
+				Destroy (blood, 1f);
 			}
 		}
 	}
@@ -164,17 +164,17 @@ public class SecondPlayer : MonoBehaviour {
 		// All Enemy-tagged objects are rescanned every frame. If none are found, the current
 		// target is kept.
 		enemies= GameObject.FindGameObjectsWithTag("Enemy");
-		newdistance= Mathf.Infinity;
+		nearestdistance= Mathf.Infinity;
 
-		foreach (GameObject el in enemies) 
+		foreach (GameObject enemy in enemies) 
 		{
-			edistance= Vector3.Distance(transform.position,el.transform.position);
+			edistance= Vector3.Distance(transform.position,enemy.transform.position);
 			// Each search starts afresh, so the nearest enemy of this frame becomes the target.
-			if (targetenemy==null ||edistance < newdistance) 
+			if (targetenemy==null ||edistance < nearestdistance) 
 			{
-				newdistance=edistance;
+				nearestdistance=edistance;
 
-				targetenemy=el;
+				targetenemy=enemy;
 			}
 		}
 	}
