@@ -34,17 +34,17 @@ public class CompanionController : MonoBehaviour {
 		companiondistance=Vector3.Distance(transform.position,player.transform.position);
 		// Searching by tag every frame also finds enemies that were created after Start.
 		enemies=GameObject.FindGameObjectsWithTag("Enemy");
-		foreach(GameObject EnemyTargetPosition in enemies)
+		foreach(GameObject enemy in enemies)
 		{
-			if(Vector3.Distance(EnemyTargetPosition.transform.position,transform.position)<=EnemyTargetPosition.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance && EnemyTargetPosition!=null)
+			if(Vector3.Distance(enemy.transform.position,transform.position)<=enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance && enemy!=null)
            {
-				transform.LookAt(EnemyTargetPosition.transform.position);
+				transform.LookAt(enemy.transform.position);
 				print("Print Companion Attacking...");
 				CompanionAnimator.SetBool("isPunch",true);
 				CompanionAnimator.SetBool("isRuning",false);
 				CompanionAnimator.SetBool("isidle",false);
-				EnemyTargetPosition.GetComponent<Animator>().SetBool("isReact",true);
-				EnemyTargetPosition.GetComponent<AudioSource>().PlayOneShot(hitsound);
+				enemy.GetComponent<Animator>().SetBool("isReact",true);
+				enemy.GetComponent<AudioSource>().PlayOneShot(hitsound);
            			}
 				else 
 				{
