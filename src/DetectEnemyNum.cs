@@ -43,13 +43,13 @@ public class DetectEnemyNum : MonoBehaviour
     {
 
         //Ray Forward
-        Vector3 rayFIn = transform.TransformDirection(Vector3.forward * 1f);
-        Vector3 forPly = transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z);
+        Vector3 forwardDir = transform.TransformDirection(Vector3.forward * 1f);
+        Vector3 forwardOrigin = transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z);
 
         // The drawn line matches the one-unit cast distance, because the direction has length 1.
-        Debug.DrawRay(forPly, rayFIn, Color.red);
+        Debug.DrawRay(forwardOrigin, forwardDir, Color.red);
       
-        if (Physics.Raycast(forPly, rayFIn, out hit, 1f))
+        if (Physics.Raycast(forwardOrigin, forwardDir, out hit, 1f))
         {
            
             if (hit.collider.tag == "Enemy")
