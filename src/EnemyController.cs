@@ -180,7 +180,7 @@ public class EnemyController : MonoBehaviour
                     transform.GetComponent<Animator>().SetBool("isAttack1", false);
                     transform.GetComponent<Animator>().SetBool("isWalking", false);
                     transform.GetComponent<Animator>().SetBool("isReact", false);
-                    (transform.GetChild(1).GetComponent<AudioSource>()).enabled = false;
+                    transform.GetChild(1).GetComponent<AudioSource>().enabled = false;
                 }
             }
             else
@@ -191,7 +191,7 @@ public class EnemyController : MonoBehaviour
                 transform.GetComponent<Animator>().SetBool("isAttack1", false);
                 transform.GetComponent<Animator>().SetBool("isWalking", false);
                 transform.GetComponent<Animator>().SetBool("isReact", false);
-                (transform.GetChild(1).GetComponent<AudioSource>()).enabled = false;
+                transform.GetChild(1).GetComponent<AudioSource>().enabled = false;
             }
 
         }
@@ -215,7 +215,7 @@ public class EnemyController : MonoBehaviour
                 transform.GetComponent<Animator>().SetBool("isAttack1", false);
                 transform.GetComponent<Animator>().SetBool("isWalking", false);
                 transform.GetComponent<Animator>().SetBool("isReact", false);
-                (transform.GetChild(1).GetComponent<AudioSource>()).enabled = false;
+                transform.GetChild(1).GetComponent<AudioSource>().enabled = false;
             }
 
         }
@@ -226,7 +226,7 @@ public class EnemyController : MonoBehaviour
             transform.GetComponent<Animator>().SetBool("isAttack1", false);
             transform.GetComponent<Animator>().SetBool("isWalking", false);
             transform.GetComponent<Animator>().SetBool("isReact", false);
-            (transform.GetChild(1).GetComponent<AudioSource>()).enabled = false;
+            transform.GetChild(1).GetComponent<AudioSource>().enabled = false;
         }
     }
 }

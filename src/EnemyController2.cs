@@ -311,7 +311,7 @@ public class EnemyController2 : MonoBehaviour
     {
         // Each entry of a Player-tagged collider into this trigger subtracts 0.02 from
         // TimeController1.playerMinHealt; staying inside costs nothing further.
-        if (col.GetComponent<Collider>().tag == "Player")
+        if (col.tag == "Player")
         {
             TimeController1.playerMinHealt = TimeController1.playerMinHealt - 0.02f;
 
