@@ -44,7 +44,7 @@ public class DetectEnemyNum : MonoBehaviour
 
         //Ray Forward
         Vector3 forwardDir = transform.TransformDirection(Vector3.forward * 1f);
-        Vector3 forwardOrigin = transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z);
+        Vector3 forwardOrigin = transform.position + frontoffSets;
 
         // The drawn line matches the one-unit cast distance, because the direction has length 1.
         Debug.DrawRay(forwardOrigin, forwardDir, Color.red);

@@ -65,8 +65,7 @@ public class EnemyController : MonoBehaviour
                 {
                    
                         transform.GetChild(0).GetChild(5).gameObject.GetComponent<Renderer>().material = newmaterial;
-                        Vector3 spawnPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-                        var character = Instantiate(deadcharacter, spawnPosition, transform.rotation);
+                        Instantiate(deadcharacter, transform.position, transform.rotation);
                         Destroy(gameObject);
                         HeroController.KilledEnemyCount++;
                         deathcheck = true;
@@ -127,8 +126,7 @@ public class EnemyController : MonoBehaviour
                 {
                     
                         transform.GetChild(0).GetChild(9).gameObject.GetComponent<Renderer>().material = newmaterial;
-                        Vector3 spawnPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-                        var character = Instantiate(deadcharacter, spawnPosition, transform.rotation);
+                        Instantiate(deadcharacter, transform.position, transform.rotation);
                         Destroy(gameObject);
                         HeroController.KilledEnemyCount++;
                         deathcheck = true;

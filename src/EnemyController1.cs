@@ -86,8 +86,7 @@ public class EnemyController1 : MonoBehaviour
                 {
                     col.gameObject.GetComponent<Animator>().Play("attack");
                     col.transform.GetChild(0).GetChild(2).gameObject.GetComponent<Renderer>().material = newmaterial;
-                    Vector3 pos = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
-                    GameObject newdeadcharacter = Instantiate(deadcharacter, pos, this.transform.rotation);
+                    Instantiate(deadcharacter, this.transform.position, this.transform.rotation);
                     // Unity defers Destroy to the end of the frame, so the counter update and the
                     // block below still run in this call.
                     Destroy(this.gameObject);
@@ -128,8 +127,7 @@ public class EnemyController1 : MonoBehaviour
                 {
                     col.transform.gameObject.GetComponent<Animator>().Play("attack");
                     col.transform.GetChild(0).GetChild(2).gameObject.GetComponent<Renderer>().material = newmaterial;
-                    Vector3 pos = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
-                    GameObject newdeadcharacter = Instantiate(deadcharacter, pos, this.transform.rotation);
+                    Instantiate(deadcharacter, this.transform.position, this.transform.rotation);
                     Destroy(this.gameObject);
                     HeroController.KilledEnemyCount = HeroController.KilledEnemyCount + 1;
                     deathcheck = true;

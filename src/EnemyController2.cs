@@ -88,8 +88,7 @@ public class EnemyController2 : MonoBehaviour
                 if (deathcheck == false)
                 {
                     transform.GetChild(0).GetChild(3).gameObject.GetComponent<Renderer>().material = newmaterial;
-                    Vector3 pos = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
-                    GameObject newdeadcharacter = Instantiate(deadcharacter, pos, this.transform.rotation);
+                    Instantiate(deadcharacter, this.transform.position, this.transform.rotation);
                     Destroy(this.gameObject);
                     HeroController.KilledEnemyCount = HeroController.KilledEnemyCount + 1;
                     HeroController1.KilledEnemyCount = HeroController1.KilledEnemyCount + 1;
@@ -160,8 +159,7 @@ public class EnemyController2 : MonoBehaviour
                 if (deathcheck == false)
                 {
                     transform.GetChild(0).GetChild(9).gameObject.GetComponent<Renderer>().material = newmaterial;
-                    Vector3 pos = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
-                    GameObject newdeadcharacter = Instantiate(deadcharacter, pos, this.transform.rotation);
+                    Instantiate(deadcharacter, this.transform.position, this.transform.rotation);
                     Destroy(this.gameObject);
                     HeroController.KilledEnemyCount = HeroController.KilledEnemyCount + 1;
                     HeroController1.KilledEnemyCount = HeroController1.KilledEnemyCount + 1;

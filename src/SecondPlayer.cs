@@ -70,8 +70,7 @@ public class SecondPlayer : MonoBehaviour {
 		{
 			transform.GetChild (0).GetChild (4).gameObject.GetComponent<Renderer> ().material = newmaterial;
 
-			Vector3 pos = new Vector3(transform.position.x,transform.position.y,transform.position.z);
-			GameObject clone= Instantiate(deadcharacter,pos,transform.rotation );
+			Instantiate(deadcharacter,transform.position,transform.rotation );
 			// Destroy takes effect after this frame, so the rest of this Update still runs.
 			Destroy(this.gameObject);
 			deathcheck=true;
