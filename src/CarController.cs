@@ -201,7 +201,7 @@ public class CarController : MonoBehaviour
 				redcardummy.GetComponent<MapMarker>().isActive=true;
 			}
 			}
-						redcardummy.transform.position = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
+						redcardummy.transform.position = transform.position;
 				}
 		if (HeroController.carcount == 7) {
 						redcardummy.transform.position = new Vector3 (transform.position.x, transform.position.y - 0.83f, transform.position.z);
@@ -270,7 +270,7 @@ public class CarController : MonoBehaviour
 		if (col.collider.name == "destination") {
 			destinationcount=1;
 			destinationpoint.GetComponent<MapMarker>().isActive=false;
-			car.transform.position = new Vector3 (parkpos.transform.position.x, parkpos.transform.position.y, parkpos.transform.position.z);
+			car.transform.position = parkpos.transform.position;
 			car.transform.rotation = parkpos.transform.rotation;
 			destinationpoint.SetActive (false);
 			Destroy (destinationpoint);
@@ -293,7 +293,7 @@ public class CarController : MonoBehaviour
 			
 			destinationcount=1;
 				destinationpoint.GetComponent<MapMarker>().isActive=false;
-				car.transform.position = new Vector3 (parkpos.transform.position.x, parkpos.transform.position.y, parkpos.transform.position.z);
+				car.transform.position = parkpos.transform.position;
 				car.transform.rotation = parkpos.transform.rotation;
 				Destroy (destinationpoint);
 				car.GetComponent<Rigidbody> ().isKinematic = true;
@@ -305,7 +305,7 @@ public class CarController : MonoBehaviour
 			
 			destinationcount=1;
 				destinationpoint.GetComponent<MapMarker>().isActive=false;
-				car.transform.position = new Vector3 (parkpos.transform.position.x, parkpos.transform.position.y, parkpos.transform.position.z);
+				car.transform.position = parkpos.transform.position;
 				car.transform.rotation = parkpos.transform.rotation;
 				Destroy (destinationpoint);
 				car.GetComponent<Rigidbody> ().isKinematic = true;
@@ -425,7 +425,7 @@ public class CarController : MonoBehaviour
 			TimeController.vehicletaken=0;
 				destinationcount=1;
 				dummygreencar.SetActive (true);
-				dummygreencar.transform.position = new Vector3 (parkpos.transform.position.x, parkpos.transform.position.y, parkpos.transform.position.z);
+				dummygreencar.transform.position = parkpos.transform.position;
 				dummygreencar.transform.rotation = parkpos.transform.rotation;
 				Destroy (destinationpoint);
 				carcontrols.SetActive (false);
@@ -461,7 +461,7 @@ public class CarController : MonoBehaviour
 		if (col.collider.name == "destination lvl12") {
 			TimeController.vehicletaken=0;
 			destinationcount=1;
-			car.transform.position = new Vector3 (parkpos.transform.position.x, parkpos.transform.position.y, parkpos.transform.position.z);
+			car.transform.position = parkpos.transform.position;
 			car.transform.rotation = parkpos.transform.rotation;
 			car.GetComponent<Rigidbody> ().isKinematic = true;
 			Destroy (destinationpoint);

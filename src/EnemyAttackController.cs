@@ -17,8 +17,8 @@ public class EnemyAttackController : MonoBehaviour
     void Update()
     {
         Vector3 forward = raycube.transform.TransformDirection(Vector3.forward * 1.5f);
-        Debug.DrawRay(raycube.transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), forward, Color.red);
-        if (Physics.Raycast(raycube.transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), forward, out hit, 1.5f))
+        Debug.DrawRay(raycube.transform.position + frontoffSets, forward, Color.red);
+        if (Physics.Raycast(raycube.transform.position + frontoffSets, forward, out hit, 1.5f))
         {
         }
     }

@@ -60,8 +60,8 @@ public class Front : MonoBehaviour {
         // follows the object's rotation at unit length.
         forward = transform.TransformDirection(Vector3.forward);
         // DrawRay shows only the unit direction, one unit long, while the cast reaches 50 units.
-        Debug.DrawRay(transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), forward, Color.red);
-        if (Physics.Raycast(transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), forward, out hit, 50f))
+        Debug.DrawRay(transform.position + frontoffSets, forward, Color.red);
+        if (Physics.Raycast(transform.position + frontoffSets, forward, out hit, 50f))
         {
             if (hit.collider.tag == "switch")
             {
@@ -70,8 +70,8 @@ public class Front : MonoBehaviour {
         }
 
         backwrd = transform.TransformDirection(Vector3.back);
-        Debug.DrawRay(transform.position + new Vector3(backoffSets.x, backoffSets.y, backoffSets.z), backwrd, Color.white);
-        if (Physics.Raycast(transform.position + new Vector3(backoffSets.x, backoffSets.y, backoffSets.z), backwrd, out hit, 50f))
+        Debug.DrawRay(transform.position + backoffSets, backwrd, Color.white);
+        if (Physics.Raycast(transform.position + backoffSets, backwrd, out hit, 50f))
         {
             if (hit.collider.tag == "switch")
             {
@@ -79,8 +79,8 @@ public class Front : MonoBehaviour {
         }
 
         Left = transform.TransformDirection(Vector3.left);
-        Debug.DrawRay(transform.position + new Vector3(leftoffSets.x, leftoffSets.y, leftoffSets.z), Left, Color.white);
-        if (Physics.Raycast(transform.position + new Vector3(leftoffSets.x, leftoffSets.y, leftoffSets.z), Left, out hit, 50f))
+        Debug.DrawRay(transform.position + leftoffSets, Left, Color.white);
+        if (Physics.Raycast(transform.position + leftoffSets, Left, out hit, 50f))
         {
             if (hit.collider.tag == "switch")
             {
@@ -89,8 +89,8 @@ public class Front : MonoBehaviour {
         }
 
         Right = transform.TransformDirection(Vector3.right);
-        Debug.DrawRay(transform.position + new Vector3(rightoffSets.x, rightoffSets.y, rightoffSets.z), Right, Color.white);
-        if (Physics.Raycast(transform.position + new Vector3(rightoffSets.x, rightoffSets.y, rightoffSets.z), Right, out hit, 50f))
+        Debug.DrawRay(transform.position + rightoffSets, Right, Color.white);
+        if (Physics.Raycast(transform.position + rightoffSets, Right, out hit, 50f))
         {
             if (hit.collider.tag == "switch")
             {
@@ -99,8 +99,8 @@ public class Front : MonoBehaviour {
         }
 
         upwrd = transform.TransformDirection(Vector3.up);
-        Debug.DrawRay(transform.position + new Vector3(upoffSets.x, upoffSets.y, upoffSets.z), upwrd, Color.white);
-        if (Physics.Raycast(transform.position + new Vector3(upoffSets.x, upoffSets.y, upoffSets.z), upwrd, out hit, 50f))
+        Debug.DrawRay(transform.position + upoffSets, upwrd, Color.white);
+        if (Physics.Raycast(transform.position + upoffSets, upwrd, out hit, 50f))
         {
             if (hit.collider.tag == "switch")
             {
@@ -109,9 +109,9 @@ public class Front : MonoBehaviour {
         }
 
         downwrd = transform.TransformDirection(Vector3.down);
-        Debug.DrawRay(transform.position + new Vector3(downoffSets.x, downoffSets.y, downoffSets.z), downwrd, Color.white);
+        Debug.DrawRay(transform.position + downoffSets, downwrd, Color.white);
         // Limited to 5 units, so the outcome checks only run with a surface close below.
-        if (Physics.Raycast(transform.position + new Vector3(downoffSets.x, downoffSets.y, downoffSets.z), downwrd, out hit, 5f))
+        if (Physics.Raycast(transform.position + downoffSets, downwrd, out hit, 5f))
         {
             if (hit.collider.tag == "switch")
             {

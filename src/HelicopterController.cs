@@ -41,8 +41,8 @@ public class HelicopterController : MonoBehaviour
 		// Physics.Raycast normalizes the direction, so the ray's length of 15 only affects the
 		// debug line. Hits count only within the 5-unit maxDistance.
 		Vector3 frontRadar = raycube.transform.TransformDirection (Vector3.forward * 15f);
-		Debug.DrawRay (raycube.transform.position + new Vector3 (frontoffSets.x, frontoffSets.y, frontoffSets.z), (frontRadar), Color.red);
-		if (Physics.Raycast (raycube.transform.position + new Vector3 (frontoffSets.x, frontoffSets.y, frontoffSets.z), (frontRadar), out hit, 5f)) {
+		Debug.DrawRay (raycube.transform.position + frontoffSets, (frontRadar), Color.red);
+		if (Physics.Raycast (raycube.transform.position + frontoffSets, (frontRadar), out hit, 5f)) {
 			// The check excludes listed tags instead of naming allowed ones, so any other tag,
 			// including Untagged, counts as a crash.
 			if (hit.collider.tag != "ground" && hit.collider.tag != "heli" && hit.collider.tag != "Player"&& hit.collider.tag != "destination"&& hit.collider.tag!="landingcols") {
@@ -68,8 +68,8 @@ public class HelicopterController : MonoBehaviour
 
 
 		Vector3 leftRadar = raycube.transform.TransformDirection (Vector3.left * 15f);
-		Debug.DrawRay (raycube.transform.position + new Vector3 (leftoffSets.x, leftoffSets.y, leftoffSets.z), (leftRadar), Color.red);
-		if (Physics.Raycast (raycube.transform.position + new Vector3 (leftoffSets.x, leftoffSets.y, leftoffSets.z), (leftRadar), out lefthit, 5f)) {
+		Debug.DrawRay (raycube.transform.position + leftoffSets, (leftRadar), Color.red);
+		if (Physics.Raycast (raycube.transform.position + leftoffSets, (leftRadar), out lefthit, 5f)) {
 			if (lefthit.collider.tag != "ground" && lefthit.collider.tag != "heli" && lefthit.collider.tag != "Player" && lefthit.collider.tag != "destination" && lefthit.collider.tag != "landingcols") {
 				print (lefthit.collider.name + " LeftRay Hit With");
 				Instantiate (blast, raycube.transform.position, raycube.transform.rotation);
@@ -85,8 +85,8 @@ public class HelicopterController : MonoBehaviour
 
 
 		Vector3 rightRadar = raycube.transform.TransformDirection (Vector3.right * 15f);
-		Debug.DrawRay (raycube.transform.position + new Vector3 (rightoffSets.x, rightoffSets.y, rightoffSets.z), (rightRadar), Color.red);
-		if (Physics.Raycast (raycube.transform.position + new Vector3 (rightoffSets.x, rightoffSets.y, rightoffSets.z), (rightRadar), out righthit, 5f)) {
+		Debug.DrawRay (raycube.transform.position + rightoffSets, (rightRadar), Color.red);
+		if (Physics.Raycast (raycube.transform.position + rightoffSets, (rightRadar), out righthit, 5f)) {
 			if (righthit.collider.tag != "ground" && righthit.collider.tag != "heli" && righthit.collider.tag != "Player" && righthit.collider.tag != "destination" && righthit.collider.tag!="landingcols") {
 				print (righthit.collider.name + " RightRay Hit With");
 				Instantiate (blast, raycube.transform.position, raycube.transform.rotation);
@@ -101,8 +101,8 @@ public class HelicopterController : MonoBehaviour
 
 		// This ray is only 1 unit long, so it reacts only to what is directly under the aircraft.
 		Vector3 downRadar = raycube.transform.TransformDirection (Vector3.down * 1f);
-		Debug.DrawRay (raycube.transform.position + new Vector3 (downoffSets.x, downoffSets.y, downoffSets.z), (downRadar), Color.red);
-		if (Physics.Raycast (raycube.transform.position + new Vector3 (downoffSets.x, downoffSets.y, downoffSets.z), (downRadar), out downhit, 1f)) {
+		Debug.DrawRay (raycube.transform.position + downoffSets, (downRadar), Color.red);
+		if (Physics.Raycast (raycube.transform.position + downoffSets, (downRadar), out downhit, 1f)) {
 			// helionground is false while ground or a HeliCop object lies within 1 unit below, and
 			// true when the ray hits nothing.
 			if (downhit.collider.tag == "ground") {

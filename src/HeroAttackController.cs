@@ -58,8 +58,8 @@ public class HeroAttackController : MonoBehaviour
 
 
         Vector3 frontforward = raycube.transform.TransformDirection(Vector3.forward) * 1;
-        Debug.DrawRay(raycube.transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), frontforward, Color.red);
-        if (Physics.Raycast(raycube.transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), frontforward, out hit, 1f))
+        Debug.DrawRay(raycube.transform.position + frontoffSets, frontforward, Color.red);
+        if (Physics.Raycast(raycube.transform.position + frontoffSets, frontforward, out hit, 1f))
         {
             if (hit.collider.tag == "Enemy")
             {
@@ -78,8 +78,8 @@ public class HeroAttackController : MonoBehaviour
 
 
         Vector3 leftforward = raycube.transform.TransformDirection(Vector3.left) * 1;
-        Debug.DrawRay(raycube.transform.position + new Vector3(leftoffSets.x, leftoffSets.y, leftoffSets.z), leftforward, Color.red);
-        if (Physics.Raycast(raycube.transform.position + new Vector3(leftoffSets.x, leftoffSets.y, leftoffSets.z), leftforward, out lefthit, 1f))
+        Debug.DrawRay(raycube.transform.position + leftoffSets, leftforward, Color.red);
+        if (Physics.Raycast(raycube.transform.position + leftoffSets, leftforward, out lefthit, 1f))
         {
             if (lefthit.collider.tag == "Enemy")
             {
@@ -100,8 +100,8 @@ public class HeroAttackController : MonoBehaviour
 
 
         Vector3 riteforward = raycube.transform.TransformDirection(Vector3.right) * 1;
-        Debug.DrawRay(raycube.transform.position + new Vector3(riteoffSets.x, riteoffSets.y, riteoffSets.z), riteforward, Color.red);
-        if (Physics.Raycast(raycube.transform.position + new Vector3(riteoffSets.x, riteoffSets.y, riteoffSets.z), riteforward, out ritehit, 1f))
+        Debug.DrawRay(raycube.transform.position + riteoffSets, riteforward, Color.red);
+        if (Physics.Raycast(raycube.transform.position + riteoffSets, riteforward, out ritehit, 1f))
 
         {
             if (ritehit.collider.tag == "Enemy")

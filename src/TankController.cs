@@ -30,7 +30,7 @@ public class TankController : MonoBehaviour {
 		tankdummy.SetActive (true);
 		// The dummy is activated with its CharterScript disabled.
 		tankdummy.GetComponent<CharterScript> ().enabled = false;
-		tankdummy.transform.position= new Vector3 (transform.position.x, transform.position.y, transform.position.z);
+		tankdummy.transform.position= transform.position;
 		// Asks the object tagged maincamera2, or its parents, to run SetTar2.
 		GameObject.FindWithTag ("maincamera2").SendMessageUpwards ("SetTar2");
 		player.SetActive (true);

@@ -38,9 +38,9 @@ public class TargetDefiner : MonoBehaviour {
 		Vector3 forward = transform.TransformDirection(Vector3.forward*50) ;
 
 		// The offset is added in world space and does not rotate with the object.
-		Debug.DrawRay(transform.position + new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z) ,forward,Color.red);
+		Debug.DrawRay(transform.position + frontoffSets ,forward,Color.red);
 
-		if(Physics.Raycast(transform.position + new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z) , forward ,out hit,50)){
+		if(Physics.Raycast(transform.position + frontoffSets , forward ,out hit,50)){
 			print (hit.collider.name);
 			print ("hitting with ground................");
 			bullethitclone=Instantiate(bullethit,hit.point,Quaternion.identity);

@@ -27,8 +27,8 @@ public class playerscript : MonoBehaviour {
 	void Update () {
 		print ("counter   "+firearea.counter);
 		Vector3 fwd = transform.TransformDirection (Vector3.forward);
-		Debug.DrawRay (transform.position + new Vector3 (frontoffSets.x, frontoffSets.y, frontoffSets.z), fwd, Color.red);
-		if (Physics.Raycast (transform.position + new Vector3 (frontoffSets.x, frontoffSets.y, frontoffSets.z), fwd, out hit, 4f)) {
+		Debug.DrawRay (transform.position + frontoffSets, fwd, Color.red);
+		if (Physics.Raycast (transform.position + frontoffSets, fwd, out hit, 4f)) {
 			print ("sssss" + hit.collider.name);
 			if (hit.collider.tag == "enemy") {
 				firearea.counter++;
@@ -60,8 +60,8 @@ public class playerscript : MonoBehaviour {
 		
 
 		Vector3 back = transform.TransformDirection (Vector3.back);
-		Debug.DrawRay (transform.position + new Vector3 (backoffSets.x, backoffSets.y, backoffSets.z), back, Color.red);
-		if (Physics.Raycast (transform.position + new Vector3 (backoffSets.x, backoffSets.y, backoffSets.z), back, out backhit, 4f)) {
+		Debug.DrawRay (transform.position + backoffSets, back, Color.red);
+		if (Physics.Raycast (transform.position + backoffSets, back, out backhit, 4f)) {
 			print ("sssss" + backhit.collider.name);
 			hit = backhit;
 			if (hit.collider.tag == "enemy") {
@@ -91,8 +91,8 @@ public class playerscript : MonoBehaviour {
 			}
 		}
 		Vector3 left = transform.TransformDirection (Vector3.left);
-		Debug.DrawRay (transform.position + new Vector3 (leftoffSets.x, leftoffSets.y, leftoffSets.z), left, Color.red);
-		if (Physics.Raycast (transform.position + new Vector3 (leftoffSets.x, leftoffSets.y, leftoffSets.z), left, out lefthit, 4f)) {
+		Debug.DrawRay (transform.position + leftoffSets, left, Color.red);
+		if (Physics.Raycast (transform.position + leftoffSets, left, out lefthit, 4f)) {
 			print ("sssss" + lefthit.collider.name);
 			hit = lefthit;
 			if (hit.collider.tag == "enemy") {
@@ -125,8 +125,8 @@ public class playerscript : MonoBehaviour {
 		}	
 
 		Vector3 right = transform.TransformDirection (Vector3.right);
-		Debug.DrawRay (transform.position + new Vector3 (riteoffSets.x, riteoffSets.y, riteoffSets.z), right, Color.red);
-		if (Physics.Raycast (transform.position + new Vector3 (riteoffSets.x, riteoffSets.y, riteoffSets.z), right, out ritehit, 4f)) {
+		Debug.DrawRay (transform.position + riteoffSets, right, Color.red);
+		if (Physics.Raycast (transform.position + riteoffSets, right, out ritehit, 4f)) {
 			print ("sssss" + ritehit.collider.name);
 			hit = ritehit;
 			if (hit.collider.tag == "enemy") {

@@ -52,8 +52,8 @@ public class sphereray : MonoBehaviour {
 	void Update () {
 		
 		Vector3 fwd = transform.TransformDirection (Vector3.forward);
-		Debug.DrawRay (transform.position + new Vector3 (frontoffSets.x, frontoffSets.y, frontoffSets.z), fwd, Color.red);
-		if (Physics.Raycast (transform.position + new Vector3 (frontoffSets.x, frontoffSets.y, frontoffSets.z), fwd, out hit, 2.0f)) {
+		Debug.DrawRay (transform.position + frontoffSets, fwd, Color.red);
+		if (Physics.Raycast (transform.position + frontoffSets, fwd, out hit, 2.0f)) {
 			print ("sssss" + hit.collider.name);
 			if (chunksstop==false) {
 			if(hit.collider.tag !="ground" && hit.collider.tag!="extra"){
@@ -102,8 +102,8 @@ public class sphereray : MonoBehaviour {
 		
 
 		Vector3 back = transform.TransformDirection (Vector3.back);
-		Debug.DrawRay (transform.position + new Vector3 (backoffSets.x, backoffSets.y, backoffSets.z), back, Color.red);
-		if (Physics.Raycast (transform.position + new Vector3 (backoffSets.x, backoffSets.y, backoffSets.z), back, out backhit, 2.0f)) {
+		Debug.DrawRay (transform.position + backoffSets, back, Color.red);
+		if (Physics.Raycast (transform.position + backoffSets, back, out backhit, 2.0f)) {
 			print ("sssss" + backhit.collider.name);
 			if (chunksstop==false) {
 				if(backhit.collider.tag !="ground" && backhit.collider.tag!="extra"){

@@ -19,8 +19,8 @@ public class test : MonoBehaviour {
 
 		
 		Vector3 fwd = transform.TransformDirection (Vector3.forward*8);
-		Debug.DrawRay (transform.position + new Vector3 (frontoffSets.x, frontoffSets.y, frontoffSets.z), fwd, Color.red);
-		if (Physics.Raycast (transform.position + new Vector3 (frontoffSets.x, frontoffSets.y, frontoffSets.z), fwd, out hit, 10.0f)) {
+		Debug.DrawRay (transform.position + frontoffSets, fwd, Color.red);
+		if (Physics.Raycast (transform.position + frontoffSets, fwd, out hit, 10.0f)) {
 
 		print(hit.collider.name);
 			
