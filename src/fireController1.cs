@@ -7,7 +7,7 @@ public class fireController1 : MonoBehaviour {
     public static bool walker;
 public static GameObject deadEnemy;
     public static int enemyLifeCount = 0;
-    public static GameObject obj;
+    public static GameObject hitEnemy;
     public GameObject bullet;
     public GameObject Missile;
     public GameObject chunks;
@@ -44,13 +44,13 @@ public static bool isReacting;
         {
             print("Enemy is fired......!");
             chunks = Instantiate(effect, transform.position, transform.rotation);
-                if (obj != col.gameObject) enemyLifeCount = 0;
+                if (hitEnemy != col.gameObject) enemyLifeCount = 0;
                 enemyLifeCount++;
                 if (enemyLifeCount == 1)
                 {
                     if (col.transform.GetChild(0).transform.GetChild(0).gameObject)
                     {
-                        obj = col.gameObject;
+                        hitEnemy = col.gameObject;
                         isReacting = true;
                         col.transform.GetChild(0).transform.GetChild(0).GetComponent<MeshRenderer>().material = newMaterial;
                     }
@@ -63,7 +63,7 @@ public static bool isReacting;
                 {
                 if (col.transform.GetChild(0).transform.GetChild(1).gameObject)
                     {
-                        obj = col.gameObject;
+                        hitEnemy = col.gameObject;
                         isReacting = true;
                         col.transform.GetChild(0).transform.GetChild(1).GetComponent<MeshRenderer>().material = newMaterial;
                     }
@@ -78,7 +78,7 @@ public static bool isReacting;
                 {
                 if (col.transform.GetChild(0).transform.GetChild(2).gameObject)
                     {
-                        obj = col.gameObject;
+                        hitEnemy = col.gameObject;
                         isReacting = true;
                         col.transform.GetChild(0).transform.GetChild(2).GetComponent<MeshRenderer>().material = newMaterial;
                 }
@@ -92,7 +92,7 @@ public static bool isReacting;
                 {
                 if (col.transform.GetChild(0).transform.GetChild(3).gameObject)
                     {
-                        obj = col.gameObject;
+                        hitEnemy = col.gameObject;
                         isReacting = true;
                         col.transform.GetChild(0).transform.GetChild(3).GetComponent<MeshRenderer>().material = newMaterial;
                 }
@@ -106,7 +106,7 @@ public static bool isReacting;
                 {
                 if (col.transform.GetChild(0).transform.GetChild(4).gameObject)
                     {
-                        obj = col.gameObject;
+                        hitEnemy = col.gameObject;
                         isReacting = true;
                         col.transform.GetChild(0).transform.GetChild(4).GetComponent<MeshRenderer>().material = newMaterial;
                 }
@@ -145,13 +145,13 @@ public static bool isReacting;
         {
             print("Enemy is fired......!");
             chunks = Instantiate(effect, transform.position, transform.rotation);
-            if (obj != col.gameObject) enemyLifeCount = 0;
+            if (hitEnemy != col.gameObject) enemyLifeCount = 0;
             enemyLifeCount++;
             if (enemyLifeCount == 1)
             {
                 if (col.transform.GetChild(0).transform.GetChild(0).gameObject)
                 {
-                    obj = col.gameObject;
+                    hitEnemy = col.gameObject;
                     col.gameObject.GetComponent<Animator>().Play("attack");
                     isReacting = true;
                     col.transform.GetChild(0).transform.GetChild(0).GetComponent<MeshRenderer>().material = newMaterial;
@@ -165,7 +165,7 @@ public static bool isReacting;
                 {
                 if (col.transform.GetChild(0).transform.GetChild(1).gameObject)
                     {
-                        obj = col.gameObject;
+                        hitEnemy = col.gameObject;
                         col.gameObject.GetComponent<Animator>().Play("attack");
                         isReacting = true;
                         col.transform.GetChild(0).transform.GetChild(1).GetComponent<MeshRenderer>().material = newMaterial;
