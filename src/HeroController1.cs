@@ -253,24 +253,24 @@ public class HeroController1 : MonoBehaviour
 		GetComponent<Animator>().Play("punch");
 		GetComponent<Animator>().SetBool("isReact",false);
 		
-		foreach(GameObject en in enemies)
+		foreach(GameObject enemy in enemies)
 		{
-			if(en != null && Vector3.Distance(en.transform.position, transform.position) <= en.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(enemy != null && Vector3.Distance(enemy.transform.position, transform.position) <= enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			{
-				if(en != null)
+				if(enemy != null)
 				{
-					transform.LookAt(new Vector3(en.transform.position.x, en.transform.position.y - 0.15f, en.transform.position.z));
+					transform.LookAt(new Vector3(enemy.transform.position.x, enemy.transform.position.y - 0.15f, enemy.transform.position.z));
 					print("My name");	
 				}	
 			}	
 		}
-		foreach(GameObject bene in benemies)
+		foreach(GameObject enemyB in benemies)
 		{
-			if(bene != null && Vector3.Distance(bene.transform.position, transform.position) <= bene.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(enemyB != null && Vector3.Distance(enemyB.transform.position, transform.position) <= enemyB.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			{
-				if(bene != null)
+				if(enemyB != null)
 				{
-					transform.LookAt(new Vector3(bene.transform.position.x, bene.transform.position.y - 0.15f, bene.transform.position.z));
+					transform.LookAt(new Vector3(enemyB.transform.position.x, enemyB.transform.position.y - 0.15f, enemyB.transform.position.z));
 					print("My name");	
 				}	
 			}	
@@ -289,24 +289,24 @@ public class HeroController1 : MonoBehaviour
 		aniControl = true;
 		GetComponent<Animator>().Play("attack1");
 		GetComponent<Animator>().SetBool("isReact",false);
-		foreach(GameObject en in enemies)
+		foreach(GameObject enemy in enemies)
 		{
-			if(en != null && Vector3.Distance(en.transform.position, transform.position) <= en.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(enemy != null && Vector3.Distance(enemy.transform.position, transform.position) <= enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			
 			{
-				if(en != null)
+				if(enemy != null)
 				{
-					transform.LookAt(new Vector3(en.transform.position.x, en.transform.position.y - 0.15f, en.transform.position.z));
+					transform.LookAt(new Vector3(enemy.transform.position.x, enemy.transform.position.y - 0.15f, enemy.transform.position.z));
 				}	
 			}	
 		}
-		foreach(GameObject bene in benemies)
+		foreach(GameObject enemyB in benemies)
 		{
-			if(bene != null && Vector3.Distance(bene.transform.position, transform.position) <= bene.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(enemyB != null && Vector3.Distance(enemyB.transform.position, transform.position) <= enemyB.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			{
-				if(bene != null)
+				if(enemyB != null)
 				{
-					transform.LookAt(new Vector3(bene.transform.position.x, bene.transform.position.y - 0.15f, bene.transform.position.z));
+					transform.LookAt(new Vector3(enemyB.transform.position.x, enemyB.transform.position.y - 0.15f, enemyB.transform.position.z));
 				}	
 			}	
 		}
@@ -321,23 +321,23 @@ public class HeroController1 : MonoBehaviour
 		aniControl = true;
 		GetComponent<Animator>().Play("attack2");
 		GetComponent<Animator>().SetBool("isReact",false);
-		foreach(GameObject en in enemies)
+		foreach(GameObject enemy in enemies)
 		{
-			if(en != null && Vector3.Distance(en.transform.position, transform.position) <= en.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(enemy != null && Vector3.Distance(enemy.transform.position, transform.position) <= enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			{
-				if(en != null)
+				if(enemy != null)
 				{
-					transform.LookAt(new Vector3(en.transform.position.x, en.transform.position.y - 0.15f, en.transform.position.z));	
+					transform.LookAt(new Vector3(enemy.transform.position.x, enemy.transform.position.y - 0.15f, enemy.transform.position.z));	
 				}
 			}	
 		}
-		foreach(GameObject en2 in benemies)
+		foreach(GameObject enemyB in benemies)
 		{
-			if(en2 != null && Vector3.Distance(en2.transform.position, transform.position) <= en2.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(enemyB != null && Vector3.Distance(enemyB.transform.position, transform.position) <= enemyB.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			{
-				if(en2 != null)
+				if(enemyB != null)
 				{
-					transform.LookAt(new Vector3(en2.transform.position.x, en2.transform.position.y - 0.15f, en2.transform.position.z));	
+					transform.LookAt(new Vector3(enemyB.transform.position.x, enemyB.transform.position.y - 0.15f, enemyB.transform.position.z));	
 				}
 			}	
 		}
@@ -353,23 +353,23 @@ public class HeroController1 : MonoBehaviour
 		aniControl = true;
 		GetComponent<Animator>().Play("attack4");
 		GetComponent<Animator>().SetBool("isReact",false);
-		foreach(GameObject en in enemies)
+		foreach(GameObject enemy in enemies)
 		{
-			if(en != null && Vector3.Distance(en.transform.position, transform.position) <= en.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(enemy != null && Vector3.Distance(enemy.transform.position, transform.position) <= enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			{
-				if(en != null)
+				if(enemy != null)
 				{
-					transform.LookAt(new Vector3(en.transform.position.x, en.transform.position.y - 0.15f, en.transform.position.z));	
+					transform.LookAt(new Vector3(enemy.transform.position.x, enemy.transform.position.y - 0.15f, enemy.transform.position.z));	
 				}
 			}	
 		}
-		foreach(GameObject en2 in benemies)
+		foreach(GameObject enemyB in benemies)
 		{
-			if(en2 != null && Vector3.Distance(en2.transform.position, transform.position) <= en2.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(enemyB != null && Vector3.Distance(enemyB.transform.position, transform.position) <= enemyB.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			{
-				if(en2 != null)
+				if(enemyB != null)
 				{
-					transform.LookAt(new Vector3(en2.transform.position.x, en2.transform.position.y - 0.15f, en2.transform.position.z));	
+					transform.LookAt(new Vector3(enemyB.transform.position.x, enemyB.transform.position.y - 0.15f, enemyB.transform.position.z));	
 				}
 			}	
 		}
@@ -394,24 +394,24 @@ public class HeroController1 : MonoBehaviour
 	{
 		aniControl = true;
 		GetComponent<Animator>().Play("Fly");
-		foreach(GameObject en in enemies)
+		foreach(GameObject enemy in enemies)
 		{
-			if(en != null && Vector3.Distance(en.transform.position, transform.position) <= en.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(enemy != null && Vector3.Distance(enemy.transform.position, transform.position) <= enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			
 			{
-				if(en != null)
+				if(enemy != null)
 				{
-					transform.LookAt(new Vector3(en.transform.position.x, en.transform.position.y - 0.15f, en.transform.position.z));	
+					transform.LookAt(new Vector3(enemy.transform.position.x, enemy.transform.position.y - 0.15f, enemy.transform.position.z));	
 				}	
 			}	
 		}
-		foreach(GameObject bene in benemies)
+		foreach(GameObject enemyB in benemies)
 		{
-			if(bene != null && Vector3.Distance(bene.transform.position, transform.position) <= bene.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
+			if(enemyB != null && Vector3.Distance(enemyB.transform.position, transform.position) <= enemyB.GetComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance)
 			{
-				if(bene != null)
+				if(enemyB != null)
 				{
-					transform.LookAt(new Vector3(bene.transform.position.x, bene.transform.position.y - 0.15f, bene.transform.position.z));
+					transform.LookAt(new Vector3(enemyB.transform.position.x, enemyB.transform.position.y - 0.15f, enemyB.transform.position.z));
 				}	
 			}	
 		}
