@@ -1,5 +1,5 @@
-// Enemies, gunmen, spawners, punch fights, companions, citizens and traffic, and the missile loop
-// (jobs J12-J15, J17, J22, J26): each test builds the few objects the scripts look up.
+// Enemies, gunmen, spawners, punch fights, companions, citizens and traffic, and the missile
+// loop: each test builds the few objects the scripts look up.
 using System;
 using System.Linq;
 using StandIn;

@@ -1,4 +1,4 @@
-// Jobs J01-J06: the main menu and its ads, the story select, the level select, the loading screen
+// The main menu and its ads, the story select, the level select, the loading screen
 // and the showroom.
 using System.Linq;
 using ChartboostSDK;

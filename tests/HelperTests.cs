@@ -1,4 +1,4 @@
-// Jobs J27-J30: camera and look-at helpers, cosmetic and editor helpers, the flight-kit and
+// Camera and look-at helpers, cosmetic and editor helpers, the flight-kit and
 // survival-tutorial leftovers, and the utilities.
 using System.Linq;
 using CompleteProject;

@@ -1,4 +1,4 @@
-// The hero on foot (jobs J09, J10, J16, J25): joystick animation, combat and kill targets, shooting
+// The hero on foot: joystick animation, combat and kill targets, shooting
 // and projectiles, and the one-off level mechanics, each run from its own start on a small scene.
 using System;
 using System.Linq;

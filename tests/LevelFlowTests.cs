@@ -32,7 +32,7 @@ public class LevelFlowTests : SceneTest
 		return parent;
 	}
 
-	// ---- J07 level start gate ----
+	// ---- level start gate ----
 
 	[Fact]
 	public void LevelFlow_GateHidesHudUntilPlayThenStartsTheLevel()
@@ -154,7 +154,7 @@ public class LevelFlowTests : SceneTest
 		Assert.Empty(Host.Errors);
 	}
 
-	// ---- J08 intro cutscenes and the pizza mission ----
+	// ---- intro cutscenes and the pizza mission ----
 
 	[Fact]
 	public void LevelFlow_StreetFightIntrosPlayTheirStepsThenShowTheMission()
@@ -316,7 +316,7 @@ public class LevelFlowTests : SceneTest
 		Assert.Empty(Host.Errors);
 	}
 
-	// ---- J11 hero health ----
+	// ---- hero health ----
 
 	static herohealth Hero()
 	{
@@ -448,7 +448,7 @@ public class LevelFlowTests : SceneTest
 		Assert.Empty(Host.Errors);
 	}
 
-	// ---- J23 level timers ----
+	// ---- level timers ----
 
 	[Fact]
 	public void LevelFlow_LevelTimerCountsAndTimesUpOnItsIndices()
@@ -567,7 +567,7 @@ public class LevelFlowTests : SceneTest
 		Assert.Empty(Host.Errors);
 	}
 
-	// ---- J24 end and pause dialogs ----
+	// ---- end and pause dialogs ----
 
 	[Fact]
 	public void LevelFlow_SuccessDialogPausesTheLevelAndSavesProgress()

@@ -1,4 +1,4 @@
-// Jobs J18-J21: entering, driving and leaving cars, the car and tank missions, the helicopter and
+// Entering, driving and leaving cars, the car and tank missions, the helicopter and
 // the vehicles' destination triggers, each run from its own start on a small scene.
 using System;
 using System.Collections.Generic;
